@@ -1,0 +1,49 @@
+using System;
+using System.Data.Common;
+using Daldevel.RemoteDesktopManager.Managers;
+
+namespace Daldevel.RemoteDesktopManager.Business.DataSources
+{
+   /// <summary>
+   /// Links a sub source to its parent data source. The cached Database is not serialized and is
+   /// resolved again on first use.
+   /// </summary>
+   [Serializable]
+    public class SubDataSource
+    {
+        private BaseConnectionDataSource datasource = null;
+
+        [NonSerialized]
+        private Database database = null;
+
+        public Database Database
+        {
+            get
+            {
+                // Falls back to the default data source's database when no parent is set.
+                if (database == null)
+                {
+                    if (datasource != null)
+                    {
+                        database = datasource.Database;
+                    }
+                    else
+                    {
+                        database = DataSourceManager.GetDatasourceByKey(DataSourceManager.DefaultKey).Database;
+                    }
+
+                    return database;
+                }
+                return database;
+            }
+            set { database = value; }
+        }
+
+        public BaseConnectionDataSource Parent
+        {
+            get { return datasource; }
+            set { datasource = value; }
+        }
+
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Windows.Forms;
+using Daldevel.RemoteDesktopManager.Business;
+using Daldevel.RemoteDesktopManager.Data;
+using Daldevel.RemoteDesktopManager.Frames;
+using Daldevel.RemoteDesktopManager.Managers;
+using Daldevel.Utils;
+
+namespace Daldevel.RemoteDesktopManager.Forms
+{
+    public partial class FrmRunTerminalScript : FrmSelectSessionBase
+    {
+        private void butViewVariableList_Click(object sender, System.EventArgs e)
+        {
+            // Passes the text box that had focus before this button, or null when that control was
+            // not a TextBox.
+            VariableManager.SelectVariables(this, butViewVariableList.LastFocused as TextBox, true, true, false, false, false, false, false, false, false);
+        }
+    }
+}

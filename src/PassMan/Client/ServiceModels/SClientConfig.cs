@@ -1,0 +1,9 @@
+namespace PassMan.Client.ServiceModels
+{
+    public class SClientConfig
+    {
+        public string Name;
+
+        public string ConfigXml;
+    }
+}
