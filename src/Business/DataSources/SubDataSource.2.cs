@@ -9,7 +9,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
    /// resolved again on first use.
    /// </summary>
    [Serializable]
-    public class SubDataSource
+    public partial class SubDataSource
     {
         private BaseConnectionDataSource datasource = null;
 

@@ -2,10 +2,8 @@ using System;
 
 namespace Daldevel.RemoteDesktopManager.Business.DataSources
 {
-    public class SubDataSource
+    public partial class SubDataSource
     {
-        public BaseConnectionDataSource Parent { get; set; }
-
         public virtual void NotifyCurrentUserInfoChanged()
         {}
 
