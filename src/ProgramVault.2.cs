@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Managers;
 
-using RemoteDesktopManager.AddOn.Remoting;
 
 namespace Daldevel.RemoteDesktopManager
 {

@@ -2,7 +2,6 @@ using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.Utils;
 using RemoteDesktopManager.AddOn;
-using RemoteDesktopManager.AddOn.Remoting;
 using System;
 using System.Globalization;
 using System.Windows.Forms;

@@ -2798,7 +2798,7 @@ namespace Daldevel.RemoteDesktopManager.Business
         /// <summary>
 		/// Return the data as IWebConnection intf, setting the url property for a web browser type
 		/// </summary>
-		public global::RemoteDesktopManager.AddOn.IWebConnection AsWebConnection()
+		public IWebConnection AsWebConnection()
 		{
 			if (this.ConnectionType == ConnectionType.DataEntry)
 			{

@@ -5,7 +5,6 @@ using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
-using Daldevel.Windows;
 
 
 namespace Daldevel.RemoteDesktopManager.Business

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Managers;
 using Se7enSoft.MozNet;
 using Se7enSoft.MozNet.NSExceptions;
-using Se7enSoft.MozNet.NSInterfaces;
 
 namespace Daldevel.RemoteDesktopManager.Business
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Daldevel.RemoteDesktopManager.Business.PasswordGenerator;
 using System.Security.Cryptography;
-using Daldevel.RemoteDesktopManager.Business.Passwords;
+using Daldevel.RemoteDesktopManager.Business.Security;
 
 namespace Daldevel.RemoteDesktopManager.Business
 {

@@ -2,10 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using Daldevel.Collections;
 using Daldevel.Utils;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business.Attributes;
+using Daldevel.RemoteDesktopManager.Managers;
+using Daldevel.RemoteDesktopManager.Business.DataSources;
 
 namespace Daldevel.RemoteDesktopManager.Business
 {

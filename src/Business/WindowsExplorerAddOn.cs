@@ -7,7 +7,6 @@ using Daldevel.RemoteDesktopManager.Frames.Embedded;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
-using Daldevel.Utils.Xml;
 using RemoteDesktopManager.AddOn;
 
 namespace Daldevel.RemoteDesktopManager.Business

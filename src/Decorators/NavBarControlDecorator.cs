@@ -11,6 +11,8 @@ using Daldevel.RemoteDesktopManager.Managers;
 
 namespace Daldevel.RemoteDesktopManager.Decorators
 {
+    using DefaultBoolean = DevExpress.Utils.DefaultBoolean;
+
     public partial class NavBarControlDecorator : BaseControlDecorator
     {
         /// <summary>

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using DevExpress.Skins;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors.Repository;

@@ -12,7 +12,6 @@ using System.Security.Cryptography.Pkcs;
 using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Imaging;
-using Daldevel.Imaging;
 using Daldevel.Utils;
 using Daldevel.RemoteDesktopManager.Presenters;
 using Daldevel.RemoteDesktopManager.Business;

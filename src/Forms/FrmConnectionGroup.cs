@@ -10,6 +10,7 @@ using Daldevel.RemoteDesktopManager.Frames;
 using Daldevel.RemoteDesktopManager.Frames.CredentialSettings;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
+using Daldevel.RemoteDesktopManager.Controls;
 
 namespace Daldevel.RemoteDesktopManager.Forms
 {

@@ -5,7 +5,6 @@ using System.Resources;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
 
-using Daldevel.Forms;
 using Daldevel.RemoteDesktopManager;
 using Daldevel.RemoteDesktopManager.Data;
 using Daldevel.RemoteDesktopManager.Helpers;

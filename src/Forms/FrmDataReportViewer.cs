@@ -3,7 +3,6 @@ using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.Settings;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Data.Forms;
-using Daldevel.RemoteDesktopManager.Data.Properties;
 
 namespace Daldevel.RemoteDesktopManager.Forms
 {

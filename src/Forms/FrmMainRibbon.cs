@@ -26,6 +26,8 @@ using RibbonStatusBar = DevExpress.XtraBars.Ribbon.RibbonStatusBar;
 
 namespace Daldevel.RemoteDesktopManager.Forms
 {
+    using DefaultBoolean = DevExpress.Utils.DefaultBoolean;
+
     public class FrmMainRibbon : FrmMainRibbonBase, IMainForm, IForm, IConnectionSource
 
     {

@@ -19,7 +19,6 @@ using Daldevel;
 using Daldevel.Utils;
 using Daldevel.RemoteDesktopManager.Managers;
 using System.Security.Principal;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.SessionInformations;
 using Daldevel.RemoteDesktopManager.Business.Settings;
@@ -31,6 +30,8 @@ using DevExpress.XtraTab;
 
 namespace Daldevel.RemoteDesktopManager.Forms
 {
+    using DefaultBoolean = DevExpress.Utils.DefaultBoolean;
+
     public class FrmMainRibbonBase : FrmBaseRibbon
     {
         #region Variables declaration

@@ -23,6 +23,8 @@ using Daldevel.Utils;
 
 namespace Daldevel.RemoteDesktopManager.Forms
 {
+    using DefaultBoolean = DevExpress.Utils.DefaultBoolean;
+
     /// <summary>
     /// Main form variant that hosts sessions as tabbed MDI children and can show either the ribbon
     /// or the classic menu strip. Most work is handed to the static managers and decorators, so

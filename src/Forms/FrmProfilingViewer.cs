@@ -6,7 +6,6 @@ using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
-using Daldevel.Utils.Legacy;
 
 namespace Daldevel.RemoteDesktopManager.Forms
 {

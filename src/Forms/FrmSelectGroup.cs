@@ -7,7 +7,6 @@ using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using Daldevel.Utils.Model;
 
 namespace Daldevel.RemoteDesktopManager.Forms
 {

@@ -1,10 +1,7 @@
-using Daldevel.Collaboration;
-using Daldevel.Collaboration.AD;
 using Daldevel.RemoteDesktopManager.Business;
 using System;
 using System.Reflection;
 using System.Collections.Generic;
-using Daldevel.Licensing;
 using System.Management;
 using System.Windows.Forms;
 using System.Diagnostics;
@@ -25,7 +22,6 @@ using Daldevel.Utils;
 using RemoteDesktopManager.AddOn;
 using RemoteDesktopManager.AddOn.Logic;
 
-using Daldevel.Caching;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {

@@ -1,5 +1,5 @@
 using Daldevel.RemoteDesktopManager.Business;
-using RemoteDesktopManager.Properties;
+using Daldevel.RemoteDesktopManager.Properties;
 using System.Collections.Generic;
 using Daldevel.Utils;
 

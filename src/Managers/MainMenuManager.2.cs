@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Helpers;
-using Daldevel.Utils.Extensions;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {

@@ -1,6 +1,4 @@
 using DevExpress.XtraBars;
-using Daldevel.AddOn;
-using Daldevel.Remote;
 using Daldevel.RemoteDesktopManager.AddOns;
 using Daldevel.RemoteDesktopManager.AddOns.Operations;
 using Daldevel.RemoteDesktopManager.Business;

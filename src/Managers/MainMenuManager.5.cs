@@ -18,7 +18,6 @@ using Daldevel.RemoteDesktopManager.View.Helper;
 using Daldevel.RemoteDesktopManager.Business.Dynamic;
 using Daldevel.RemoteDesktopManager.Data.Dynamic;
 using Daldevel.RemoteDesktopManager.Data.Helper;
-using Daldevel.Resources;
 using Daldevel.RemoteDesktopManager.Win32.Imports;
 using Daldevel.RemoteDesktopManager.View;
 using Daldevel.RemoteDesktopManager.Export;

@@ -7,7 +7,6 @@ using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Helpers;
 using Daldevel.RemoteDesktopManager.ServiceReferenceRds;
-using Daldevel.RemoteDesktopManager.Helpers.Resources;
 
 #endregion
 
@@ -15,58 +14,6 @@ namespace Daldevel.RemoteDesktopManager.Managers
 {
     public partial class MainMenuManager
     {
-        #region Mnu Controls
-
-        public readonly ToolStripAdvancedMenuItem MnuAddOnManager;
-        public readonly ToolStripAdvancedMenuItem MnuAnsiPlayer;
-        public readonly ToolStripAdvancedMenuItem MnuCertificateGenerator;
-        public readonly ToolStripAdvancedMenuItem MnuExtensionsManager;
-        public readonly ToolStripAdvancedMenuItem MnuOpenRemoteDesktop;
-        public readonly ToolStripAdvancedMenuItem MnuPasswordAnalyzer;
-        public readonly ToolStripAdvancedMenuItem MnuPasswordGenerator;
-        public readonly ToolStripAdvancedMenuItem MnuPortGenerator;
-        public readonly ToolStripAdvancedMenuItem MnuPowerShellCmdLet;
-        public readonly ToolStripAdvancedMenuItem MnuPuttyManager;
-        public readonly ToolStripAdvancedMenuItem MnuRDMAgent;
-        public readonly ToolStripAdvancedMenuItem MnuRDMO;
-        public readonly ToolStripAdvancedMenuItem MnuRDMOCreateAccount;
-        public readonly ToolStripAdvancedMenuItem MnuRDMOCustomInstallerManager;
-        public readonly ToolStripAdvancedMenuItem MnuRDMOCustomInstallerPackager;
-        public readonly ToolStripAdvancedMenuItem MnuRDMOCustomInstallerViewSubscription;
-        public readonly ToolStripAdvancedMenuItem MnuRDMOEditAccount;
-        public readonly ToolStripAdvancedMenuItem MnuRDMOImportDataSources;
-        public readonly ToolStripAdvancedMenuItem MnuRDMOImportRegistration;
-        public readonly ToolStripAdvancedMenuItem MnuRDMOLogin;
-        public readonly ToolStripAdvancedMenuItem MnuRDMOLogout;
-        public readonly ToolStripAdvancedMenuItem MnuRDMOSerialVaultManager;
-        public readonly ToolStripAdvancedMenuItem MnuRDMOTools;
-        public readonly ToolStripAdvancedMenuItem MnuRDMS;
-        public readonly ToolStripAdvancedMenuItem MnuRefactoring;
-        public readonly ToolStripAdvancedMenuItem MnuRemoteApp;
-        
-        public readonly ToolStripAdvancedMenuItem MnuRemoteAppMMC;
-        public readonly ToolStripAdvancedMenuItem MnuRemoteDesktopConfig;
-        public readonly ToolStripAdvancedMenuItem MnuSessionScriptToolManager;
-        public readonly ToolStripAdvancedMenuItem MnuSshKeyGenerator;
-        public readonly ToolStripAdvancedMenuItem MnuTranslationManager;
-        public readonly ToolStripAdvancedMenuItem MnuTools;
-        public readonly ToolStripAdvancedMenuItem MnuChocolateyConsole;
-
-        #endregion
-
-        #region Seprator
-
-        private readonly ToolStripSeparator sepAccount2;
-        private readonly ToolStripSeparator sepCustomInstaller;
-        private readonly ToolStripSeparator sepRDMO;
-        private readonly ToolStripSeparator sepTools1;
-        private readonly ToolStripSeparator sepTools2;
-        private readonly ToolStripSeparator sepTools3;
-        private readonly ToolStripSeparator sepTools4;
-        private readonly ToolStripSeparator sepTools5;
-
-        #endregion
-
         /// <summary>
         /// Sets up the online-account drop-down and its nested tools submenu. The order of the
         /// array below is the order shown to the user, and the separators split login, account and

@@ -16,7 +16,6 @@ using Daldevel.AzureManagement;
 using Microsoft.Win32;
 using Daldevel.RemoteDesktopManager.AddOn;
 using Daldevel.RemoteDesktopManager.Public.Types;
-using Daldevel.PowerShell;
 using DevExpress.XtraBars;
 
 namespace Daldevel.RemoteDesktopManager.Managers

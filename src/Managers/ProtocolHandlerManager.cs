@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.Utils;
-using IWshRuntimeLibrary;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {

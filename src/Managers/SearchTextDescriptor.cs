@@ -1,5 +1,4 @@
 using System.Linq;
-using Daldevel.Components.Policies;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.Frames;

@@ -10,42 +10,6 @@ namespace Daldevel.RemoteDesktopManager.Managers
 {
     public partial class SessionMenuManager
     {
-
-        #region Field
-
-        /// <summary>
-        /// These items are created with the instance and are readonly, so the same objects are
-        /// reused. They are configured by the Init methods below, not in their initializers.
-        /// </summary>
-        public readonly ToolStripAdvancedMenuItem MnuAddToLocalFavorites = new ToolStripAdvancedMenuItem();
-        public readonly ToolStripAdvancedMenuItem MnuAddToSharedFavorites = new ToolStripAdvancedMenuItem();
-        public readonly ToolStripAdvancedMenuItem MnuFavorites = new ToolStripAdvancedMenuItem();
-        public readonly ToolStripAdvancedMenuItem MnuIntelAMT = new ToolStripAdvancedMenuItem();
-
-        public readonly ToolStripAdvancedMenuItem MnuIntelAMTOpenKVM = new ToolStripAdvancedMenuItem();
-        public readonly ToolStripSeparator MnuIntelAMTOpenSep = new ToolStripSeparator();
-        public readonly ToolStripAdvancedMenuItem MnuIntelAMTPowerDown = new ToolStripAdvancedMenuItem();
-        public readonly ToolStripAdvancedMenuItem MnuIntelAMTPowerUp = new ToolStripAdvancedMenuItem();
-        public readonly ToolStripAdvancedMenuItem MnuIntelAMTReboot = new ToolStripAdvancedMenuItem();
-        public readonly ToolStripAdvancedMenuItem MnuIntelAMTRemoteReboot = new ToolStripAdvancedMenuItem();
-        public readonly ToolStripAdvancedMenuItem MnuIntelAMTRemoteReboot2 = new ToolStripAdvancedMenuItem();
-        public readonly ToolStripAdvancedMenuItem MnuIntelAMTRemoteRebootToBIOS = new ToolStripAdvancedMenuItem();
-        public readonly ToolStripAdvancedMenuItem MnuIntelAMTRemoteRebootToDiagnostics = new ToolStripAdvancedMenuItem();
-        public readonly ToolStripAdvancedMenuItem MnuIntelAMTRemoteRebootToPXE = new ToolStripAdvancedMenuItem();
-        public readonly ToolStripAdvancedMenuItem MnuIntelAMTRemoteRebootToRedirectCD = new ToolStripAdvancedMenuItem();
-        public readonly ToolStripAdvancedMenuItem MnuIntelAMTRemoteRebootToRedirectFloppy = new ToolStripAdvancedMenuItem();
-        public readonly ToolStripAdvancedMenuItem MnuIntelAMTWebInterface = new ToolStripAdvancedMenuItem();
-        public readonly ToolStripAdvancedMenuItem MnuRemoveFromLocalFavorites = new ToolStripAdvancedMenuItem();
-        public readonly ToolStripAdvancedMenuItem MnuRemoveFromSharedFavorites = new ToolStripAdvancedMenuItem();
-
-        /// <summary>
-        /// Sits between the shared and local favorite entries in MnuFavorites.
-        /// </summary>
-        public readonly ToolStripSeparator SepFavorite = new ToolStripSeparator();
-
-
-        #endregion
-
         #region Favorites
 
         /// <summary>

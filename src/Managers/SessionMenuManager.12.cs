@@ -6,8 +6,6 @@ using Daldevel.RemoteDesktopManager.Connections;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
-using LogicNP.FolderView;
-using LogicNP.ShComboBox;
 using Daldevel.RemoteDesktopManager.Controls;
 
 namespace Daldevel.RemoteDesktopManager.Managers

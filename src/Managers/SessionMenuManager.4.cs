@@ -5,33 +5,6 @@ namespace Daldevel.RemoteDesktopManager.Managers
 {
 	public partial class SessionMenuManager
 	{
-		public readonly ToolStripAdvancedMenuItem MnuExportAllConnectionCsv;
-		public readonly ToolStripAdvancedMenuItem MnuExportAllConnectionHtml;
-		public readonly ToolStripAdvancedMenuItem MnuExportAllConnectionXml;
-		public readonly ToolStripMenuImportItem MnuExportConnectionList;
-		public readonly ToolStripAdvancedMenuItem MnuExportEntryCsv;
-		public readonly ToolStripAdvancedMenuItem MnuExportEntryHtml;
-		public readonly ToolStripAdvancedMenuItem MnuExportEntryXml;
-		public readonly ToolStripAdvancedMenuItem MnuExportGroup;
-		public readonly ToolStripMenuImportItem MnuExportHostListCsv;
-		public readonly ToolStripAdvancedMenuItem MnuExportRDMConnection;
-		public readonly ToolStripAdvancedMenuItem MnuExportRDPConnection;
-		public readonly ToolStripAdvancedMenuItem MnuExportSpecial;
-		public readonly ToolStripMenuImportItem MnuImportComputers;
-		public readonly ToolStripMenuImportItem MnuImportNetworkScan;
-		public readonly System.Windows.Forms.ToolStripMenuItem MnuImportContactsFrom;
-		public readonly ToolStripMenuImportItem MnuImportConnection;
-		public readonly ToolStripMenuImportItem MnuImportRDP;
-		public readonly ToolStripAdvancedMenuItem MnuImportGroup;
-		public readonly System.Windows.Forms.ToolStripMenuItem MnuImportLoginFromOtherApplication;
-		public readonly ToolStripMenuImportItem MnuImportLoginGenericCsv;
-		public readonly ToolStripMenuImportItem MnuImportSerialCsv;
-		public readonly System.Windows.Forms.ToolStripMenuItem MnuImportSessionFromOtherApplication;
-		public readonly ToolStripMenuImportItem MnuImportSessionGenericCsv;
-		public readonly System.Windows.Forms.ToolStripSeparator SepImportExport3;
-
-		public Forms.IConnectionSource Source { get; set; }
-
 		/// <summary>
 		/// Sets the category on import items only; separators and plain menu items in the
 		/// collection are skipped.

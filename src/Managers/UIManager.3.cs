@@ -4,20 +4,16 @@ namespace Daldevel.RemoteDesktopManager.Managers
     using System.ComponentModel;
     using System.Windows.Forms;
 
-    using Daldevel.ExportImport;
     using Daldevel.RemoteDesktopManager.BusinessLayer;
     using Daldevel.RemoteDesktopManager.Forms;
     using Daldevel.RemoteDesktopManager.Properties;
     using Daldevel.RemoteDesktopManager.Protocols;
     using Daldevel.RemoteDesktopManager.Tabs;
     using Daldevel.Utils;
-    using Daldevel.VMwareManagement;
     using System.Drawing.Drawing2D;
 
     using Daldevel;
-    using Daldevel.Extensions;
 
-    using LogicNP.ShComboBox;
     using System.Net.Mail;
     using System.Management;
     using Daldevel.RemoteDesktopManager.ViewModel;

@@ -1,4 +1,3 @@
-using Daldevel.ChocolateyApi;
 using Daldevel.RemoteDesktopManager.Data;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.Tools;
@@ -11,7 +10,6 @@ using System.Security.Principal;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using Daldevel.RemoteDesktopManager.Tools.Forms;
-using DevExpress.XtraPrinting;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {

@@ -25,8 +25,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Demos;
-using Daldevel.VMwareManagement;
 using Daldevel.RemoteDesktopManager.Shared.Utils;
 using Daldevel.RemoteDesktopManager.Shared.Model.Credential;
 

@@ -3,9 +3,6 @@ using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Helpers;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.ViewModels.Forms;
-using Daldevel.UI.Forms;
-using Daldevel.UtilsSharp;
-using DevExpress.Utils.Menu;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -48,7 +45,6 @@ namespace Daldevel.RemoteDesktopManager.Managers
         private static string selectedTabGroup;
         private static string versionLabel;
         private static ViewMode viewMode;
-        private static bool waitProgressStarted;
         #endregion
 
         #region Public Initialization

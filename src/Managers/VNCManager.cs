@@ -1,5 +1,4 @@
 using Daldevel.RemoteDesktopManager.Business;
-using Daldevel.Windows;
 using System.Diagnostics;
 using System.IO;
 using Daldevel.Utils;

@@ -23,6 +23,12 @@ namespace Daldevel.RemoteDesktopManager.Business.Aws
     /// </summary>
     public static class AwsManager
     {
+        static AwsManager()
+        {
+            // The served SDK leaves request lists null unless asked; the calls below add to them.
+            AWSConfigs.InitializeCollections = true;
+        }
+
         /// <summary>
         /// The values are the EC2 instance state codes after FixInstanceState has kept only the low
         /// byte.

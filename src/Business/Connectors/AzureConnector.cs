@@ -1,7 +1,6 @@
 using Daldevel.RemoteDesktopManager.Business.Connectors.Results;
 using Daldevel.AzureManagement;
 using Daldevel.RemoteDesktopManager.Data;
-using Daldevel.RemoteDesktopManager.Resources;
 
 namespace Daldevel.RemoteDesktopManager.Business.Connectors
 {

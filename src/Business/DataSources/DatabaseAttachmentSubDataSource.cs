@@ -6,7 +6,6 @@ using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.Forms;
 using System.IO;
 using Daldevel.RemoteDesktopManager.Business;
-using System.Data.SqlServerCe;
 
 namespace Daldevel.RemoteDesktopManager.Business.DataSources
 {

@@ -4,12 +4,10 @@ using System.Data;
 using System.Linq;
 using System.Text;
 
-using Daldevel.Collections;
 using Daldevel.RemoteDesktopManager.Business.Connectors;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
-using Daldevel.Windows;
 using MySql.Data.MySqlClient;
 
 namespace Daldevel.RemoteDesktopManager.Business.DataSources

@@ -13,7 +13,6 @@ using Daldevel.RemoteDesktopManager.Generic.Serialization;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.RDMOProxy;
 using Daldevel.Utils;
-using Daldevel.Utils.Http;
 using System.Net.NetworkInformation;
 
 namespace Daldevel.RemoteDesktopManager.Business.DataSources

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.RDMSProxy;
-using Daldevel.RemoteDesktopManager.Business.Properties;
 
 namespace Daldevel.RemoteDesktopManager.Business.DataSources
 {

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Security;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
+using Daldevel.RemoteDesktopManager.Business.Security;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.Utils;
 

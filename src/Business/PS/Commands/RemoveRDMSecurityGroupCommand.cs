@@ -2,7 +2,6 @@ using Lapointe.PowerShell.MamlGenerator.Attributes;
 using System;
 using System.Data;
 using System.Management.Automation;
-using DevExpress.XtraPrinting.Native;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 

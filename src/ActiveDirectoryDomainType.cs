@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ActiveDirectoryDomainType
+    {
+        Custom,
+        LDAP,
+        MyDomain
+    }
+}

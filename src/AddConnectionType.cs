@@ -1,0 +1,15 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum AddConnectionType
+    {
+        Default,
+        Group,
+        DataEntry,
+        SessionTool,
+        Contact,
+        Document,
+        Credentials,
+        Session,
+        Import
+    }
+}

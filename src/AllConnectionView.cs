@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum AllConnectionView
+    {
+        List,
+        Tile,
+        Details,
+        Large,
+        TreeView
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum BackupConnectionType
+    {
+        None,
+        File,
+        Html,
+        Online
+    }
+}

@@ -1,0 +1,30 @@
+using System.ComponentModel;
+
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    /// <summary>
+    /// One of the kinds of data a data entry holds (web, credential, bank info...), stored in the
+    /// entry's XML.
+    /// </summary>
+    public class DataEntryConnectionTypeInfo
+    {
+        /// <summary>
+        /// For the XML serializer.
+        /// </summary>
+        public DataEntryConnectionTypeInfo()
+            : this(DataEntryConnectionType.Default, string.Empty)
+        {
+        }
+
+        public DataEntryConnectionTypeInfo(DataEntryConnectionType dataEntryConnectionType, string subConnectionType)
+        {
+            this.DataEntryConnectionType = dataEntryConnectionType;
+            this.SubConnectionType = subConnectionType ?? string.Empty;
+        }
+
+        public DataEntryConnectionType DataEntryConnectionType { get; set; }
+
+        [DefaultValue("")]
+        public string SubConnectionType { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ClientSpec
+    {
+        ThinClientMode,
+        SmallCacheMode,
+        FullMode
+    }
+}

@@ -1,0 +1,12 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ConnectionCategory
+    {
+        System,
+        Document,
+        RemoteConnection,
+        Virtualization,
+        CloudExplorer,
+        Other
+    }
+}

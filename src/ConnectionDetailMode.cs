@@ -1,0 +1,17 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ConnectionDetailMode
+    {
+        Description,
+        Details,
+        Information,
+        Attachments,
+        SubConnections,
+        Logs,
+        Terminals,
+        HyperV,
+        XenServer,
+        VMware,
+        Todos
+    }
+}

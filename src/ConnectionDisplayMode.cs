@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ConnectionDisplayMode
+    {
+        Default,
+        Unknown,
+        Embedded,
+        External,
+        Undocked
+    }
+}

@@ -1,0 +1,12 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ConnectionEditMode
+    {
+        Default,
+        Template,
+        Child,
+        View,
+        Multi,
+        Batch
+    }
+}

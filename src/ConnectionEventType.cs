@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ConnectionEventType
+    {
+        None,
+        CommandLine,
+        Script,
+        PromptMessage
+    }
+}

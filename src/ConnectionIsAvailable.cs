@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ConnectionIsAvailable
+    {
+        Undefined,
+        Unavailable,
+        Offline,
+        Online
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ConnectionLogGridDateKind
+    {
+        OriginalTime,
+        UtcToLocalTime,
+        Utc,
+        Custom
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ConnectionOverrideMode
+    {
+        None,
+        Embedded,
+        UserSpecific,
+        LocalMachineSpecific
+    }
+}

@@ -1,0 +1,12 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ConnectionStatusBehavior
+    {
+        None,
+        Default,
+        Locked,
+        Disabled,
+        Warning,
+        Expired
+    }
+}

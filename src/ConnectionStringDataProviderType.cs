@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ConnectionStringDataProviderType
+    {
+        SqlDataProvider,
+        OracleDataProvider,
+        OleDBDataProvider,
+        OdbcDataProvider,
+        SqlCeDataProvider
+    }
+}

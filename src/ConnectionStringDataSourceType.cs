@@ -1,0 +1,12 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ConnectionStringDataSourceType
+    {
+        SqlDataSource,
+        SqlFileDataSource,
+        OracleDataSource,
+        AccessDataSource,
+        OdbcDataSource,
+        SqlCeDataSource
+    }
+}

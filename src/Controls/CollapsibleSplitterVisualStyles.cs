@@ -1,0 +1,7 @@
+namespace Daldevel.RemoteDesktopManager.Controls
+{
+    public enum CollapsibleSplitterVisualStyles
+    {
+        XP
+    }
+}

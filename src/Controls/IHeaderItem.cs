@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager.Controls
+{
+    /// <summary>
+    /// An ImageComboBox item that stands for a header (or, without header, a separator line).
+    /// </summary>
+    public interface IHeaderItem
+    {
+        bool ShowHeader { get; }
+    }
+}

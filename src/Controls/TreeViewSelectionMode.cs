@@ -1,0 +1,8 @@
+namespace Daldevel.RemoteDesktopManager.Controls
+{
+    public enum TreeViewSelectionMode
+    {
+        SingleSelect,
+        MultiSelect
+    }
+}

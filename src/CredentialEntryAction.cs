@@ -1,0 +1,12 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum CredentialEntryAction
+    {
+        None,
+        ViewDashboard,
+        CopyPassword,
+        View,
+        Edit,
+        Default
+    }
+}

@@ -1,0 +1,14 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum CredentialSourceMode
+    {
+        None,
+        SessionSpecific,
+        Embedded,
+        MyDefault,
+        Inherited,
+        Parent,
+        Personal,
+        CredentialEntry
+    }
+}

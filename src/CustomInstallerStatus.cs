@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum CustomInstallerStatus
+    {
+        Created,
+        InProgress,
+        Fail,
+        Success
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Data;
+
+namespace Daldevel.Utils
+{
+    public static class DataSetUtils
+    {
+        public static bool IsNullOrDBNull(object value)
+        {
+            return value == null || value is DBNull;
+        }
+
+        public static bool IsNullOrDBNullOrEmpty(object value)
+        {
+            return IsNullOrDBNull(value) || value.ToString().Length == 0;
+        }
+
+        /// <summary>
+        /// The column's value as text; empty when the column is missing or holds DBNull.
+        /// </summary>
+        public static string ReadValueAsString(DataRow row, string columnName)
+        {
+            if (row == null || row.Table == null || !row.Table.Columns.Contains(columnName))
+            {
+                return string.Empty;
+            }
+
+            object value = row[columnName];
+            return IsNullOrDBNull(value) ? string.Empty : Convert.ToString(value).Trim();
+        }
+
+        /// <summary>
+        /// DBNull and null are false; numbers are true when not 0; text as bool or number.
+        /// </summary>
+        public static bool ToBoolean(object value)
+        {
+            if (IsNullOrDBNull(value))
+            {
+                return false;
+            }
+
+            if (value is bool)
+            {
+                return (bool)value;
+            }
+
+            string text = value.ToString().Trim();
+            bool boolResult;
+            if (bool.TryParse(text, out boolResult))
+            {
+                return boolResult;
+            }
+
+            decimal number;
+            return decimal.TryParse(text, out number) && number != 0;
+        }
+    }
+}

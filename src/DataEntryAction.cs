@@ -1,0 +1,13 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum DataEntryAction
+    {
+        Default,
+        OpenUrlEmbedded,
+        OpenUrlDefault,
+        OpenUrlExternal,
+        CopyPassword,
+        ViewDashboard,
+        Edit
+    }
+}

@@ -1,0 +1,15 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum DataEntryConnectionType
+    {
+        Default,
+        Web,
+        Credential,
+        EmailAccount,
+        Serial,
+        AddOn,
+        CreditCard,
+        BankInfo,
+        Unknown
+    }
+}

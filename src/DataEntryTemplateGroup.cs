@@ -1,0 +1,12 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum DataEntryTemplateGroup
+    {
+        Banking,
+        Business,
+        Email,
+        Media,
+        Social,
+        Store
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum DataSourceInfoUnitDisplayType
+    {
+        None,
+        Percentage,
+        PercentageAndBytes,
+        Bytes,
+        Unlimited
+    }
+}

@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum DateFilter
+    {
+        Last7Days,
+        Custom,
+        LastWeek
+    }
+}

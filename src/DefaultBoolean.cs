@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum DefaultBoolean
+    {
+        Default,
+        True,
+        False,
+        FromParent,
+        NotSet
+    }
+}

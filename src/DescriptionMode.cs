@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum DescriptionMode
+    {
+        None,
+        RTF,
+        Url,
+        Text
+    }
+}

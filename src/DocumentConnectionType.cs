@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum DocumentConnectionType
+    {
+        Default,
+        File,
+        PhoneBook,
+        Document
+    }
+}

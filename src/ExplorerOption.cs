@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ExplorerOption
+    {
+        FileExplorerDistance,
+        SplitterBottomDistance,
+        SplitterLeftDistance,
+        SplitterTopDistance,
+        WindowsExplorerDistance
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum FavoriteStatus
+    {
+        None,
+        Local,
+        Shared,
+        Both
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum FileViewStyle
+    {
+        ThumbNails,
+        LargeIcons,
+        SmallIcons,
+        List,
+        Details
+    }
+}

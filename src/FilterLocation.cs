@@ -1,0 +1,14 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum FilterLocation
+    {
+        None,
+        Status,
+        NavigationPanelTop,
+        NavigationPanelBottom,
+        Statusbar,
+        Bottom,
+        Top,
+        StatusBar
+    }
+}

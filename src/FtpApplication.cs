@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum FtpApplication
+    {
+        Default,
+        Configured,
+        Filezilla,
+        WinSCP
+    }
+}

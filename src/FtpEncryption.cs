@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum FtpEncryption
+    {
+        ImplicitEncryption,
+        ExplicitSSLEncryption,
+        ExplicitTLSEncryption,
+        NoEncryption
+    }
+}

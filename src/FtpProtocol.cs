@@ -1,0 +1,12 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum FtpProtocol
+    {
+        Ftp,
+        SFtp,
+        SCP,
+        Ftpes,
+        Ftps,
+        Session
+    }
+}

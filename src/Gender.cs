@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum Gender
+    {
+        Undefined,
+        Unspecified,
+        Female,
+        Male
+    }
+}

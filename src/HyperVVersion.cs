@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum HyperVVersion
+    {
+        Default,
+        V2,
+        V1
+    }
+}

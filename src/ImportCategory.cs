@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ImportCategory
+    {
+        General,
+        Csv,
+        Session,
+        Login,
+        Contact
+    }
+}

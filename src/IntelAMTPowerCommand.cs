@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum IntelAMTPowerCommand
+    {
+        PowerCycle,
+        PowerDown,
+        PowerUp,
+        Reset
+    }
+}

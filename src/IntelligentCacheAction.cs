@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum IntelligentCacheAction
+    {
+        Default,
+        AddUpdate,
+        Delete,
+        Add
+    }
+}

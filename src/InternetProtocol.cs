@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum InternetProtocol
+    {
+        Default,
+        IPv4,
+        IPv6
+    }
+}

@@ -1,0 +1,9 @@
+using System.IO;
+
+namespace Itenso.Rtf
+{
+    public interface IRtfSource
+    {
+        TextReader Reader { get; }
+    }
+}

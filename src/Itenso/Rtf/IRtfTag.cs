@@ -1,0 +1,13 @@
+namespace Itenso.Rtf
+{
+    public interface IRtfTag : IRtfElement
+    {
+        bool HasValue { get; }
+
+        string Name { get; }
+
+        int ValueAsNumber { get; }
+
+        string ValueAsText { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Itenso.Rtf
+{
+    public interface IRtfText : IRtfElement
+    {
+        string Text { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Itenso.Rtf
+{
+    public enum RtfElementKind
+    {
+        Tag,
+        Group,
+        Text
+    }
+}

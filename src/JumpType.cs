@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum JumpType
+    {
+        Default,
+        Disabled,
+        Inherited,
+        ParentConnection,
+        LinkedConnection
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum KeePassPluginStatus
+    {
+        Undefined,
+        NotInstalled,
+        Installed,
+        OutOfDate
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum LocalLogRecordType
+    {
+        None,
+        Disabled,
+        File,
+        Database,
+        Both
+    }
+}

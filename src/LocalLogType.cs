@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum LocalLogType
+    {
+        Error,
+        Info,
+        ErrorSilent
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum LogConnectionExportedFormat
+    {
+        Csv,
+        Html,
+        Xml,
+        Native
+    }
+}

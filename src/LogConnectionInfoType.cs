@@ -1,0 +1,13 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum LogConnectionInfoType
+    {
+        ConnectionInformation,
+        ConnectionClosed,
+        ConnectionOpened,
+        VPNClosed,
+        VPNOpened,
+        MacroScriptTool,
+        CredentialsSentToPlugin
+    }
+}

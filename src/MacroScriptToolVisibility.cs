@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum MacroScriptToolVisibility
+    {
+        Default,
+        Always,
+        WindowsOnly,
+        Hidden,
+        MacOnly
+    }
+}

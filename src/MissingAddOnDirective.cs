@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum MissingAddOnDirective
+    {
+        DoNothing,
+        AlwaysAsk,
+        AutoInstall,
+        ShowDialog
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum MozillaNetworkProxyType
+    {
+        Default,
+        ManualProxyConfiguration,
+        NoProxy,
+        UseSystemProxySettings
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum OfflineAction
+    {
+        Default,
+        Add,
+        Delete,
+        Edit
+    }
+}

@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum OptionGUI
+    {
+        Legacy,
+        DockingMenu,
+        DockingRibbon
+    }
+}

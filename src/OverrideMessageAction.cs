@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum OverrideMessageAction
+    {
+        Yes,
+        YesToAll,
+        NoToAll,
+        No,
+        Cancel
+    }
+}

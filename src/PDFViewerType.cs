@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum PDFViewerType
+    {
+        None,
+        AcrobatReader,
+        PDFXViewer,
+        PDFXViewerPro,
+        Default
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum PasswordGeneratorMode
+    {
+        Pattern,
+        Strong,
+        Pronounceable,
+        SpecifiedSettings,
+        HumanReadable
+    }
+}

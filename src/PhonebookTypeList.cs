@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum PhonebookTypeList
+    {
+        Default,
+        FileSpecific,
+        Embedded,
+        Linked,
+        PhonebookTypeListProperty
+    }
+}

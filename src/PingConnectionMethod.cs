@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum PingConnectionMethod
+    {
+        Default,
+        Ping,
+        PortScan,
+        Tcp
+    }
+}

@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum PromptForOfflinePassword
+    {
+        Disabled,
+        AlwaysPrompt,
+        Never
+    }
+}

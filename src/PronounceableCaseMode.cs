@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum PronounceableCaseMode
+    {
+        LowerCase,
+        UpperCase,
+        MixedCase,
+        RandomCase,
+        RandomMixedCase
+    }
+}

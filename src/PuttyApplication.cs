@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum PuttyApplication
+    {
+        Kitty,
+        PLink,
+        Configured,
+        Putty
+    }
+}

@@ -1,0 +1,12 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum PuttyProtocolType
+    {
+        Default,
+        RAW,
+        RLogin,
+        SSH,
+        Telnet,
+        Unknown
+    }
+}

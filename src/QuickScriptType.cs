@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum QuickScriptType
+    {
+        CommandLine,
+        PowerShell,
+        Run
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum RDPClientSpec
+    {
+        Default,
+        ThinClientMode,
+        SmallCacheMode,
+        FullMode
+    }
+}

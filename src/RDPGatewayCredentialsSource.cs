@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum RDPGatewayCredentialsSource
+    {
+        UserPassword,
+        Smartcard,
+        AskMeLater
+    }
+}

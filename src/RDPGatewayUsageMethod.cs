@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum RDPGatewayUsageMethod
+    {
+        ProxyModeNoneDirect,
+        ModeDirect,
+        ProxyModeDetect,
+        ProxyModeDefault,
+        NoneDetect
+    }
+}

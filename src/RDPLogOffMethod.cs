@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum RDPLogOffMethod
+    {
+        Default,
+        Automatic,
+        WMI,
+        RDMAgent
+    }
+}

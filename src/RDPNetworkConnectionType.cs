@@ -1,0 +1,13 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum RDPNetworkConnectionType
+    {
+        Default,
+        Modem,
+        LowSpeedBroadband,
+        Satellite,
+        HighSpeedBroadband,
+        WAN,
+        LAN
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum RDPType
+    {
+        Azure,
+        Normal,
+        Standard,
+        External,
+        HyperV
+    }
+}

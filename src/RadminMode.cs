@@ -1,0 +1,14 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum RadminMode
+    {
+        Chat,
+        File,
+        FullControl,
+        Message,
+        NoInput,
+        Shutdown,
+        Telnet,
+        Voice
+    }
+}

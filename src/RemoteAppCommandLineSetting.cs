@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum RemoteAppCommandLineSetting
+    {
+        AllowAnyCommandLineArguments,
+        AlwaysUseTheFollowingCommandLineArguments,
+        DoNotAllowCommandLineArguments
+    }
+}

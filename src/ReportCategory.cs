@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ReportCategory
+    {
+        General,
+        Security,
+        Expired,
+        Export,
+        Logs
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum RunAsCredentialSource
+    {
+        None,
+        Custom,
+        MyDefault,
+        CurrentSession,
+        CredentialRepository
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum SerializationMode
+    {
+        Default,
+        Jump,
+        Compare,
+        Offline,
+        Normal
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum SessionCachingType
+    {
+        Disabled,
+        SimpleCaching,
+        NoCaching,
+        IntelligentCaching,
+        DisableCaching
+    }
+}

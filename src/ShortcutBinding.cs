@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ShortcutBinding
+    {
+        None,
+        KeyAlt,
+        KeyControl,
+        KeyShift
+    }
+}

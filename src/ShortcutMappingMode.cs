@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ShortcutMappingMode
+    {
+        None,
+        Text,
+        NoEmbeddedFocus,
+        Global
+    }
+}

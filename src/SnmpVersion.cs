@@ -1,0 +1,8 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum SnmpVersion
+    {
+        V3,
+        V1
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum StartupFormState
+    {
+        Minimized,
+        LastSaved,
+        Maximized,
+        FullScreen
+    }
+}

@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum SubscriptionProductType
+    {
+        None,
+        Basic,
+        Pro,
+        Enterprise
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum TeamViewerConnectionType
+    {
+        RemoteControl,
+        FileTranfer,
+        Presentation,
+        VPN,
+        Choose
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum TelnetMode
+    {
+        ProgramEmbedded,
+        RemoteDesktopManagerTerminal,
+        RemoteDesktopManagerSSH,
+        ExternalSSH,
+        ExternalTelnet
+    }
+}

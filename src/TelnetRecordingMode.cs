@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum TelnetRecordingMode
+    {
+        SpecificFileName,
+        SpecificLogFileName,
+        ContextMenu,
+        NoRecording
+    }
+}

@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum TerminalScriptType
+    {
+        TypingMacro,
+        ScriptFile,
+        Commands
+    }
+}

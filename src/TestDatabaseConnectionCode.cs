@@ -1,0 +1,10 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum TestDatabaseConnectionCode
+    {
+        EmptyConnectionString,
+        Ok,
+        UnableToConnectServer,
+        UnableToConnectDatabase
+    }
+}

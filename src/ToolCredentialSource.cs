@@ -1,0 +1,13 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ToolCredentialSource
+    {
+        None,
+        Custom,
+        MyDefault,
+        CurrentSession,
+        CredentialRepository,
+        Personal,
+        SameAsManagement
+    }
+}

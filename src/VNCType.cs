@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum VNCType
+    {
+        DefaultEmbeddedConfiguration,
+        TightVNC,
+        RealVNCPlus,
+        RealVNC,
+        UltraVNC
+    }
+}

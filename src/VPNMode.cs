@@ -1,0 +1,15 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum VPNMode
+    {
+        None,
+        Inherited,
+        ConnectPingHost,
+        Confirm,
+        ConnectWithAdapter,
+        ConnectPingHostCustom,
+        AlwaysConnect,
+        Manual,
+        Disabled
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ValidateLicenseOnlineResult
+    {
+        Ok,
+        BlackListed,
+        InvalidEmail,
+        InvalidLicense,
+        InvalidSerial
+    }
+}

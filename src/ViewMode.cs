@@ -1,0 +1,12 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum ViewMode
+    {
+        AllConnectionView,
+        FavoriteConnectionView,
+        PersonalConnectionView,
+        MRUConnectionView,
+        OpenedConnectionView,
+        ApplicationToolView
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    public enum WebBrowserApplication
+    {
+        Default,
+        IE,
+        FireFox,
+        GoogleChrome,
+        Safari
+    }
+}
