@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Managers;
 using System.Drawing;
-using Daldevel.RemoteDesktopManager.Forms.Embedded;
 using Daldevel.RemoteDesktopManager.Frames.Embedded;
 using DataRow = System.Data.DataRow;
 using DataTable = System.Data.DataTable;

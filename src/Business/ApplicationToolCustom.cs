@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Forms.Embedded;
 using Daldevel.RemoteDesktopManager.Frames.Embedded;
 using DataRow = System.Data.DataRow;
 using DataTable = System.Data.DataTable;

@@ -5,7 +5,6 @@ namespace Daldevel.RemoteDesktopManager.Business
     using System.ComponentModel;
     using System.Xml.Serialization;
 
-    using Daldevel.RemoteDesktopManager.Presentation;
     using Daldevel.Utils;
 
     using Daldevel.RemoteDesktopManager.Managers;

@@ -2,7 +2,6 @@ namespace Daldevel.RemoteDesktopManager.Business
 {
     using System.Drawing;
 
-    using Daldevel.RemoteDesktopManager.Presentation;
     using Daldevel.Utils;
 
     using Daldevel.RemoteDesktopManager.Managers;

@@ -315,7 +315,7 @@ namespace Daldevel.RemoteDesktopManager.Business
             return privateKey;
         }
 
-        public static Shell GetShell(Ssh ssh, ShellMode shellMode, int timeout)
+        public static Shell GetShell(Rebex.Net.Ssh ssh, ShellMode shellMode, int timeout)
         {
             if (ssh == null)
             {
@@ -327,7 +327,7 @@ namespace Daldevel.RemoteDesktopManager.Business
             return shell;
         }
 
-        public static Shell GetShell(Ssh ssh, ShellMode shellMode)
+        public static Shell GetShell(Rebex.Net.Ssh ssh, ShellMode shellMode)
         {
             // A default timeout of 60000 milliseconds, which is one minute.
             return GetShell(ssh, shellMode, 60000);
@@ -421,7 +421,7 @@ namespace Daldevel.RemoteDesktopManager.Business
             }
         }
 
-        public static void SetSSHGateway(PuttyConnection puttyConnection, Ssh ssh)
+        public static void SetSSHGateway(PuttyConnection puttyConnection, Rebex.Net.Ssh ssh)
         {
             if (puttyConnection.UseSSHGateway)
             {

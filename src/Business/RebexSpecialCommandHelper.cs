@@ -23,7 +23,7 @@ namespace Daldevel.RemoteDesktopManager.Business
         readonly ToolStripMenuItem mnuTerminalStartRecording;
         readonly ToolStripMenuItem mnuTerminalStopRecording;
         readonly Connection sessionSetting;
-        readonly Ssh sshSession;
+        readonly Rebex.Net.Ssh sshSession;
         readonly TerminalControl terminalControl;
         private FrmTerminalControlFind frmTerminalControlFind;
         private ToolStripAdvancedMenuItem mnuClearScrollback;
@@ -35,7 +35,7 @@ namespace Daldevel.RemoteDesktopManager.Business
         private ToolStripAdvancedMenuItem mnuStopRecording;
         private TelnetRecordingMode recordingMode;
 
-        public RebexSpecialCommandHelper(TerminalControl terminalControl, Ssh session, Connection connection, ToolStripMenuItem mnuTerminalStart, ToolStripMenuItem mnuTerminalStop)
+        public RebexSpecialCommandHelper(TerminalControl terminalControl, Rebex.Net.Ssh session, Connection connection, ToolStripMenuItem mnuTerminalStart, ToolStripMenuItem mnuTerminalStop)
         {
             this.terminalControl = terminalControl;
             sshSession = session;

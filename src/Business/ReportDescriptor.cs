@@ -4,7 +4,6 @@ using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Forms;
-using Daldevel.RemoteDesktopManager.Frames.ReportEditor;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Frames.Embedded;
 using Daldevel.RemoteDesktopManager.Properties;

@@ -6,11 +6,9 @@ using Daldevel.RemoteDesktopManager.AddOn.Controls;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Managers.OptionManager;
-using Daldevel.RemoteDesktopManager.Presentation;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
 using Daldevel.RemoteDesktopManager.Localizations;
-using Daldevel.RemoteDesktopManager.Presentation.Themes.Element;
 
 namespace Daldevel.RemoteDesktopManager.Forms
 {

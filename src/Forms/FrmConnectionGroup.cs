@@ -11,6 +11,7 @@ using Daldevel.RemoteDesktopManager.Frames.CredentialSettings;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.Controls;
+using Daldevel.Utils;
 
 namespace Daldevel.RemoteDesktopManager.Forms
 {

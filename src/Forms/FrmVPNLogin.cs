@@ -176,7 +176,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
             this.freMicrosoftVPNCredential.VpnPhonebookConnectionID = null;
             this.freMicrosoftVPNCredential.VpnPhonebookEmbedded = null;
             this.freMicrosoftVPNCredential.VpnPhonebookEmbeddedData = null;
-            this.freMicrosoftVPNCredential.VpnPhonebookType = Daldevel.RemoteDesktopManager.Frames.PhonebookTypeList.Default;
+            this.freMicrosoftVPNCredential.VpnPhonebookType = Daldevel.RemoteDesktopManager.PhonebookTypeList.Default;
             this.freMicrosoftVPNCredential.VPNUserName = Daldevel.RemoteDesktopManager.Properties.MsgResources._;
             // 
             // freWizardHeader1

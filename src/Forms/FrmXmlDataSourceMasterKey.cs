@@ -6,7 +6,6 @@ using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.Utils;
 using Daldevel.RemoteDesktopManager.Frames;
 using Daldevel.RemoteDesktopManager.Controls;
-using Daldevel.RemoteDesktopManager.Controls.Forms;
 using System.Security;
 
 namespace Daldevel.RemoteDesktopManager.Forms

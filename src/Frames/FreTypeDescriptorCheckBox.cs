@@ -7,6 +7,14 @@ namespace Daldevel.RemoteDesktopManager.Frames
     /// </summary>
     public class FreTypeDescriptorCheckBox : FreTypeDescriptorSelection
     {
+        /// <summary>
+        /// The data entry frame made for this type, once it was chosen.
+        /// </summary>
+        public FreBaseDataEntrySettings Frame
+        {
+            get { return FrameUserControl as FreBaseDataEntrySettings; }
+        }
+
         protected override void Choose()
         {
             if (DisableChangeTypes || !AllowChangeType)

@@ -60,7 +60,7 @@ namespace Daldevel.RemoteDesktopManager.Frames
         /// </summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public UserControl FrameUserControl { get; set; }
+        public Control FrameUserControl { get; set; }
 
         public Image Image
         {

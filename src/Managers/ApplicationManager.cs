@@ -15,8 +15,6 @@ using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.Business.Connectors;
 using RemoteDesktopManager;
-using Daldevel.RemoteDesktopManager.Forms.Passwords;
-using Daldevel.RemoteDesktopManager.Forms.UpdateForms;
 using Daldevel.RemoteDesktopManager.IndicatorAddOns;
 using Daldevel.Utils;
 using RemoteDesktopManager.AddOn;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Daldevel.RemoteDesktopManager.Business;
 using RemoteDesktopManager.AddOn;
-using Daldevel.RemoteDesktopManager.Frames.Base;
 using Daldevel.RemoteDesktopManager.Frames.ConnectionSettings;
 using System.Security;
 using Daldevel.Utils;

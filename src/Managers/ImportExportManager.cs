@@ -11,7 +11,6 @@ using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.Utils;
 using System.Windows.Forms;
 using System.Data;
-using Daldevel.RemoteDesktopManager.Forms.Dialog;
 using Daldevel.RemoteDesktopManager.Controls;
 
 using System.Security;

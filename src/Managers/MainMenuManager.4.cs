@@ -16,7 +16,6 @@ using Daldevel.RemoteDesktopManager.FormEdits.Template;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Frames.DataSources;
 using Daldevel.RemoteDesktopManager.Frames.Embedded;
-using Daldevel.RemoteDesktopManager.Frames.Interface;
 using Daldevel.RemoteDesktopManager.Buttons.Connections;
 
 using Daldevel.RemoteDesktopManager.Controls;
@@ -31,7 +30,6 @@ using System.Diagnostics;
 using Microsoft.Office.Interop.Outlook;
 using Daldevel.RemoteDesktopManager.Business.Encryptions;
 using System.Management.Automation;
-using Daldevel.RemoteDesktopManager.Frames.Connections;
 using Daldevel.RemoteDesktopManager.RDMOProxy;
 using Daldevel.RemoteDesktopManager.Frames;
 

@@ -9,7 +9,6 @@ using Daldevel.RemoteDesktopManager.Business.Settings;
 using Daldevel.RemoteDesktopManager.Attributes;
 using Daldevel.RemoteDesktopManager.Business.Logs;
 using Daldevel.RemoteDesktopManager.CustomSearchEngine;
-using Daldevel.RemoteDesktopManager.Forms.Toolbox.Multipane;
 using Daldevel.RemoteDesktopManager.CustomStencilRepository;
 using System.Drawing;
 using Daldevel.AzureManagement;

@@ -12,7 +12,6 @@ using Daldevel.RemoteDesktopManager.Properties;
 using DevExpress.XtraTreeList;
 using Daldevel.Utils;
 using DevExpress.XtraEditors;
-using Daldevel.RemoteDesktopManager.Forms.FormsDock;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {

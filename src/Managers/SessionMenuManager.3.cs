@@ -12,7 +12,6 @@ using Daldevel.RemoteDesktopManager.Data;
 using RemoteDesktopManager.AddOn;
 using Daldevel.RemoteDesktopManager.Business.Exporters;
 using Daldevel.RemoteDesktopManager.Business.Importers.ThirdParty;
-using Daldevel.RemoteDesktopManager.Controls.OS.Forms;
 using PasswordVaultManager.Business;
 using PasswordVaultManager.Controls;
 using PasswordVaultManager.Forms.Credentials;

@@ -96,6 +96,7 @@ namespace DevExpress.XtraBars
         private string hint;
         private SuperToolTip superTip;
         private BarManager manager;
+        private int width;
 
         public BarItem()
         {
@@ -114,7 +115,6 @@ namespace DevExpress.XtraBars
         public RibbonItemStyles RibbonStyle { get; set; }
         public BarItemLinkAlignment Alignment { get; set; }
         public AppearanceObject Appearance { get; }
-        public int Width { get; set; }
         public int ImageIndex { get; set; } = -1;
         public int LargeImageIndex { get; set; } = -1;
 
@@ -155,6 +155,12 @@ namespace DevExpress.XtraBars
         {
             get { return this.visibility; }
             set { this.visibility = value; this.Changed(); }
+        }
+
+        public int Width
+        {
+            get { return this.width; }
+            set { this.width = value; this.Changed(); }
         }
 
         public string Hint
@@ -453,7 +459,22 @@ namespace DevExpress.XtraBars
         public RepositoryItem Edit
         {
             get { return this.edit; }
-            set { this.edit = value; }
+            set
+            {
+                if (this.edit != null)
+                    this.edit.Changed -= this.RebuildLinks;
+                this.edit = value;
+                if (value != null)
+                    value.Changed += this.RebuildLinks;
+                this.RebuildLinks();
+            }
+        }
+
+        /// <summary>Editors are made when a bar is built, so the bars showing this item are rebuilt.</summary>
+        private void RebuildLinks()
+        {
+            foreach (BarItemLink link in this.Links)
+                link.Links?.NotifyChanged();
         }
 
         public int EditHeight { get; set; } = -1;
@@ -518,8 +539,12 @@ namespace DevExpress.XtraBars
 
         protected internal override void UpdateView(ToolStripItem view)
         {
-            view.Enabled = this.Enabled;
             view.Visible = this.IsShown;
+            if (!(view is ToolStripControlHost host))
+                return;
+            if (this.Width > 0)
+                host.Width = this.Width;
+            view.Enabled = this.Enabled;
             view.ToolTipText = string.IsNullOrEmpty(this.Hint) ? this.Caption : this.Hint;
         }
 
@@ -662,6 +687,11 @@ namespace DevExpress.XtraBars
         }
 
         internal IEnumerable<BarItemLink> Links => this.links;
+
+        internal void NotifyChanged()
+        {
+            this.changed?.Invoke();
+        }
 
         internal void AddLink(BarItemLink link)
         {

@@ -329,22 +329,66 @@ namespace DevExpress.XtraEditors.Controls
             this.Kind = kind;
         }
 
+        private Image image;
+        private bool enabled = true;
+
         public ButtonPredefines Kind { get; set; }
-        public Image Image { get; set; }
-        public bool Enabled { get; set; } = true;
         public bool Visible { get; set; } = true;
         public string Caption { get; set; }
         public object Tag { get; set; }
         public int Index => this.Collection == null ? -1 : this.Collection.IndexOf(this);
+
+        public Image Image
+        {
+            get { return this.image; }
+            set
+            {
+                this.image = value;
+                foreach (var view in this.Views)
+                    view.Image = value;
+            }
+        }
+
+        public bool Enabled
+        {
+            get { return this.enabled; }
+            set
+            {
+                this.enabled = value;
+                foreach (var view in this.Views)
+                    view.Enabled = value;
+            }
+        }
+
         internal EditorButtonCollection Collection { get; set; }
+        internal List<ToolStripItem> Views { get; } = new List<ToolStripItem>();
     }
 
+    /// <summary>The buttons of a button editor; a change is reported so the bars showing it are rebuilt.</summary>
     public class EditorButtonCollection : List<EditorButton>
     {
+        private readonly Action changed;
+
+        public EditorButtonCollection()
+        {
+        }
+
+        internal EditorButtonCollection(Action changed)
+        {
+            this.changed = changed;
+        }
+
         public new void Add(EditorButton button)
         {
             button.Collection = this;
             base.Add(button);
+            this.changed?.Invoke();
+        }
+
+        public new void Clear()
+        {
+            base.Clear();
+            this.changed?.Invoke();
         }
 
         public void AddRange(EditorButton[] buttons)
@@ -420,6 +464,8 @@ namespace DevExpress.XtraEditors.Repository
         public event EventHandler DoubleClick;
         public event EventHandler EditValueChanged;
 
+        internal event Action Changed;
+
         public string Name { get; set; }
         public bool AutoHeight { get; set; } = true;
         public bool UseParentBackground { get; set; }
@@ -448,6 +494,11 @@ namespace DevExpress.XtraEditors.Repository
 
         protected abstract Control CreateEditorCore();
 
+        protected void OnChanged()
+        {
+            this.Changed?.Invoke();
+        }
+
         internal virtual IEnumerable<ToolStripItem> CreateButtonViews(Control editor)
         {
             yield break;
@@ -468,7 +519,7 @@ namespace DevExpress.XtraEditors.Repository
     {
         public RepositoryItemButtonEdit()
         {
-            this.Buttons = new EditorButtonCollection();
+            this.Buttons = new EditorButtonCollection(this.OnChanged);
         }
 
         public event ButtonPressedEventHandler ButtonClick;
@@ -490,6 +541,8 @@ namespace DevExpress.XtraEditors.Repository
                 var view = new ToolStripButton(button.Image == null ? (button.Kind == ButtonPredefines.Ellipsis ? "..." : button.Kind == ButtonPredefines.Close ? "x" : button.Caption) : null, button.Image);
                 view.Enabled = button.Enabled;
                 view.Click += (s, e) => this.OnButtonClick(editor, target);
+                target.Views.Add(view);
+                view.Disposed += (s, e) => target.Views.Remove(view);
                 yield return view;
             }
         }

@@ -627,20 +627,52 @@ namespace DevExpress.XtraBars.Ribbon
             this.Description = description;
         }
 
-        public string Caption { get; set; }
+        private string caption;
+        private Image image;
+        private bool visible = true;
+
+        public string Caption
+        {
+            get { return this.caption; }
+            set { this.caption = value; this.Changed(); }
+        }
+
         public string Description { get; set; }
         public string Hint { get; set; }
-        public Image Image { get; set; }
+        public Image Image
+        {
+            get { return this.image; }
+            set { this.image = value; this.Changed(); }
+        }
+
         public object Tag { get; set; }
-        public bool Visible { get; set; } = true;
+        public bool Visible
+        {
+            get { return this.visible; }
+            set { this.visible = value; this.Changed(); }
+        }
+
         public bool Checked { get; set; }
         public SuperToolTip SuperTip { get; set; }
+    
+        internal BaseGallery Gallery { get; set; }
+
+        private void Changed()
+        {
+            this.Gallery?.OnChanged();
+        }
     }
 
     public class GalleryItemGroup
     {
         public string Caption { get; set; }
         public GalleryItemCollection Items { get; } = new GalleryItemCollection();
+
+        internal BaseGallery Gallery
+        {
+            get { return this.Items.Gallery; }
+            set { this.Items.Gallery = value; }
+        }
     }
 
 
@@ -663,12 +695,29 @@ namespace DevExpress.XtraBars.Ribbon
     {
         public event GalleryItemClickEventHandler ItemClick;
 
-        public List<GalleryItemGroup> Groups { get; } = new List<GalleryItemGroup>();
+        public BaseGallery()
+        {
+            this.Groups = new GalleryItemGroupCollection(this);
+        }
+
+        internal event Action Changed;
+
+        public GalleryItemGroupCollection Groups { get; }
         public Size ImageSize { get; set; } = new Size(16, 16);
         public int ColumnCount { get; set; }
         public int RowCount { get; set; }
         public GallerySizeMode SizeMode { get; set; }
         public bool ShowItemText { get; set; } = true;
+
+        internal void OnChanged()
+        {
+            this.Changed?.Invoke();
+        }
+
+        internal void OnItemClick(GalleryItem item)
+        {
+            this.ItemClick?.Invoke(this, new GalleryItemClickEventArgs(this, item));
+        }
 
         internal void Fill(ToolStripItemCollection items)
         {
@@ -680,7 +729,7 @@ namespace DevExpress.XtraBars.Ribbon
                 {
                     var target = item;
                     var view = new ToolStripMenuItem(item.Caption, item.Image) { ToolTipText = item.SuperTip?.ToString() ?? item.Hint, Checked = item.Checked };
-                    view.Click += (s, e) => this.ItemClick?.Invoke(this, new GalleryItemClickEventArgs(this, target));
+                    view.Click += (s, e) => this.OnItemClick(target);
                     items.Add(view);
                 }
             }
@@ -742,9 +791,81 @@ namespace DevExpress.XtraBars.Ribbon
         }
     }
 
-    public class GalleryControl : Control
+    public class GalleryItemGroupCollection : List<GalleryItemGroup>
     {
+        private readonly BaseGallery gallery;
+
+        internal GalleryItemGroupCollection(BaseGallery gallery)
+        {
+            this.gallery = gallery;
+        }
+
+        public new void Add(GalleryItemGroup group)
+        {
+            group.Gallery = this.gallery;
+            base.Add(group);
+            this.gallery.OnChanged();
+        }
+
+        public void AddRange(GalleryItemGroup[] groups)
+        {
+            foreach (var group in groups)
+                this.Add(group);
+        }
+    }
+
+    /// <summary>Shows the gallery's visible items as image buttons that flow across the control.</summary>
+    public class GalleryControl : FlowLayoutPanel
+    {
+        private bool rebuildPending;
+
+        public GalleryControl()
+        {
+            this.AutoScroll = true;
+            this.Gallery.Changed += this.Rebuild;
+        }
+
         public GalleryControlGallery Gallery { get; } = new GalleryControlGallery();
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            this.DoRebuild();
+        }
+
+        private void Rebuild()
+        {
+            if (this.rebuildPending || !this.IsHandleCreated)
+                return;
+            this.rebuildPending = true;
+            this.BeginInvoke(new Action(this.DoRebuild));
+        }
+
+        private void DoRebuild()
+        {
+            this.rebuildPending = false;
+            this.SuspendLayout();
+            foreach (Control control in this.Controls.Cast<Control>().ToArray())
+                control.Dispose();
+            foreach (var item in this.Gallery.Groups.SelectMany(g => g.Items).Where(i => i.Visible))
+            {
+                var target = item;
+                var button = new Button
+                {
+                    Text = this.Gallery.ShowItemText ? item.Caption : string.Empty,
+                    Image = item.Image,
+                    TextImageRelation = this.Gallery.ItemImageLocation == Locations.Top ? TextImageRelation.ImageAboveText : TextImageRelation.ImageBeforeText,
+                    FlatStyle = FlatStyle.Flat,
+                    AutoSize = true,
+                    MinimumSize = new Size(this.Gallery.ImageSize.Width + 16, this.Gallery.ImageSize.Height + 16),
+                };
+                button.FlatAppearance.BorderSize = 0;
+                button.Click += (s, e) => this.Gallery.OnItemClick(target);
+                this.Controls.Add(button);
+            }
+
+            this.ResumeLayout();
+        }
     }
 
     #endregion
@@ -899,9 +1020,18 @@ namespace DevExpress.XtraBars.Ribbon
             }
         }
 
+        /// <summary>Covers the form below the ribbon, over docked panels and MDI windows.</summary>
         internal void ShowBackstage()
         {
-            this.Dock = DockStyle.Fill;
+            var parent = this.Parent;
+            if (parent != null)
+            {
+                int top = this.Ribbon != null && this.Ribbon.Parent == parent && this.Ribbon.Visible ? this.Ribbon.Bottom : 0;
+                this.Dock = DockStyle.None;
+                this.Bounds = new Rectangle(0, top, parent.ClientSize.Width, parent.ClientSize.Height - top);
+                this.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            }
+
             this.Rebuild();
             this.Visible = true;
             this.BringToFront();
@@ -999,5 +1129,36 @@ namespace DevExpress.XtraBars.Ribbon.Gallery
 
     public class GalleryItemCollection : System.Collections.Generic.List<DevExpress.XtraBars.Ribbon.GalleryItem>
     {
+        public new void Add(DevExpress.XtraBars.Ribbon.GalleryItem item)
+        {
+            item.Gallery = this.Gallery;
+            base.Add(item);
+            this.Gallery?.OnChanged();
+        }
+
+        public void AddRange(DevExpress.XtraBars.Ribbon.GalleryItem[] items)
+        {
+            foreach (var item in items)
+                this.Add(item);
+        }
+
+        public new void Clear()
+        {
+            base.Clear();
+            this.Gallery?.OnChanged();
+        }
+
+        internal DevExpress.XtraBars.Ribbon.BaseGallery Gallery
+        {
+            get { return this.gallery; }
+            set
+            {
+                this.gallery = value;
+                foreach (var item in this)
+                    item.Gallery = value;
+            }
+        }
+
+        private DevExpress.XtraBars.Ribbon.BaseGallery gallery;
     }
 }

@@ -64,10 +64,28 @@ namespace DevExpress.XtraTab
         {
         }
 
-        public Image Image { get; set; }
+        private Image image;
+        private SuperToolTip superTip;
+
         public DefaultBoolean ShowCloseButton { get; set; }
-        public SuperToolTip SuperTip { get; set; }
-        public string Tooltip { get; set; }
+
+        public Image Image
+        {
+            get { return this.image; }
+            set { this.image = value; this.Owner?.SyncLook(this); }
+        }
+
+        public SuperToolTip SuperTip
+        {
+            get { return this.superTip; }
+            set { this.superTip = value; this.Owner?.SyncLook(this); }
+        }
+
+        public string Tooltip
+        {
+            get { return this.ToolTipText; }
+            set { this.ToolTipText = value; }
+        }
         public new PageAppearance Appearance { get; } = new PageAppearance();
 
         /// <summary>A hidden page keeps its place in the collection but shows no tab.</summary>
@@ -114,6 +132,7 @@ namespace DevExpress.XtraTab
         public void Insert(int index, XtraTabPage page)
         {
             page.Owner = this.owner;
+            this.owner.SyncLook(page);
             this.pages.Insert(index, page);
             this.owner.SyncPages();
         }
@@ -168,10 +187,36 @@ namespace DevExpress.XtraTab
         private bool syncing;
         private DefaultBoolean showTabHeader = DefaultBoolean.Default;
 
+        private readonly Dictionary<Image, int> imageIndexes = new Dictionary<Image, int>();
+
         public XtraTabControl()
         {
             this.TabPages = new XtraTabPageCollection(this);
             this.LookAndFeel = new UserLookAndFeel();
+            this.ImageList = new ImageList { ColorDepth = ColorDepth.Depth32Bit };
+            this.ShowToolTips = true;
+        }
+
+        /// <summary>Shows the page image on its tab and the super tip as the tab's tooltip.</summary>
+        internal void SyncLook(XtraTabPage page)
+        {
+            if (page.SuperTip != null)
+                page.ToolTipText = page.SuperTip.ToString();
+            if (page.Image == null)
+            {
+                page.ImageIndex = -1;
+                return;
+            }
+
+            int index;
+            if (!this.imageIndexes.TryGetValue(page.Image, out index))
+            {
+                this.ImageList.Images.Add(page.Image);
+                index = this.ImageList.Images.Count - 1;
+                this.imageIndexes[page.Image] = index;
+            }
+
+            page.ImageIndex = index;
         }
 
         public event TabPageChangedEventHandler SelectedPageChanged;
@@ -324,8 +369,11 @@ namespace DevExpress.XtraTabbedMdi
         private Image image;
         private string tooltip;
 
-        internal XtraMdiTabPage(Form child)
+        private readonly ImageList images;
+
+        internal XtraMdiTabPage(Form child, ImageList images)
         {
+            this.images = images;
             this.MdiChild = child;
             this.text = child.Text;
             this.Tab = new TabPage(child.Text) { Tag = this };
@@ -344,7 +392,18 @@ namespace DevExpress.XtraTabbedMdi
         public Image Image
         {
             get { return this.image; }
-            set { this.image = value; }
+            set
+            {
+                this.image = value;
+                if (value == null)
+                {
+                    this.Tab.ImageIndex = -1;
+                    return;
+                }
+
+                this.images.Images.Add(value);
+                this.Tab.ImageIndex = this.images.Images.Count - 1;
+            }
         }
 
         public string Tooltip
@@ -359,7 +418,7 @@ namespace DevExpress.XtraTabbedMdi
     /// <summary>Shows a tab for each MDI child of the parent form; selecting a tab activates its child.</summary>
     public class XtraTabbedMdiManager : Component, ISupportInitialize, IXtraTab
     {
-        private readonly TabControl header = new TabControl { Dock = DockStyle.Top, Height = 24, ShowToolTips = true };
+        private readonly TabControl header = new TabControl { Dock = DockStyle.Top, Height = 24, ShowToolTips = true, ImageList = new ImageList { ColorDepth = ColorDepth.Depth32Bit } };
         private readonly BaseTabControlViewInfo viewInfo = new BaseTabControlViewInfo();
         private readonly List<XtraMdiTabPage> pages = new List<XtraMdiTabPage>();
         private Form mdiParent;
@@ -481,7 +540,7 @@ namespace DevExpress.XtraTabbedMdi
 
         private XtraMdiTabPage AddPage(Form child)
         {
-            var page = new XtraMdiTabPage(child);
+            var page = new XtraMdiTabPage(child, this.header.ImageList);
             this.PlaceHeader();
             this.pages.Add(page);
             this.header.TabPages.Add(page.Tab);

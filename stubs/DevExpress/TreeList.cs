@@ -238,7 +238,7 @@ namespace DevExpress.XtraTreeList
 
         public TreeListNode AppendNode(object nodeData, TreeListNode parentNode)
         {
-            var node = new TreeListNode(this, ++this.nextId);
+            var node = new TreeListNode(this, this.nextId++);
             if (nodeData is object[] values)
             {
                 for (int i = 0; i < values.Length && i < this.Columns.Count; i++)
@@ -310,11 +310,6 @@ namespace DevExpress.XtraTreeList
         internal void Unregister(TreeListNode node)
         {
             this.map.Remove(node.View);
-        }
-
-        internal int NewId()
-        {
-            return ++this.nextId;
         }
 
         internal TreeListNode Find(TreeNode view)

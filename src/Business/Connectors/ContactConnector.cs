@@ -1,5 +1,4 @@
 using Daldevel.RemoteDesktopManager.Business.Connectors.Results;
-using Daldevel.RemoteDesktopManager.Forms.Wrappers;
 using Daldevel.RemoteDesktopManager.Managers;
 
 namespace Daldevel.RemoteDesktopManager.Business.Connectors

@@ -512,7 +512,7 @@ CREATE TABLE IF NOT EXISTS `Connections`
         {
             // The stored version bytes are big-endian; they are reversed before BitConverter reads
             // them in machine order. For example bytes 00 00 00 00 00 00 00 05 become 5.
-            return BitConverter.ToUInt64(bytes.Reverse().ToArray(), 0);
+            return BitConverter.ToUInt64(Enumerable.Reverse(bytes).ToArray(), 0);
         }
 
         public override byte[] ConvertVersionToBytes(object value)
@@ -521,7 +521,7 @@ CREATE TABLE IF NOT EXISTS `Connections`
             {
                 // Mirrors ConvertVersionFromBytes: ulong values are written as big-endian bytes,
                 // and any other type goes to the base conversion.
-                return BitConverter.GetBytes((ulong)value).Reverse().ToArray();
+                return Enumerable.Reverse(BitConverter.GetBytes((ulong)value)).ToArray();
             }
 
             return base.ConvertVersionToBytes(value);

@@ -7,10 +7,8 @@ using System.Xml.Serialization;
 
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Forms.RDMO;
-using Daldevel.RemoteDesktopManager.Forms.Wizards;
 using Daldevel.RemoteDesktopManager.Frames.DataSources;
 using Daldevel.RemoteDesktopManager.Frames.Embedded;
-using Daldevel.RemoteDesktopManager.Frames.Wizards;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.RDMOProxy;

@@ -1,6 +1,5 @@
 using Daldevel.RemoteDesktopManager;
 using Daldevel.RemoteDesktopManager.Forms.RDMO;
-using Daldevel.RemoteDesktopManager.Forms.RDMO.Security;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.RDMOProxy;

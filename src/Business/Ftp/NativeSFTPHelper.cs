@@ -10,7 +10,6 @@ using Daldevel.RemoteDesktopManager.Frames.Embedded;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
-using Rebex.Legacy;
 using Rebex.Net;
 
 namespace Daldevel.RemoteDesktopManager.Business.Ftp

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace Daldevel.AzureManagement
+{
+    public class AffinityGroupList : List<AffinityGroup>
+    {
+    }
+}

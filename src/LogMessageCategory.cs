@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    /// <summary>
+    /// Category of a row of the server log table (stored as a number); no value is named by this code.
+    /// </summary>
+    public enum LogMessageCategory
+    {
+    }
+}
