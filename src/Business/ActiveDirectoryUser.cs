@@ -1,6 +1,5 @@
 using System;
 using System.DirectoryServices;
-using Daldevel.RemoteDesktopManager.Utilities;
 using Daldevel.RemoteDesktopManager.Managers;
 using System.Reflection;
 

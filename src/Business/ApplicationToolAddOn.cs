@@ -6,7 +6,6 @@ using DataRow = System.Data.DataRow;
 using DataTable = System.Data.DataTable;
 using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Frames;
-using Daldevel.RemoteDesktopManager.UI;
 using Daldevel.RemoteDesktopManager.Forms;
 
 namespace Daldevel.RemoteDesktopManager.Business

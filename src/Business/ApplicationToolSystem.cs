@@ -9,7 +9,6 @@ using DataTable = System.Data.DataTable;
 using Daldevel.RemoteDesktopManager.Controls;
 using System.Diagnostics;
 using Daldevel.RemoteDesktopManager.Frames;
-using Daldevel.RemoteDesktopManager.UI;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Properties;
 

@@ -1,16 +1,9 @@
 using System;
 using System.ComponentModel;
-using Daldevel.RemoteDesktopManager.Data;
 using Daldevel.RemoteDesktopManager.Helpers;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Tools;
-using Daldevel.RemoteDesktopManager.ConnectionProvider;
-using Daldevel.RemoteDesktopManager.Data.TreeManager;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Daldevel.RemoteDesktopManager.Business.Mcp;
-using Daldevel.RemoteDesktopManager.Reporting;
-using Daldevel.RemoteDesktopManager.Protocols;
 
 namespace Daldevel.RemoteDesktopManager.Business
 {

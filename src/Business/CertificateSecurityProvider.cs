@@ -4,14 +4,12 @@ using System.Security.Cryptography.X509Certificates;
 using System.Security;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
-using Daldevel.RemoteDesktopManager.Data;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Helpers;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.Utils;
 using Daldevel.RemoteDesktopManager.Properties;
 using System.Xml.Serialization;
-using Daldevel.RemoteDesktopManager.Managers.PM;
 using System.Security.Cryptography;
 
 namespace Daldevel.RemoteDesktopManager.Business

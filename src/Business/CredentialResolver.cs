@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Daldevel.RemoteDesktopManager.Business.Connectors.Tools;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;

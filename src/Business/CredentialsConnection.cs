@@ -8,7 +8,6 @@ namespace Daldevel.RemoteDesktopManager.Business
     using Daldevel.RemoteDesktopManager.Controls;
     using Daldevel.RemoteDesktopManager.AddOn;
 
-    using Daldevel.RemoteDesktopManager.Utils;
 
     /// <summary>
     /// Credential entry that either embeds a user name, domain and password or points at one

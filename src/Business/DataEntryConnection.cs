@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Daldevel.RemoteDesktopManager.Business.Interop;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.UI;
-using Daldevel.RemoteDesktopManager.UI.Forms;
-using Daldevel.RemoteDesktopManager.UI.Tabs;
 using Daldevel.Utils;
 
 namespace Daldevel.RemoteDesktopManager.Business

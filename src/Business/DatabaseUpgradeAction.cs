@@ -1,9 +1,7 @@
 using System;
 using System.Data;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
-using Daldevel.RemoteDesktopManager.Business.DataStructures;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Business.Utilities;
 
 namespace Daldevel.RemoteDesktopManager.Business
 {

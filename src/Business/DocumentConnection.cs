@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using Daldevel.RemoteDesktopManager.Business.ConnectionHost;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.Utils;
 

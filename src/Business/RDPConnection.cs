@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using Daldevel.RemoteDesktopManager.Managers;
 using System.ComponentModel;
-using Daldevel.RemoteDesktopManager.Business.Attributes;
 
 namespace Daldevel.RemoteDesktopManager.Business
 {

@@ -4,7 +4,6 @@ using System.Management;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Xml.Serialization;
-using Daldevel.RemoteDesktopManager.Business.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 
 namespace Daldevel.RemoteDesktopManager.Business

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Daldevel.Utils;
 using System.Data;
 using System.Collections.Generic;
-using Daldevel.RemoteDesktopManager.Utils;
 
 
 namespace Daldevel.RemoteDesktopManager.Business

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Text;
 using System.Xml.Serialization;
-using Daldevel.RemoteDesktopManager.Business.Attributes;
 using System.ComponentModel;
 
 namespace Daldevel.RemoteDesktopManager.Business

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using Daldevel.Utils;
 using System.Windows.Forms;
-using Daldevel.RemoteDesktopManager.Business.Attributes;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
 

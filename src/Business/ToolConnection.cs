@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using Daldevel.RemoteDesktopManager.Data.Macro;
 using Daldevel.RemoteDesktopManager.Managers;
 
 namespace Daldevel.RemoteDesktopManager.Business

@@ -1,6 +1,5 @@
 using System;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Business.Attributes;
 using System.Xml.Serialization;
 using System.ComponentModel;
 

@@ -1,4 +1,3 @@
-using Daldevel.RemoteDesktopManager.Data;
 
 namespace Daldevel.RemoteDesktopManager.Business
 {

@@ -3,7 +3,6 @@ using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 using Daldevel.Utils;
-using Daldevel.RemoteDesktopManager.Log;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Business.VPNOpeners;
 

@@ -8,7 +8,6 @@ using DevExpress.XtraEditors.Repository;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
-using Daldevel.RemoteDesktopManager.Tools;
 using Daldevel.Utils;
 
 namespace Daldevel.RemoteDesktopManager.Decorators

@@ -9,7 +9,6 @@ using Daldevel.RemoteDesktopManager.Frames;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
-using Daldevel.RemoteDesktopManager.Sessions;
 using Daldevel.RemoteDesktopManager.Business;
 
 

@@ -7,7 +7,6 @@ using DevExpress.XtraEditors.Repository;
 using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
-using Daldevel.RemoteDesktopManager.Sessions;
 using Daldevel.Utils;
 
 namespace Daldevel.RemoteDesktopManager.Decorators

@@ -8,7 +8,6 @@ using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Frames;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
-using Daldevel.RemoteDesktopManager.Sessions;
 using Daldevel.Utils;
 
 namespace Daldevel.RemoteDesktopManager.Decorators

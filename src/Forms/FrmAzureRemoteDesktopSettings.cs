@@ -11,14 +11,11 @@ using System.Security.Cryptography.Pkcs;
 
 using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Forms;
-using Daldevel.RemoteDesktopManager.Imaging;
 using Daldevel.Utils;
-using Daldevel.RemoteDesktopManager.Presenters;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.AddOn;
 using Daldevel.RemoteDesktopManager.AddOn.Controls;
 using Daldevel.RemoteDesktopManager.Frames;
-using Daldevel.RemoteDesktopManager.Imaging.Controls;
 
 using Daldevel.AzureManagement;
 

@@ -5,7 +5,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
 {
     /// <summary>
     /// Base of the dialogs and windows: a FrmBase that, when shown without a system border, draws
-    /// its own thin border around the client area.
+    /// its own thin border around the client area. Ctrl+Enter presses AcceptButtonOverride (for
+    /// dialogs whose fields take Enter), and Escape closes the dialog when CanCloseOnEscape.
     /// </summary>
     public class FrmBorder : FrmBase
     {
@@ -24,6 +25,20 @@ namespace Daldevel.RemoteDesktopManager.Forms
 
         #endregion Constructors
 
+        #region Properties
+
+        protected virtual Button AcceptButtonOverride
+        {
+            get { return null; }
+        }
+
+        protected virtual bool CanCloseOnEscape
+        {
+            get { return CloseOnEscape; }
+        }
+
+        #endregion Properties
+
         #region Methods
 
         protected override void OnPaint(PaintEventArgs e)
@@ -39,6 +54,28 @@ namespace Daldevel.RemoteDesktopManager.Forms
             {
                 e.Graphics.DrawRectangle(pen, 0, 0, ClientSize.Width - 1, ClientSize.Height - 1);
             }
+        }
+
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (keyData == (Keys.Control | Keys.Enter))
+            {
+                Button button = AcceptButtonOverride;
+                if (button != null && button.Enabled && button.Visible)
+                {
+                    button.PerformClick();
+                    return true;
+                }
+            }
+
+            if (keyData == Keys.Escape && CanCloseOnEscape)
+            {
+                DialogResult = DialogResult.Cancel;
+                Close();
+                return true;
+            }
+
+            return base.ProcessDialogKey(keyData);
         }
 
         #endregion Methods

@@ -10,7 +10,6 @@ using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Frames;
 using Daldevel.RemoteDesktopManager.Controls;
 using System.Collections.Generic;
-using Daldevel.RemoteDesktopManager.Frames.ContactSettings;
 using DevExpress.XtraEditors;
 using Daldevel.Utils;
 

@@ -4,12 +4,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Controls;
-using Daldevel.RemoteDesktopManager.Data;
 using Daldevel.RemoteDesktopManager.Frames;
 using Daldevel.RemoteDesktopManager.Frames.DocumentSettings;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
-using Daldevel.RemoteDesktopManager.Windows;
 
 namespace Daldevel.RemoteDesktopManager.Forms
 {

@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using System.ComponentModel;
 
 using Daldevel.RemoteDesktopManager;
-using Daldevel.RemoteDesktopManager.Data;
 using Daldevel.RemoteDesktopManager.Helpers;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.Controls;

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business;
-using Daldevel.RemoteDesktopManager.Business.Settings;
 using Daldevel.RemoteDesktopManager.Forms;
-using Daldevel.RemoteDesktopManager.Data.Forms;
 
 namespace Daldevel.RemoteDesktopManager.Forms
 {

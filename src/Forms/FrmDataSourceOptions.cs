@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Frames.DataSources;
-using Daldevel.RemoteDesktopManager.Global;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.Controls;

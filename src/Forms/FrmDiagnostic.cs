@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
-using Daldevel.RemoteDesktopManager.Tools;
 using Daldevel.Utils;
 using Daldevel.RemoteDesktopManager.Controls;
 using System.Threading;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.AddOn.Controls;
-using Daldevel.RemoteDesktopManager.AddOn.Win;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Frames;

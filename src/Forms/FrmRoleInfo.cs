@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Frames;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Managers.UI;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
 using DataGridViewHelper = Daldevel.RemoteDesktopManager.Business.DataGridViewHelper;

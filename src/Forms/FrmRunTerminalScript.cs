@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business;
-using Daldevel.RemoteDesktopManager.Data;
 using Daldevel.RemoteDesktopManager.Frames;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.Utils;

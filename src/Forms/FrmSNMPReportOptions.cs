@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.AddOn.Controls;
-using Daldevel.RemoteDesktopManager.AddOn.Snmp;
 
 namespace Daldevel.RemoteDesktopManager.Forms
 {

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.DataSources;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Menu;
 using Daldevel.RemoteDesktopManager.Properties;
 using Rebex.Net;
 

@@ -7,8 +7,6 @@ using Daldevel.RemoteDesktopManager.AddOn.Controls;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
-using Daldevel.RemoteDesktopManager.Interfaces;
-using Daldevel.RemoteDesktopManager.Managers.Helper;
 
 namespace Daldevel.RemoteDesktopManager.Forms
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Frames.ConnectionViews;
-using Daldevel.RemoteDesktopManager.GeneralException;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 

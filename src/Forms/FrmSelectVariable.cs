@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Daldevel.RemoteDesktopManager.Frames;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Utils;
-using Daldevel.RemoteDesktopManager.Managers.Dashboard;
 
 namespace Daldevel.RemoteDesktopManager.Forms
 {

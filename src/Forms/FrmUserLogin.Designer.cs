@@ -6,7 +6,6 @@ using System.ComponentModel;
 using Daldevel.RemoteDesktopManager.AddOn.Controls;
 using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Frames;
-using Daldevel.RemoteDesktopManager.Objects;
 using Daldevel.RemoteDesktopManager.AddOn;
 using Daldevel.RemoteDesktopManager.Properties;
 

@@ -18,7 +18,6 @@ using RemoteDesktopManager;
 using Daldevel.RemoteDesktopManager.IndicatorAddOns;
 using Daldevel.Utils;
 using RemoteDesktopManager.AddOn;
-using RemoteDesktopManager.AddOn.Logic;
 
 
 namespace Daldevel.RemoteDesktopManager.Managers

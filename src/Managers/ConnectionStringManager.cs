@@ -15,7 +15,6 @@ using Microsoft.Data.ConnectionUI;
 using Microsoft.Data.ConnectionUI.DataProvider;
 using Microsoft.Data.ConnectionUI.DataSource;
 using Daldevel.RemoteDesktopManager.Forms;
-using Daldevel.RemoteDesktopManager.Business.Operations;
 using Daldevel.RemoteDesktopManager.Managers;
 using Microsoft.Data.ConnectionUI.SqlCe;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Daldevel.RemoteDesktopManager.Business;
 using RemoteDesktopManager.AddOn;
-using Daldevel.RemoteDesktopManager.Frames.ConnectionSettings;
+using Daldevel.RemoteDesktopManager.Frames;
 using System.Security;
 using Daldevel.Utils;
 

@@ -1,6 +1,5 @@
 using System.Drawing;
 using ICSharpCode.SharpZipLib.Zip;
-using Daldevel.RemoteDesktopManager.Data;
 using ICSharpCode.SharpZipLib.GZip;
 using Daldevel.RemoteDesktopManager.Enums;
 using Daldevel.RemoteDesktopManager.Forms;

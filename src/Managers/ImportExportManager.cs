@@ -17,7 +17,6 @@ using System.Security;
 using Daldevel.RemoteDesktopManager.Business.Connectors;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
 using Daldevel.RemoteDesktopManager.Constants;
-using Daldevel.RemoteDesktopManager.Managers.SessionMenu;
 using Daldevel.RemoteDesktopManager.Decorators;
 
 

@@ -1,5 +1,4 @@
 using Daldevel.RemoteDesktopManager;
-using Daldevel.RemoteDesktopManager.Data;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Managers;
@@ -11,8 +10,6 @@ using System.Security.Principal;
 using System.Web;
 using Daldevel.RemoteDesktopManager.Datasources;
 using Daldevel.RemoteDesktopManager.Plugins.Internal;
-using Daldevel.RemoteDesktopManager.Data.DocumentCache;
-using Daldevel.RemoteDesktopManager.Data.Forms;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {

@@ -1,34 +1,20 @@
 using System;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business;
-using Daldevel.RemoteDesktopManager.Data;
-using Daldevel.RemoteDesktopManager.Utils;
-using Daldevel.RemoteDesktopManager.Data.DataSource;
 using Daldevel.RemoteDesktopManager.Win32;
-using Daldevel.RemoteDesktopManager.Data.Logs;
 using System.Collections.Generic;
 using System.Drawing;
 using Daldevel.RemoteDesktopManager.Update;
-using Daldevel.RemoteDesktopManager.Utils.Data;
 using Daldevel.RemoteDesktopManager.ExceptionHandler;
-using Daldevel.RemoteDesktopManager.Business.Protocol;
-using Daldevel.RemoteDesktopManager.Data.Impersonation;
 using Daldevel.RemoteDesktopManager.PluginAPI;
 using Daldevel.RemoteDesktopManager.View.Helper;
-using Daldevel.RemoteDesktopManager.Business.Dynamic;
-using Daldevel.RemoteDesktopManager.Data.Dynamic;
-using Daldevel.RemoteDesktopManager.Data.Helper;
 using Daldevel.RemoteDesktopManager.Win32.Imports;
 using Daldevel.RemoteDesktopManager.View;
 using Daldevel.RemoteDesktopManager.Export;
 using Daldevel.RemoteDesktopManager.Core;
-using Daldevel.RemoteDesktopManager.UI.Helpers;
 using Daldevel.RemoteDesktopManager.Cloud.GoogleDrive;
 using Daldevel.RemoteDesktopManager.Cloud.OneDrive;
 using Daldevel.RemoteDesktopManager.Cloud.AzureKeyVault;
-using Daldevel.RemoteDesktopManager.Business.UserSpecific;
-using Daldevel.RemoteDesktopManager.Data.Repositories;
-using Daldevel.RemoteDesktopManager.Data.Services;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {

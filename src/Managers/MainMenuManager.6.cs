@@ -5,14 +5,12 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Api;
 using Daldevel.RemoteDesktopManager.Controls;
-using Daldevel.RemoteDesktopManager.Data;
 using Daldevel.RemoteDesktopManager.Dialogs;
 using Daldevel.RemoteDesktopManager.Helpers;
 using Daldevel.RemoteDesktopManager.IconServices;
 using Daldevel.RemoteDesktopManager.My;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.Remote;
-using Daldevel.RemoteDesktopManager.Security;
 using Daldevel.RemoteDesktopManager.Session.Forms;
 using Microsoft.Win32;
 

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Daldevel.RemoteDesktopManager.Data;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Business;
-using Daldevel.RemoteDesktopManager.Utils;
-using Daldevel.RemoteDesktopManager.Business.Settings;
 using Daldevel.RemoteDesktopManager.Attributes;
-using Daldevel.RemoteDesktopManager.Business.Logs;
 using Daldevel.RemoteDesktopManager.CustomSearchEngine;
 using Daldevel.RemoteDesktopManager.CustomStencilRepository;
 using System.Drawing;

@@ -3,7 +3,6 @@ using System.Data;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
 using Daldevel.RemoteDesktopManager.Forms;
-using Daldevel.RemoteDesktopManager.Business.SecurityAndPermission;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.DataSources;
-using Daldevel.RemoteDesktopManager.Data;
 using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Helpers;
 

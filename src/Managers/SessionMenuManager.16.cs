@@ -14,8 +14,6 @@ using Daldevel.RemoteDesktopManager.Frames.Embedded;
 using Daldevel.RemoteDesktopManager.Helpers;
 using Daldevel.RemoteDesktopManager.Helpers.VirtualChannel;
 using Daldevel.RemoteDesktopManager.Business.PS;
-using Daldevel.RemoteDesktopManager.Business.Tools;
-using Daldevel.RemoteDesktopManager.Security;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {

@@ -7,7 +7,6 @@ using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.Importers;
 using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Forms;
-using Daldevel.RemoteDesktopManager.Tools;
 using Daldevel.RemoteDesktopManager.Decorators;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Applications;
-using Daldevel.RemoteDesktopManager.Business.Settings;
 using Daldevel.RemoteDesktopManager.WebAccess;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Center;
@@ -19,7 +18,6 @@ using Daldevel.RemoteDesktopManager.Vpn.Daldevel.RemoteDesktopManager.Vpn;
 using Daldevel.RemoteDesktopManager.Web;
 using Daldevel.Utils;
 using RemoteDesktopManager.AddOn;
-using AccountManager = RemoteDesktopManager.AddOn.AccountManager;
 using SecurityManager = Daldevel.RemoteDesktopManager.Managers.SecurityManager;
 
 namespace Daldevel.RemoteDesktopManager.Managers

@@ -4,7 +4,6 @@ namespace Daldevel.RemoteDesktopManager.Managers
     using System.ComponentModel;
     using System.Windows.Forms;
 
-    using Daldevel.RemoteDesktopManager.BusinessLayer;
     using Daldevel.RemoteDesktopManager.Forms;
     using Daldevel.RemoteDesktopManager.Properties;
     using Daldevel.RemoteDesktopManager.Protocols;
@@ -17,8 +16,6 @@ namespace Daldevel.RemoteDesktopManager.Managers
     using System.Net.Mail;
     using System.Management;
     using Daldevel.RemoteDesktopManager.ViewModel;
-    using Daldevel.RemoteDesktopManager.Security.Events;
-    using Daldevel.RemoteDesktopManager.Security;
 
     public static partial class UIManager
     {

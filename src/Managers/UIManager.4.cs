@@ -1,6 +1,4 @@
-using Daldevel.RemoteDesktopManager.Data;
 using Daldevel.RemoteDesktopManager.Properties;
-using Daldevel.RemoteDesktopManager.Tools;
 using System;
 using System.ComponentModel;
 using System.DirectoryServices;
@@ -9,7 +7,6 @@ using System.IO;
 using System.Security.Principal;
 using System.Windows.Forms;
 using DevExpress.Utils;
-using Daldevel.RemoteDesktopManager.Tools.Forms;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {

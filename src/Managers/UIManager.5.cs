@@ -14,7 +14,6 @@ using Daldevel.RemoteDesktopManager.Diagnostics;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Helpers;
 using Daldevel.RemoteDesktopManager.Properties;
-using Daldevel.RemoteDesktopManager.Utils;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraTab;
 using System.Collections.Generic;
@@ -25,8 +24,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
-using Daldevel.RemoteDesktopManager.Shared.Utils;
-using Daldevel.RemoteDesktopManager.Shared.Model.Credential;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {

@@ -12,9 +12,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Daldevel.RemoteDesktopManager.Business.Managers;
 using Daldevel.RemoteDesktopManager.Helpers;
-using Daldevel.RemoteDesktopManager.Data;
 using Daldevel.Utils;
 using Microsoft.Win32.SafeHandles;
 

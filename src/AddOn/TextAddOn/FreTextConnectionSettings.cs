@@ -3,12 +3,10 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.IO.IsolatedStorage;
 using Daldevel.RemoteDesktopManager.Business;
-using Daldevel.RemoteDesktopManager.Common;
 using Daldevel.RemoteDesktopManager.Frames;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using RemoteDesktopManager.AddOn;
-using Daldevel.RemoteDesktopManager.Data;
 
 namespace Daldevel.RemoteDesktopManager.AddOn.TextAddOn
 {

@@ -1,6 +1,5 @@
 using Daldevel.RemoteDesktopManager.Business.Connectors.Results;
 using Daldevel.AzureManagement;
-using Daldevel.RemoteDesktopManager.Data;
 
 namespace Daldevel.RemoteDesktopManager.Business.Connectors
 {

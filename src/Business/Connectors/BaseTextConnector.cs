@@ -2,7 +2,6 @@ using Daldevel.RemoteDesktopManager.Frames.Embedded;
 using Daldevel.RemoteDesktopManager.Business.Connectors.Results;
 using System.Drawing;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Data;
 using Daldevel.RemoteDesktopManager.AddOn.TextAddOn;
 using System.IO;
 using Daldevel.RemoteDesktopManager.Properties;

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business.Connectors.Results;
-using Daldevel.RemoteDesktopManager.Gui;
-using Daldevel.RemoteDesktopManager.SourceCode.Shared.Helpers;
 
 namespace Daldevel.RemoteDesktopManager.Business.Connectors
 {

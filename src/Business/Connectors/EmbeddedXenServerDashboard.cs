@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business.Connectors.Results;
 using Daldevel.RemoteDesktopManager.Frames.Embedded;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.SourceCode.Shared.Helpers;
 using XenAPI;
 
 namespace Daldevel.RemoteDesktopManager.Business.Connectors

@@ -6,7 +6,6 @@ using SHDocVw;
 using System.Threading;
 using Daldevel.RemoteDesktopManager.Managers;
 using System.Diagnostics;
-using Daldevel.RemoteDesktopManager.Data;
 using System.Web;
 using System.Runtime.InteropServices;
 using Daldevel.Utils;

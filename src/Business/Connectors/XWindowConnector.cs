@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using Daldevel.RemoteDesktopManager.Business.Configuration.Objects;
 using Daldevel.RemoteDesktopManager.Business.Connectors.Results;
 using RemoteDesktopManager.AddOn;
 using Daldevel.RemoteDesktopManager.Managers;

@@ -5,7 +5,6 @@ namespace Daldevel.RemoteDesktopManager.Business.DataObjects
     using System.Xml.Serialization;
     using Daldevel.RemoteDesktopManager.Managers;
     using Daldevel.RemoteDesktopManager.Properties;
-    using Daldevel.RemoteDesktopManager.Tools;
 
     public class TodoUsers : DataRowWrapper
     {

@@ -21,21 +21,14 @@ using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Forms.RDMO;
 using Daldevel.RemoteDesktopManager.Frames.DataSources;
-using Daldevel.RemoteDesktopManager.Localization;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Plugin;
 using Daldevel.RemoteDesktopManager.Properties;
-using Daldevel.RemoteDesktopManager.Tools;
-using Daldevel.RemoteDesktopManager.Tools.Mail;
-using Daldevel.RemoteDesktopManager.Utils;
 using Daldevel.Utils;
 using Microsoft.Win32;
 using Exception = System.Exception;
 using Daldevel.RemoteDesktopManager.RDMOProxy;
 using Microsoft.WindowsAzure;
 using Microsoft.WindowsAzure.StorageClient;
-using Daldevel.RemoteDesktopManager.Plugins;
-using Daldevel.RemoteDesktopManager.Tools.Debug;
 
 #endregion
 

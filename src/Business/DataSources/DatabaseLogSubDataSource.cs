@@ -2,8 +2,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Globalization;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Business.Settings.TransmissionCommand;
-using Daldevel.RemoteDesktopManager.Managers.RdpManager;
 
 namespace Daldevel.RemoteDesktopManager.Business.DataSources
 {

@@ -115,7 +115,7 @@ UPDATE TodoUsers
         #endregion
 
         #region Method
-        public override void DeleteTodos(Business.DataObjects.Connection connection, System.Data.IDbTransaction transaction)
+        public override void DeleteTodos(Business.Connection connection, System.Data.IDbTransaction transaction)
         {
             IDbDataParameter[] param;
 

@@ -1,11 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
-using Daldevel.RemoteDesktopManager.Business.SecuredFileService;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Business.Settings;
-using Daldevel.RemoteDesktopManager.Business.Settings.TransmissionCommand;
-using Daldevel.RemoteDesktopManager.Managers.RdpManager;
 
 namespace Daldevel.RemoteDesktopManager.Business.DataSources
 {

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Daldevel.RemoteDesktopManager.Data;
-using Daldevel.RemoteDesktopManager.Data.Forms;
 using Daldevel.RemoteDesktopManager.Frames.DataSources;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.Utils;

@@ -3,10 +3,8 @@ using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.RDMOProxy;
-using Daldevel.RemoteDesktopManager.Data;
 using System.IO;
 using System.Xml.Serialization;
-using Daldevel.RemoteDesktopManager.Data.Forms;
 using Daldevel.Utils;
 
 namespace Daldevel.RemoteDesktopManager.Business.DataSources

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.DataSources;
-using Daldevel.RemoteDesktopManager.Generic.Serialization;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.RDMOProxy;
 using Daldevel.Utils;

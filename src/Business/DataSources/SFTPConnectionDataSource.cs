@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Xml.Serialization;
-using Daldevel.RemoteDesktopManager.Business.Attributes;
 using Daldevel.RemoteDesktopManager.Business.DataObjects;
 using System.Drawing;
 using Daldevel.RemoteDesktopManager.Frames.DataSources;

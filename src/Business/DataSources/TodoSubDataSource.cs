@@ -4,7 +4,6 @@ using System.Data;
 using Daldevel.RemoteDesktopManager.Business.DataObjects;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.Utils;
-using Daldevel.RemoteDesktopManager.Utils;
 
 namespace Daldevel.RemoteDesktopManager.Business.DataSources
 {

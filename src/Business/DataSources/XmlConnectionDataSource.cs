@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Xml.Serialization;
-using Daldevel.RemoteDesktopManager.Data.Forms;
 using Daldevel.RemoteDesktopManager.Frames.DataSources;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;

@@ -7,9 +7,7 @@ using System.IO;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.Reflection;
-using Daldevel.RemoteDesktopManager.Dependency;
 using Daldevel.Utils;
-using Daldevel.RemoteDesktopManager.Data;
 using Daldevel.RemoteDesktopManager.Business.PS.Commands;
 using Daldevel.RemoteDesktopManager.Managers;
 

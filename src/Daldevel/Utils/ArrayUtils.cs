@@ -45,6 +45,21 @@ namespace Daldevel.Utils
             return false;
         }
 
+        /// <summary>
+        /// A sorted copy (ordinal, case-insensitive); null stays null.
+        /// </summary>
+        public static string[] SortStringArray(this string[] values)
+        {
+            if (values == null)
+            {
+                return null;
+            }
+
+            var sorted = (string[])values.Clone();
+            Array.Sort(sorted, StringComparer.OrdinalIgnoreCase);
+            return sorted;
+        }
+
         public static bool IsNullOrEmpty(this IEnumerable items)
         {
             if (items == null)

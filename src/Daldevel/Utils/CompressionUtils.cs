@@ -38,6 +38,14 @@ namespace Daldevel.Utils
             return Encoding.UTF8.GetString(Decompress(data, mode));
         }
 
+        /// <summary>
+        /// Compressed data carried as text is Base64.
+        /// </summary>
+        public static string DecompressAsString(string value, CompressionUtilsMode mode)
+        {
+            return DecompressBase64AsString(value, mode);
+        }
+
         public static string DecompressBase64AsString(string value, CompressionUtilsMode mode)
         {
             if (string.IsNullOrEmpty(value))

@@ -10,7 +10,7 @@ namespace Daldevel.Utils
             return value == null || value is DBNull;
         }
 
-        public static bool IsNullOrDBNullOrEmpty(object value)
+        public static bool IsNullOrDBNullOrEmpty(this object value)
         {
             return IsNullOrDBNull(value) || value.ToString().Length == 0;
         }
@@ -30,9 +30,23 @@ namespace Daldevel.Utils
         }
 
         /// <summary>
+        /// The value for a database parameter: null becomes DBNull, so the column stores NULL;
+        /// an empty string stays empty.
+        /// </summary>
+        public static object ToDBString(this string value)
+        {
+            return value == null ? (object)DBNull.Value : value;
+        }
+
+        public static object ToDBString(this Guid? value)
+        {
+            return value.HasValue ? (object)value.Value : DBNull.Value;
+        }
+
+        /// <summary>
         /// DBNull and null are false; numbers are true when not 0; text as bool or number.
         /// </summary>
-        public static bool ToBoolean(object value)
+        public static bool ToBoolean(this object value)
         {
             if (IsNullOrDBNull(value))
             {

@@ -27,6 +27,14 @@ namespace Daldevel.Utils
             return string.Equals(value1, value2, StringComparison.OrdinalIgnoreCase);
         }
 
+        /// <summary>
+        /// Compares the characters of two secure strings; two null or empty values are equal.
+        /// </summary>
+        public static bool AreEqual(this SecureString value1, SecureString value2)
+        {
+            return string.Equals(FromSecureString(value1), FromSecureString(value2), StringComparison.Ordinal);
+        }
+
         public static string ByteArrayToHexString(this byte[] bytes)
         {
             if (bytes == null)
@@ -54,8 +62,8 @@ namespace Daldevel.Utils
         }
 
         /// <summary>
-        /// The key a user presses to type the character (a letter or digit, as on a button's
-        /// first letter); other characters map through VkKeyScan's low byte.
+        /// The key that types the letter or digit, whatever its case; Keys.None for any other
+        /// character.
         /// </summary>
         public static Keys ConvertCharToVirtualKey(char c)
         {
@@ -65,8 +73,7 @@ namespace Daldevel.Utils
                 return (Keys)upper;
             }
 
-            short vk = VkKeyScan(c);
-            return (Keys)(vk & 0xFF);
+            return Keys.None;
         }
 
         public static byte[] DecodeBase64(string value)
@@ -311,7 +318,7 @@ namespace Daldevel.Utils
             return new string(chars);
         }
 
-        public static string SecureStringToString(SecureString value)
+        public static string SecureStringToString(this SecureString value)
         {
             return FromSecureString(value);
         }
@@ -324,6 +331,14 @@ namespace Daldevel.Utils
             }
 
             return value.Replace("\r\n", "\n").Replace('\r', '\n').Split('\n');
+        }
+
+        /// <summary>
+        /// The text HTML-encoded, to be shown as it is inside a page.
+        /// </summary>
+        public static string StringToHtml(this string value)
+        {
+            return string.IsNullOrEmpty(value) ? string.Empty : WebUtility.HtmlEncode(value);
         }
 
         public static byte[] ToBytes(this string value)
@@ -439,9 +454,6 @@ namespace Daldevel.Utils
             secureString.MakeReadOnly();
             return secureString;
         }
-
-        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
-        private static extern short VkKeyScan(char ch);
 
         #endregion
     }

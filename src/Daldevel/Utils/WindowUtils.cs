@@ -5,7 +5,9 @@ using System.Windows.Forms;
 namespace Daldevel.Utils
 {
     /// <summary>
-    /// Window handling through the Windows API.
+    /// Window handling through the Windows API. Where that API is missing (Mono on other
+    /// systems) the windows of this process are handled through their forms, and redraw locking
+    /// does nothing.
     /// </summary>
     public static class WindowUtils
     {
@@ -15,17 +17,44 @@ namespace Daldevel.Utils
 
         #endregion
 
+        #region Properties
+
+        private static bool IsWindows
+        {
+            get { return Environment.OSVersion.Platform == PlatformID.Win32NT; }
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>
         /// Brings the window to the front even when this process is not the foreground one, by
-        /// attaching to the input of the thread that owns the current foreground window.
+        /// attaching to the input of the thread that owns the current foreground window. True
+        /// when the window is in front afterwards.
         /// </summary>
-        public static void ForceForegroundWindow(this IntPtr hWnd)
+        public static bool ForceForegroundWindow(this IntPtr hWnd)
         {
             if (hWnd == IntPtr.Zero)
             {
-                return;
+                return false;
+            }
+
+            if (!IsWindows)
+            {
+                var form = Control.FromHandle(hWnd) as Form;
+                if (form == null)
+                {
+                    return false;
+                }
+
+                if (form.WindowState == FormWindowState.Minimized)
+                {
+                    form.WindowState = FormWindowState.Normal;
+                }
+
+                form.Activate();
+                return true;
             }
 
             if (IsIconic(hWnd))
@@ -36,7 +65,7 @@ namespace Daldevel.Utils
             IntPtr foregroundWindow = GetForegroundWindow();
             if (foregroundWindow == hWnd)
             {
-                return;
+                return true;
             }
 
             uint processId;
@@ -61,10 +90,17 @@ namespace Daldevel.Utils
                 BringWindowToTop(hWnd);
                 SetForegroundWindow(hWnd);
             }
+
+            return GetForegroundWindow() == hWnd;
         }
 
         public static uint GetFocusedProcessId()
         {
+            if (!IsWindows)
+            {
+                return Form.ActiveForm == null ? 0 : (uint)System.Diagnostics.Process.GetCurrentProcess().Id;
+            }
+
             uint processId;
             GetWindowThreadProcessId(GetForegroundWindow(), out processId);
             return processId;
@@ -72,6 +108,12 @@ namespace Daldevel.Utils
 
         public static bool IsMinimized(IntPtr hWnd)
         {
+            if (!IsWindows)
+            {
+                var form = Control.FromHandle(hWnd) as Form;
+                return form != null && form.WindowState == FormWindowState.Minimized;
+            }
+
             return IsIconic(hWnd);
         }
 
@@ -81,12 +123,18 @@ namespace Daldevel.Utils
         /// </summary>
         public static void LockWindowUpdate(Control control)
         {
-            LockWindowUpdate(control.Handle);
+            if (IsWindows)
+            {
+                LockWindowUpdate(control.Handle);
+            }
         }
 
         public static void UnlockWindowUpdate()
         {
-            LockWindowUpdate(IntPtr.Zero);
+            if (IsWindows)
+            {
+                LockWindowUpdate(IntPtr.Zero);
+            }
         }
 
         [DllImport("user32.dll")]

@@ -9,7 +9,6 @@ using Daldevel.RemoteDesktopManager.Business.DataSources;
 using Daldevel.RemoteDesktopManager.Business.Options;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
-using Daldevel.RemoteDesktopManager.Services.Cec;
 
 namespace Daldevel.RemoteDesktopManager.Forms.RDMO
 {

@@ -1,3 +1,4 @@
+// Replacement for the Itenso RTF library (parser, structure, interpreter and text converter).
 namespace Itenso.Rtf
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Drawing;
-using Daldevel.RemoteDesktopManager;
 
 namespace RemoteDesktopManager.AddOn
 {

@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using Daldevel.RemoteDesktopManager;
 
 namespace RemoteDesktopManager.AddOn
 {

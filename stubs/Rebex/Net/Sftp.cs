@@ -39,8 +39,14 @@ namespace Rebex.Net
 
         public ILogWriter LogWriter { get; set; }
 
+        /// <summary>
+        /// Kept for the caller; SSH.NET transfers at full speed, so the limit is not applied.
+        /// </summary>
         public int MaxDownloadSpeed { get; set; }
 
+        /// <summary>
+        /// Kept for the caller; SSH.NET transfers at full speed, so the limit is not applied.
+        /// </summary>
         public int MaxUploadSpeed { get; set; }
 
         public SftpOptions Options { get; set; }
@@ -62,6 +68,9 @@ namespace Rebex.Net
             set { this.session.Timeout = value; }
         }
 
+        /// <summary>
+        /// Kept for the caller; files are transferred as they are (binary).
+        /// </summary>
         public SftpTransferType TransferType { get; set; }
 
         /// <summary>

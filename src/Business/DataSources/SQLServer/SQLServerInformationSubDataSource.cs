@@ -1,5 +1,4 @@
 using System.Data.SqlClient;
-using Daldevel.RemoteDesktopManager.Data;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;

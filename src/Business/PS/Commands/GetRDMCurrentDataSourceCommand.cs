@@ -1,5 +1,4 @@
 using System.Management.Automation;
-using Daldevel.RemoteDesktopManager.PowerShellCmdLet;
 using Daldevel.RemoteDesktopManager.Managers;
 using Lapointe.PowerShell.MamlGenerator.Attributes;
 using MsgResources = Daldevel.RemoteDesktopManager.Properties.MsgResources;

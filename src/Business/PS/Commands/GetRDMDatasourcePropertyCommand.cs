@@ -1,6 +1,5 @@
 using System.Management.Automation;
 using System.Reflection;
-using Daldevel.RemoteDesktopManager.PowerShellCmdLet;
 using Daldevel.RemoteDesktopManager.Managers;
 using Lapointe.PowerShell.MamlGenerator.Attributes;
 using MsgResources = Daldevel.RemoteDesktopManager.Properties.MsgResources;

@@ -1,6 +1,5 @@
 using System;
 using System.Management.Automation;
-using Daldevel.RemoteDesktopManager.PowerShellCmdLet;
 using Daldevel.RemoteDesktopManager.Managers;
 using Lapointe.PowerShell.MamlGenerator.Attributes;
 using MsgResources = Daldevel.RemoteDesktopManager.Properties.MsgResources;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Management.Automation;
 using System.Linq.Expressions;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.PowerShellCmdLet;
 using Lapointe.PowerShell.MamlGenerator.Attributes;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
 

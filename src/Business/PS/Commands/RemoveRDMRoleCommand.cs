@@ -5,7 +5,6 @@ using System.Management.Automation;
 
 using Daldevel.RemoteDesktopManager.Managers;
 using System.Data;
-using Daldevel.RemoteDesktopManager.Tools;
 using Daldevel.RemoteDesktopManager.Properties;
 using Lapointe.PowerShell.MamlGenerator.Attributes;
 

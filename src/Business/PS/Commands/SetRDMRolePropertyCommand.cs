@@ -3,8 +3,6 @@ using System.Linq;
 using System.Management.Automation;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Tools;
-using Daldevel.RemoteDesktopManager.Business.Extensions;
 using Lapointe.PowerShell.MamlGenerator.Attributes;
 
 

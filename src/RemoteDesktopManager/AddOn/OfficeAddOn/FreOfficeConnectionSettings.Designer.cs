@@ -1,6 +1,6 @@
 namespace RemoteDesktopManager.AddOn.OfficeAddOn
 {
-    partial class FreOfficeConnectionSettings : System.Windows.Forms.UserControl, Daldevel.RemoteDesktopManager.ISessionEditorUserControl2, Daldevel.RemoteDesktopManager.ISessionEditorUserControl3
+    partial class FreOfficeConnectionSettings : System.Windows.Forms.UserControl, ISessionEditorUserControl2, ISessionEditorUserControl3
     {
         private System.ComponentModel.IContainer components;
 

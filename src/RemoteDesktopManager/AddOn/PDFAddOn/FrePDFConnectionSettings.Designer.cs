@@ -1,6 +1,6 @@
 namespace RemoteDesktopManager.AddOn.PDFAddOn
 {
-    partial class FrePDFConnectionSettings : System.Windows.Forms.UserControl, Daldevel.RemoteDesktopManager.ISessionEditorUserControl
+    partial class FrePDFConnectionSettings : System.Windows.Forms.UserControl, ISessionEditorUserControl
     {
         private System.ComponentModel.IContainer components;
 

@@ -1,0 +1,14 @@
+namespace Daldevel.RemoteDesktopManager.RDMOProxy
+{
+    /// <summary>
+    /// A result or value of the online web service.
+    /// </summary>
+    [System.Xml.Serialization.XmlType(Namespace = RDMServices.Namespace)]
+    public enum IntelligentCacheAction
+    {
+        Default,
+        AddUpdate,
+        Delete,
+        Add
+    }
+}

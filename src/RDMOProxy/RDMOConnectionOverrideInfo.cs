@@ -1,0 +1,16 @@
+using System;
+
+namespace Daldevel.RemoteDesktopManager.RDMOProxy
+{
+    /// <summary>
+    /// Data exchanged with the online web service.
+    /// </summary>
+    [Serializable]
+    [System.Xml.Serialization.XmlType(Namespace = RDMServices.Namespace)]
+    public class RDMOConnectionOverrideInfo
+    {
+        public string Data { get; set; }
+
+        public Guid ID { get; set; }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+
+namespace Daldevel.RemoteDesktopManager.RDMOProxy
+{
+    /// <summary>
+    /// Data exchanged with the online web service.
+    /// </summary>
+    [Serializable]
+    [System.Xml.Serialization.XmlType(Namespace = RDMServices.Namespace)]
+    public class RDMOCreateAccountInfo
+    {
+        public string Address { get; set; }
+
+        public string CompanyName { get; set; }
+
+        public string CompanySize { get; set; }
+
+        public string CountryCode { get; set; }
+
+        public string CountryName { get; set; }
+
+        public string Email { get; set; }
+
+        public string FirstName { get; set; }
+
+        public string LastName { get; set; }
+
+        public string Market { get; set; }
+
+        public bool Newsletter { get; set; }
+
+        public string Password { get; set; }
+    }
+}

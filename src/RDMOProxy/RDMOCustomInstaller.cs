@@ -1,0 +1,26 @@
+using System;
+
+namespace Daldevel.RemoteDesktopManager.RDMOProxy
+{
+    /// <summary>
+    /// Data exchanged with the online web service.
+    /// </summary>
+    [Serializable]
+    [System.Xml.Serialization.XmlType(Namespace = RDMServices.Namespace)]
+    public class RDMOCustomInstaller
+    {
+        public DateTime CreationDate { get; set; }
+
+        public string Description { get; set; }
+
+        public Guid ID { get; set; }
+
+        public string Name { get; set; }
+
+        public CustomInstallerStatus Status { get; set; }
+
+        public string TemplateName { get; set; }
+
+        public Guid? UserID { get; set; }
+    }
+}

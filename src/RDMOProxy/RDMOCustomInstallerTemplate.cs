@@ -1,0 +1,14 @@
+using System;
+
+namespace Daldevel.RemoteDesktopManager.RDMOProxy
+{
+    /// <summary>
+    /// Data exchanged with the online web service.
+    /// </summary>
+    [Serializable]
+    [System.Xml.Serialization.XmlType(Namespace = RDMServices.Namespace)]
+    public class RDMOCustomInstallerTemplate
+    {
+        public string TemplateName { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+namespace Daldevel.RemoteDesktopManager.RDMOProxy
+{
+    /// <summary>
+    /// A result or value of the online web service.
+    /// </summary>
+    [System.Xml.Serialization.XmlType(Namespace = RDMServices.Namespace)]
+    public enum RDMODeleteResult
+    {
+        Success,
+        Error,
+        AccessDenied,
+        InvalidData,
+        NotFound
+    }
+}

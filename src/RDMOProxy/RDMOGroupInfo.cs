@@ -1,0 +1,18 @@
+using System;
+
+namespace Daldevel.RemoteDesktopManager.RDMOProxy
+{
+    /// <summary>
+    /// Data exchanged with the online web service.
+    /// </summary>
+    [Serializable]
+    [System.Xml.Serialization.XmlType(Namespace = RDMServices.Namespace)]
+    public class RDMOGroupInfo
+    {
+        public string Description { get; set; }
+
+        public Guid ID { get; set; }
+
+        public string Name { get; set; }
+    }
+}

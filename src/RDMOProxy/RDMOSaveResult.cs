@@ -1,0 +1,18 @@
+namespace Daldevel.RemoteDesktopManager.RDMOProxy
+{
+    /// <summary>
+    /// A result or value of the online web service.
+    /// </summary>
+    [System.Xml.Serialization.XmlType(Namespace = RDMServices.Namespace)]
+    public enum RDMOSaveResult
+    {
+        Success,
+        Error,
+        AccessDenied,
+        AlreadyExists,
+        InvalidData,
+        NotFound,
+        MaximumReached,
+        LicenseExpired
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace Daldevel.RemoteDesktopManager.RDMOProxy
+{
+    /// <summary>
+    /// Data exchanged with the online web service.
+    /// </summary>
+    [Serializable]
+    [System.Xml.Serialization.XmlType(Namespace = RDMServices.Namespace)]
+    public class RDMOUpdateLogEntry
+    {
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+
+namespace Daldevel.RemoteDesktopManager.RDMSProxy
+{
+    /// <summary>
+    /// Data exchanged with the server web service.
+    /// </summary>
+    [Serializable]
+    [System.Xml.Serialization.XmlType(Namespace = RDMSServices.Namespace)]
+    public class RDMOConnectionMetaData
+    {
+        public string ConnectionSubType { get; set; }
+
+        public int ConnectionType { get; set; }
+
+        public string Description { get; set; }
+
+        public string Group { get; set; }
+
+        public string Image { get; set; }
+
+        public string Name { get; set; }
+
+        public bool SecurityGroupInherited { get; set; }
+
+        public bool SharedTemplate { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+namespace Daldevel.RemoteDesktopManager.RDMSProxy
+{
+    /// <summary>
+    /// A result or value of the server web service.
+    /// </summary>
+    [System.Xml.Serialization.XmlType(Namespace = RDMSServices.Namespace)]
+    public enum RDMODeleteResult
+    {
+        Success,
+        Error,
+        AccessDenied,
+        InvalidData,
+        NotFound
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace Daldevel.RemoteDesktopManager.RDMSProxy
+{
+    /// <summary>
+    /// Data exchanged with the server web service.
+    /// </summary>
+    [Serializable]
+    [System.Xml.Serialization.XmlType(Namespace = RDMSServices.Namespace)]
+    public class RDMOLogEntries
+    {
+        public string Data { get; set; }
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+
+namespace Daldevel.RemoteDesktopManager.RDMSProxy
+{
+    /// <summary>
+    /// Data exchanged with the server web service.
+    /// </summary>
+    [Serializable]
+    [System.Xml.Serialization.XmlType(Namespace = RDMSServices.Namespace)]
+    public class RDMORoleInfo
+    {
+        public bool CanAdd { get; set; }
+
+        public bool CanDelete { get; set; }
+
+        public bool CanEdit { get; set; }
+
+        public string CustomSecurity { get; set; }
+
+        public string Description { get; set; }
+
+        public Guid[] GroupInfos { get; set; }
+
+        public Guid ID { get; set; }
+
+        public bool IsAdministrator { get; set; }
+
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+namespace Daldevel.RemoteDesktopManager.RDMSProxy
+{
+    /// <summary>
+    /// A result or value of the server web service.
+    /// </summary>
+    [System.Xml.Serialization.XmlType(Namespace = RDMSServices.Namespace)]
+    public enum RDMOSaveResult
+    {
+        Success,
+        Error,
+        AccessDenied,
+        AlreadyExists,
+        InvalidData,
+        NotFound,
+        MaximumReached,
+        LicenseExpired
+    }
+}

@@ -1,9 +1,0 @@
-namespace Daldevel.RemoteDesktopManager
-{
-    public enum VCardDeliveryAddressType
-    {
-        Work,
-        Home,
-        Preferred
-    }
-}
