@@ -13,7 +13,6 @@ using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Forms.RDMO;
 using Daldevel.RemoteDesktopManager.Frames;
 using Daldevel.RemoteDesktopManager.Frames.Embedded;
-using Daldevel.RemoteDesktopManager.PlugIns;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
 using Microsoft.Win32;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Properties;
-using Daldevel.RemoteDesktopManager.Handlers;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {

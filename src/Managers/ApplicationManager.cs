@@ -15,7 +15,6 @@ using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.Business.Connectors;
 using RemoteDesktopManager;
-using Daldevel.RemoteDesktopManager.IndicatorAddOns;
 using Daldevel.Utils;
 using RemoteDesktopManager.AddOn;
 

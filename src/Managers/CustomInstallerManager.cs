@@ -1,7 +1,6 @@
 using System.Drawing;
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.GZip;
-using Daldevel.RemoteDesktopManager.Enums;
 using Daldevel.RemoteDesktopManager.Forms;
 using Microsoft.Win32;
 using System.Windows.Forms;

@@ -16,7 +16,6 @@ using Daldevel.RemoteDesktopManager.Controls;
 using System.Security;
 using Daldevel.RemoteDesktopManager.Business.Connectors;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
-using Daldevel.RemoteDesktopManager.Constants;
 using Daldevel.RemoteDesktopManager.Decorators;
 
 

@@ -9,7 +9,6 @@ using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Web;
 using Daldevel.RemoteDesktopManager.Datasources;
-using Daldevel.RemoteDesktopManager.Plugins.Internal;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {

@@ -1,6 +1,4 @@
 using DevExpress.XtraBars;
-using Daldevel.RemoteDesktopManager.AddOns;
-using Daldevel.RemoteDesktopManager.AddOns.Operations;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
 using Daldevel.RemoteDesktopManager.Controls;

@@ -7,16 +7,12 @@ using Daldevel.RemoteDesktopManager;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.Connectors;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
-using Daldevel.RemoteDesktopManager.FormEdits.Interface;
-using Daldevel.RemoteDesktopManager.FormEdits.Template;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Frames.DataSources;
 using Daldevel.RemoteDesktopManager.Frames.Embedded;
-using Daldevel.RemoteDesktopManager.Buttons.Connections;
 
 using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Properties;
-using Daldevel.RemoteDesktopManager.Updater;
 using System.IO;
 using System.Threading;
 

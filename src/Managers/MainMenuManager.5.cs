@@ -1,20 +1,8 @@
 using System;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business;
-using Daldevel.RemoteDesktopManager.Win32;
 using System.Collections.Generic;
 using System.Drawing;
-using Daldevel.RemoteDesktopManager.Update;
-using Daldevel.RemoteDesktopManager.ExceptionHandler;
-using Daldevel.RemoteDesktopManager.PluginAPI;
-using Daldevel.RemoteDesktopManager.View.Helper;
-using Daldevel.RemoteDesktopManager.Win32.Imports;
-using Daldevel.RemoteDesktopManager.View;
-using Daldevel.RemoteDesktopManager.Export;
-using Daldevel.RemoteDesktopManager.Core;
-using Daldevel.RemoteDesktopManager.Cloud.GoogleDrive;
-using Daldevel.RemoteDesktopManager.Cloud.OneDrive;
-using Daldevel.RemoteDesktopManager.Cloud.AzureKeyVault;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {

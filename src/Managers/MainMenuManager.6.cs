@@ -3,15 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Security.Cryptography;
 using System.Windows.Forms;
-using Daldevel.RemoteDesktopManager.Api;
 using Daldevel.RemoteDesktopManager.Controls;
-using Daldevel.RemoteDesktopManager.Dialogs;
 using Daldevel.RemoteDesktopManager.Helpers;
-using Daldevel.RemoteDesktopManager.IconServices;
-using Daldevel.RemoteDesktopManager.My;
 using Daldevel.RemoteDesktopManager.Properties;
-using Daldevel.RemoteDesktopManager.Remote;
-using Daldevel.RemoteDesktopManager.Session.Forms;
 using Microsoft.Win32;
 
 namespace Daldevel.RemoteDesktopManager.Managers

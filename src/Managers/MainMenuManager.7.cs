@@ -6,7 +6,6 @@ using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Helpers;
-using Daldevel.RemoteDesktopManager.ServiceReferenceRds;
 
 #endregion
 

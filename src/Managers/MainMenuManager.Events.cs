@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Business;
-using Daldevel.RemoteDesktopManager.Attributes;
-using Daldevel.RemoteDesktopManager.CustomSearchEngine;
-using Daldevel.RemoteDesktopManager.CustomStencilRepository;
 using System.Drawing;
 using Daldevel.AzureManagement;
 using Microsoft.Win32;
 using Daldevel.RemoteDesktopManager.AddOn;
-using Daldevel.RemoteDesktopManager.Public.Types;
 using DevExpress.XtraBars;
 
 namespace Daldevel.RemoteDesktopManager.Managers

@@ -10,7 +10,6 @@ using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager;
 using System.Windows.Forms;
-using Daldevel.RemoteDesktopManager.PVM;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {

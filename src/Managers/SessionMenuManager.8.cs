@@ -6,21 +6,15 @@ using System.Windows.Forms;
 
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Forms;
-using Daldevel.RemoteDesktopManager.Messaging;
 using RemoteDesktopManager.AddOn;
 using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Properties;
 using DevExpress.XtraTreeList;
-using Daldevel.RemoteDesktopManager.MacroLanguage;
 using System.Linq.Expressions;
-using Daldevel.RemoteDesktopManager.SSHShellLib;
 using System.Security.Cryptography;
 using DevExpress.XtraTreeList.Nodes;
 using Daldevel.Utils;
-using Daldevel.RemoteDesktopManager.AutomationManager;
 using System.Security.Principal;
-using Daldevel.RemoteDesktopManager.CredentialManagerBox;
-using Daldevel.RemoteDesktopManager.Commander;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {

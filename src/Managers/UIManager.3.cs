@@ -6,8 +6,6 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
     using Daldevel.RemoteDesktopManager.Forms;
     using Daldevel.RemoteDesktopManager.Properties;
-    using Daldevel.RemoteDesktopManager.Protocols;
-    using Daldevel.RemoteDesktopManager.Tabs;
     using Daldevel.Utils;
     using System.Drawing.Drawing2D;
 
@@ -15,7 +13,6 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
     using System.Net.Mail;
     using System.Management;
-    using Daldevel.RemoteDesktopManager.ViewModel;
 
     public static partial class UIManager
     {

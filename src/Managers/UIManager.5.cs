@@ -10,7 +10,6 @@ using DevExpress.XtraTreeList;
 using Daldevel.RemoteDesktopManager.Business;
 using RemoteDesktopManager;
 using DevExpress.XtraBars;
-using Daldevel.RemoteDesktopManager.Diagnostics;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Helpers;
 using Daldevel.RemoteDesktopManager.Properties;

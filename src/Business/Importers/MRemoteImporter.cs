@@ -88,7 +88,7 @@ namespace Daldevel.RemoteDesktopManager.Business.Importers
 
             string content = DecryptFile(fileName);
 
-            Connections cons = SerializationManager.LoadObjectFromString<Connections>(content, true);
+            mRemote.Connections cons = SerializationManager.LoadObjectFromString<mRemote.Connections>(content, true);
 
             if (cons == null)
             {

@@ -14,15 +14,12 @@ namespace Daldevel.Utils
     {
         #region Constants
 
-        public const int KEY_QUERY_VALUE = 0x0001;
-        public const int KEY_SET_VALUE = 0x0002;
         public const int KEY_CREATE_SUB_KEY = 0x0004;
-        public const int KEY_ENUMERATE_SUB_KEYS = 0x0008;
-        public const int KEY_READ = 0x20019;
-        public const int KEY_WRITE = 0x20006;
         public const int READ_WRITE = KEY_READ | KEY_WRITE;
-        public const int KEY_WOW64_64KEY = 0x0100;
 
+        private const int KEY_READ = 0x20019;
+        private const int KEY_WRITE = 0x20006;
+        private const int KEY_WOW64_64KEY = 0x0100;
         private const int ERROR_SUCCESS = 0;
         private const int REG_SZ = 1;
         private const int REG_DWORD = 4;

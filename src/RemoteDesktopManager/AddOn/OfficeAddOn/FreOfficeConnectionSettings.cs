@@ -7,7 +7,6 @@ using Daldevel.RemoteDesktopManager.Managers;
 
 using G = Daldevel.RemoteDesktopManager;
 using Daldevel.RemoteDesktopManager.Properties;
-using Daldevel.RemoteDesktopManager.Connections.Base;
 
 namespace RemoteDesktopManager.AddOn.OfficeAddOn
 {

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using Daldevel.RemoteDesktopManager.Wrapper;
 
 #endregion
 
