@@ -29,6 +29,15 @@ namespace Daldevel.RemoteDesktopManager.Business
             get { return Managers.CredentialTypeManager.GetTypeID(this.ConnectionType, this.SubType); }
         }
 
+        /// <summary>
+        /// Lets the user pick the entry of the credential store that an entry uses; null when the
+        /// store cannot be browsed.
+        /// </summary>
+        public virtual CredentialDynamicParameterBrowseResult BrowseDynamicValue(Connection connection, Connection credential, string credentialDynamicValue, string credentialDynamicDescription)
+        {
+            return null;
+        }
+
         public virtual CredentialResolver CreateResolver(Connection credentialConnection)
         {
             return null;

@@ -16,7 +16,7 @@ namespace Daldevel.RemoteDesktopManager.Business
         {
         }
 
-        public DataEntryConnectionTypeInfo(DataEntryConnectionType dataEntryConnectionType, string subConnectionType)
+        public DataEntryConnectionTypeInfo(DataEntryConnectionType dataEntryConnectionType, string subConnectionType = null)
         {
             this.DataEntryConnectionType = dataEntryConnectionType;
             this.SubConnectionType = subConnectionType ?? string.Empty;

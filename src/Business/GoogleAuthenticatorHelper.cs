@@ -54,7 +54,7 @@ namespace Daldevel.RemoteDesktopManager.Business
             var counter = Convert.ToInt64(DateUtils.GetUnixTimestampNow() / 30) + interval;
             // BitConverter gives little-endian bytes on Windows; reversing gives the big-endian
             // 8-byte counter that HMAC must see.
-            var counterBytes = BitConverter.GetBytes(counter).Reverse().ToArray();
+            var counterBytes = Enumerable.Reverse(BitConverter.GetBytes(counter)).ToArray();
 
             var hmac = new HMACSHA1(secret);
             var hash = hmac.ComputeHash(counterBytes);

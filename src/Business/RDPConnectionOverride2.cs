@@ -1,4 +1,3 @@
-using Daldevel.RemoteDesktopManager.DataManager.Business.Attributes;
 
 namespace Daldevel.RemoteDesktopManager.Business
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.AddOn.Controls;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Managers.OptionManager;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
 using Daldevel.RemoteDesktopManager.Localizations;

@@ -7,7 +7,6 @@ using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.Options;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.Helpers;
-using Daldevel.RemoteDesktopManager.Helpers.WebAccess;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.Utils;
 

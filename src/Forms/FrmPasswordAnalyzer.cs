@@ -84,6 +84,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
 			}
 		}
 
+		public Connection[] CurrentSelection => CurrentConnections;
+
 		public Connection CurrentFocusedConnection
 		{
 			get

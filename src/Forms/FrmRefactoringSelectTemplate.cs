@@ -4,7 +4,6 @@ using System;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Controls;
-using Daldevel.RemoteDesktopManager.Managers.OptionManager;
 using Daldevel.RemoteDesktopManager.Properties;
 
 #endregion

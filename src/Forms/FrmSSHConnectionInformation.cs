@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Daldevel.RemoteDesktopManager.DataSources;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using Rebex.Net;

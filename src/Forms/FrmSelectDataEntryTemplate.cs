@@ -11,7 +11,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
     using System.Drawing;
     using System.Linq;
     using System.Windows.Forms;
-    using DocEditorTab;
     using Utils;
 
     using Managers;

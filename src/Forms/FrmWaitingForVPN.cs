@@ -4,7 +4,6 @@ using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using System.Windows.Forms;
-using Daldevel.RemoteDesktopManager.DataSources;
 
 namespace Daldevel.RemoteDesktopManager.Forms
 {

@@ -3595,7 +3595,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             {
                 case JumpType.Inherited:
                     {
-                        Connection[] inheritedGroups = GroupConnectionTypeManager.GetInheritedGroups(connection).Reverse().ToArray();
+                        Connection[] inheritedGroups = Enumerable.Reverse(GroupConnectionTypeManager.GetInheritedGroups(connection)).ToArray();
 
                         foreach (var group in inheritedGroups)
                         {

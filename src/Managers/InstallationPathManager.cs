@@ -8,7 +8,6 @@ using Daldevel.Utils;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.Options;
-using Daldevel.RemoteDesktopManager.Business.Options.Option;
 using Daldevel.RemoteDesktopManager.AddOn;
 
 namespace Daldevel.RemoteDesktopManager.Managers

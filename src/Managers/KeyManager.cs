@@ -8,7 +8,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Web;
-using Daldevel.RemoteDesktopManager.Datasources;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {

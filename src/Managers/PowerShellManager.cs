@@ -10,7 +10,6 @@ using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.Connectors;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.Utils;
-using Daldevel.RemoteDesktopManager.Helpers.VirtualChannel;
 using Daldevel.RemoteDesktopManager.Properties;
 
 namespace Daldevel.RemoteDesktopManager.Managers

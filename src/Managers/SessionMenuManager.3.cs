@@ -7,10 +7,6 @@ using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.Importers;
 using RemoteDesktopManager.AddOn;
-using PasswordVaultManager.Business;
-using PasswordVaultManager.Controls;
-using PasswordVaultManager.Forms.Credentials;
-using PasswordVaultManager;
 using System.Reflection.Emit;
 
 namespace Daldevel.RemoteDesktopManager.Managers

@@ -587,7 +587,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 };
 
                 // Commands run in reverse order of the list, mirroring the connect order.
-                vpnConnection.VPNConnectionCommands.Reverse().Where(v => v.IsBeforeDisconnectCommandEnabled).ForEach(action);
+                Enumerable.Reverse(vpnConnection.VPNConnectionCommands).Where(v => v.IsBeforeDisconnectCommandEnabled).ForEach(action);
             }
         }
 

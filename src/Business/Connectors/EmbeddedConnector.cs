@@ -6,6 +6,11 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
 {
     public abstract partial class EmbeddedConnector : BaseConnector
     {
+        protected virtual FreEmbeddedView CreateFrame(EmbededConnectionResult result)
+        {
+            return null;
+        }
+
         /// <summary>
         /// Returns null when no frame could be created. The caller treats that as a connection that
         /// did not open.

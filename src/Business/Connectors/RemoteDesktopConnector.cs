@@ -6,11 +6,9 @@ using System.Runtime.InteropServices;
 using System.Text;
 using Daldevel.RemoteDesktopManager.Business.Connectors.Results;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Managers.WindowsCredentialManager;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
 using Microsoft.Win32;
-using WinAPI = Daldevel.RemoteDesktopManager.Managers.WindowsCredentialManager.WinAPI;
 
 namespace Daldevel.RemoteDesktopManager.Business.Connectors
 {

@@ -5,7 +5,6 @@ using System.IO;
 using Daldevel.RemoteDesktopManager.Business.Connectors.Results;
 using RemoteDesktopManager.AddOn;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Managers.WindowsCredentialManager;
 
 namespace Daldevel.RemoteDesktopManager.Business.Connectors
 {

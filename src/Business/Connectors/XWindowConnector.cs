@@ -3,7 +3,6 @@ using System.Diagnostics;
 using Daldevel.RemoteDesktopManager.Business.Connectors.Results;
 using RemoteDesktopManager.AddOn;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Managers.WindowsCredentialManager;
 
 namespace Daldevel.RemoteDesktopManager.Business.Connectors
 {

@@ -492,6 +492,11 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             return value as byte[] ?? MinVersion;
         }
 
+        public virtual Frames.DataSources.FreBaseDataSource CreateFrame()
+        {
+            return null;
+        }
+
         public virtual FreEmbeddedView CreateFrameDataSourceInfo()
         {
             return null;

@@ -8,7 +8,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Daldevel.RemoteDesktopManager.Business;
-using Daldevel.RemoteDesktopManager.DataSources;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.RDMOProxy;
 using Daldevel.Utils;

@@ -21,7 +21,7 @@ namespace Daldevel.RemoteDesktopManager.Business.Importers
         {
             // The mapping asks for "UserName" while the supplied header is "Username"; both names
             // feed the shared CSV importer.
-            return new CsvImportMapping("Name", "Url", "UserName", "Password");
+            return new CsvImportMapping("Name", "Url", "UserName", "Password", null);
         }
     }
 }

@@ -49,6 +49,11 @@ namespace Daldevel.RemoteDesktopManager.Business.VPNTypeDescriptors
         {
         }
 
+        public virtual FreVPNSettings CreateFrameSettings(ConnectionEditMode connectionEditMode)
+        {
+            return null;
+        }
+
         public abstract Daldevel.RemoteDesktopManager.Business.VPNOpeners.VPNOpener CreateOpener();
 
         /// <summary>

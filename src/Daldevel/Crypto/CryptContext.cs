@@ -6,7 +6,8 @@ namespace Daldevel.Crypto
 {
     /// <summary>
     /// Makes self-signed certificates: a new RSA key pair, signed with SHA-256, with the key in
-    /// the returned certificate.
+    /// the returned certificate. It needs the Windows certificate support of .NET Framework 4.7.2
+    /// or later; Mono has no CertificateRequest and can't attach a private key.
     /// </summary>
     public sealed class CryptContext : IDisposable
     {

@@ -29,6 +29,23 @@ namespace Daldevel.RemoteDesktopManager.Frames.Embedded
         {
             InitializeComponent();
         }
+
+        public FreEmbeddedInternetExplorerBrowserPage(string url, FreEmbeddedWebBrowserPager freEmbeddedWebBrowserPager, TabPage tabPage, ImageList imlFavicon, Connection connection, IWebConnection webConnection, ContextMenuStrip contextMenuStrip)
+            : this()
+        {
+            this.freWebBrowserToolBar.Controller = this;
+            this.SetupUrl(url);
+
+            this.FreEmbeddedWebBrowserPager = freEmbeddedWebBrowserPager;
+            this.TabPage = tabPage;
+            this.ImageList = imlFavicon;
+            this.ImageIndex = imlFavicon.Images.Count - 1;
+
+            this.Connection = connection;
+            this.WebConnection = webConnection;
+
+            this.InitToolbar(contextMenuStrip);
+        }
         #endregion
 
         #region Properties

@@ -38,7 +38,7 @@ namespace Daldevel.RemoteDesktopManager.Frames.Embedded
             get { return true; }
         }
 
-        public EmbededConnectionResult ConnectionResult { get; protected set; }
+        public EmbededConnectionResult ConnectionResult { get; set; }
 
         /// <summary>
         /// The form that hosts the view; the form it is placed in unless one was set.

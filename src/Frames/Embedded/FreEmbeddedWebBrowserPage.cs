@@ -1,6 +1,4 @@
-#if CORE_RDM
 using Daldevel.RemoteDesktopManager.Business;
-using Daldevel.RemoteDesktopManager.Business.Settings;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
@@ -85,6 +83,12 @@ namespace Daldevel.RemoteDesktopManager.Frames.Embedded
             set;
         }
 
+        protected FreEmbeddedWebBrowserPager FreEmbeddedWebBrowserPager
+        {
+            get;
+            set;
+        }
+
         protected TabPage TabPage
         {
             get;
@@ -129,4 +133,3 @@ namespace Daldevel.RemoteDesktopManager.Frames.Embedded
         #endregion Methods
     }
 }
-#endif

@@ -72,6 +72,20 @@ namespace Rebex.Net
             return this.Run(() => this.RequireClient().OpenRead(remotePath, FtpDataType.Binary, 0, true));
         }
 
+        /// <summary>
+        /// The entries of a remote folder.
+        /// </summary>
+        public FtpItemCollection GetList(string remotePath)
+        {
+            var list = new FtpItemCollection();
+            foreach (FtpListItem item in this.Run(() => this.RequireClient().GetListing(remotePath)))
+            {
+                list.Add(new FtpItem(item.Name, item.Type == FtpObjectType.Directory, item.Size, item.Modified));
+            }
+
+            return list;
+        }
+
         public void Login(string userName, string password)
         {
             FtpClient ftp = this.RequireClient();

@@ -143,6 +143,23 @@ namespace Rebex.Net
             return this.Run(() => this.RequireClient().OpenRead(remotePath));
         }
 
+        /// <summary>
+        /// The entries of a remote folder, without "." and "..".
+        /// </summary>
+        public SftpItemCollection GetList(string remotePath)
+        {
+            var list = new SftpItemCollection();
+            foreach (Renci.SshNet.Sftp.ISftpFile file in this.Run(() => this.RequireClient().ListDirectory(remotePath)))
+            {
+                if (file.Name != "." && file.Name != "..")
+                {
+                    list.Add(new SftpItem(file.Name, file.IsDirectory, file.Length, file.LastWriteTime));
+                }
+            }
+
+            return list;
+        }
+
         public void Login(string userName, string password)
         {
             this.Login(userName, password, null);

@@ -5,7 +5,7 @@ using System.Security;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
-using Daldevel.RemoteDesktopManager.Business.DataSources.SecuritySubDataSource;
+using static Daldevel.RemoteDesktopManager.Business.DataSources.SecuritySubDataSource;
 using Lapointe.PowerShell.MamlGenerator.Attributes;
 
 namespace Daldevel.RemoteDesktopManager.Business.PS.Commands

@@ -16,9 +16,9 @@ namespace Daldevel.Utils.CommandLine
 
         public bool Found { get; protected set; }
 
-        public string[] Switches { get; private set; }
+        internal string[] Switches { get; private set; }
 
-        public bool HasSwitch(string name)
+        internal bool HasSwitch(string name)
         {
             return this.Switches.Any(s => string.Equals(s, name, StringComparison.OrdinalIgnoreCase));
         }

@@ -1,0 +1,46 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+using Daldevel.AzureManagement;
+
+namespace Daldevel.RemoteDesktopManager.Frames.Embedded
+{
+    /// <summary>
+    /// Read-only properties of the Azure hosted service selected in the Azure view.
+    /// </summary>
+    public class FreAzureHostedService : FreBase
+    {
+        #region Fields
+
+        private PropertyGrid pgProperties;
+        private HostedService value;
+
+        #endregion Fields
+
+        #region Properties
+
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public HostedService HostedService
+        {
+            get { return this.value; }
+            set
+            {
+                this.value = value;
+                this.pgProperties.SelectedObject = value;
+            }
+        }
+
+        #endregion Properties
+
+        #region Methods
+
+        protected override void DoInitializeComponent()
+        {
+            this.pgProperties = AzurePropertyGrid.Create();
+            Controls.Add(this.pgProperties);
+            Height = 200;
+        }
+
+        #endregion Methods
+    }
+}

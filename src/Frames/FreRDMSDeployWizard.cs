@@ -1,0 +1,32 @@
+using Daldevel.RemoteDesktopManager.Business;
+
+namespace Daldevel.RemoteDesktopManager.Frames
+{
+    /// <summary>
+    /// Base of the steps of the server deployment and upgrade wizards: each step shows its part of
+    /// the server instance, checks it and writes it back before the wizard moves on.
+    /// </summary>
+    public class FreRDMSDeployWizard : FreBase
+    {
+        public virtual void LoadDataInControls(RDMSServerInstance instance)
+        {
+            SetControlStates();
+        }
+
+        public virtual void SaveDataFromControls(RDMSServerInstance instance)
+        {
+        }
+
+        public virtual void SetControlStates()
+        {
+        }
+
+        /// <summary>
+        /// True when the step's fields allow moving to the next step.
+        /// </summary>
+        public virtual bool ValidateData()
+        {
+            return true;
+        }
+    }
+}
