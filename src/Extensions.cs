@@ -35,6 +35,16 @@ namespace Daldevel.RemoteDesktopManager
 
             return null;
         }
+        public static string FormatInvariant(this string format, params object[] args)
+        {
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, format, args);
+        }
+
+        public static string FormatWith(this string format, params object[] args)
+        {
+            return string.Format(System.Globalization.CultureInfo.CurrentCulture, format, args);
+        }
+
         /// <summary>
         /// From another thread this queues the action and returns at once, before the action has
         /// run.

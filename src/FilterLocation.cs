@@ -3,12 +3,8 @@ namespace Daldevel.RemoteDesktopManager
     public enum FilterLocation
     {
         None,
-        Status,
         NavigationPanelTop,
         NavigationPanelBottom,
-        Statusbar,
-        Bottom,
-        Top,
-        StatusBar
+        Statusbar
     }
 }

@@ -58,6 +58,11 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public string Name { get; protected set; }
 
+        /// <summary>
+        /// Base of the file names of the type's images in the help export.
+        /// </summary>
+        public virtual string NameID { get { return TypeID; } }
+
         public virtual int CompareTo(object obj)
         {
             var other = obj as BaseConnectionTypeDescriptor;

@@ -7,6 +7,7 @@ using Daldevel.RemoteDesktopManager.Business.DataSources;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Helpers;
 using Daldevel.RemoteDesktopManager.Managers;
+using SecurityManager = Daldevel.RemoteDesktopManager.Managers.SecurityManager;
 using Daldevel.Utils;
 using Daldevel.RemoteDesktopManager.Properties;
 using System.Xml.Serialization;

@@ -751,6 +751,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 		public string ConnectionSubType { get; set; }
 
 		private ConnectionType connectionType;
+		private ConnectionTypeDescriptor descriptor;
 
 		/// <summary>
 		/// The connection type.
@@ -2453,6 +2454,55 @@ namespace Daldevel.RemoteDesktopManager.Business
 		}
 
 		/// <summary>
+		/// Passport and software renewal dates belong to data entries, warranty dates to every
+		/// entry; the days of warning come from the options.
+		/// </summary>
+		public bool IsExpiredPassport()
+		{
+			return this.ConnectionType == ConnectionType.DataEntry && this.DataEntry.IsExpiredPassport;
+		}
+
+		public bool IsExpiringPassport()
+		{
+			return this.ConnectionType == ConnectionType.DataEntry && this.DataEntry.IsExpiringPassport;
+		}
+
+		public bool IsExpiredOrExpiringPassport()
+		{
+			return this.IsExpiredPassport() || this.IsExpiringPassport();
+		}
+
+		public bool IsExpiredSoftwareRenewal()
+		{
+			return this.ConnectionType == ConnectionType.DataEntry && this.DataEntry.IsExpiredSoftwareRenewal;
+		}
+
+		public bool IsExpiringSoftwareRenewal()
+		{
+			return this.ConnectionType == ConnectionType.DataEntry && this.DataEntry.IsExpiringSoftwareRenewal;
+		}
+
+		public bool IsExpiredOrExpiringSoftwareRenewal()
+		{
+			return this.IsExpiredSoftwareRenewal() || this.IsExpiringSoftwareRenewal();
+		}
+
+		public bool IsExpiredWarranty()
+		{
+			return this.MetaInformation.IsExpiredWarranty;
+		}
+
+		public bool IsExpiringWarranty()
+		{
+			return this.MetaInformation.IsExpiringWarranty;
+		}
+
+		public bool IsExpiredOrExpiringWarranty()
+		{
+			return this.IsExpiredWarranty() || this.IsExpiringWarranty();
+		}
+
+		/// <summary>
 		/// The descriptor of the connection type.
 		/// </summary>
 		protected ConnectionTypeDescriptor Descriptor
@@ -2647,7 +2697,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 		/// <param name="kind">The DataEntry type to add</param>
 		public void AddDataEntryKind(global::RemoteDesktopManager.AddOn.DataEntryConnectionKind kind)
 		{
-			DataEntryConnectionType type = kind;
+			DataEntryConnectionType type = (DataEntryConnectionType)kind;
 
 			// Each data entry kind is added at most once.
 			if (this.DataEntry.HasType(type))

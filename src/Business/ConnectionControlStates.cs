@@ -137,6 +137,8 @@ namespace Daldevel.RemoteDesktopManager.Business
 			this.IsSessionTypeOrDocument = this.IsSessionType || this.IsDocument;
 		}
 
+		private ConnectionTypeDescriptor connectionTypeDescriptor;
+
 		#region Public Properties
 
 		public Connection Connection { get; private set; }

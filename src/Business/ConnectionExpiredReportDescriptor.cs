@@ -35,7 +35,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
 			var sb = new StringBuilder();
 
-			HtmlHeader(sb, Title, "ReportCss");
+			HtmlHeader(sb, Title, "ReportCss", ReportID);
 			HtmlH1(sb, Title, "Header" + ApplicationManager.Descriptor.ApplicationTag);
 
 			HtmlTableStart(sb);

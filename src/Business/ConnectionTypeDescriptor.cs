@@ -1,4 +1,5 @@
 using System.Drawing;
+using Daldevel.RemoteDesktopManager.Business.Connectors;
 using Daldevel.RemoteDesktopManager.Frames;
 
 namespace Daldevel.RemoteDesktopManager.Business
@@ -95,6 +96,79 @@ namespace Daldevel.RemoteDesktopManager.Business
         #endregion
 
         #region Methods
+
+        /// <summary>
+        /// The type's own columns of a CSV export; the values come in the same order from
+        /// GetCsvValues.
+        /// </summary>
+        public virtual string[] GetCsvColumns(Connection connection)
+        {
+            return new[] { "Host", "UserName", "Domain" };
+        }
+
+        public virtual string[] GetCsvValues(Connection connection)
+        {
+            return new[] { connection.Host, connection.HostUserName, connection.HostDomain };
+        }
+
+        /// <summary>
+        /// The type's part of an HTML export: host and user name, and the password in a block
+        /// protected by the export password when one is given.
+        /// </summary>
+        public virtual string ExportToHtml(Connection connection, string password)
+        {
+            System.Text.StringBuilder html = new System.Text.StringBuilder();
+            html.AppendFormat("<p>Host: {0}</p>", System.Web.HttpUtility.HtmlEncode(connection.Host)).AppendLine();
+            html.AppendFormat("<p>UserName: {0}</p>", System.Web.HttpUtility.HtmlEncode(connection.HostUserName)).AppendLine();
+            if (!string.IsNullOrEmpty(password))
+            {
+                html.AppendLine(Managers.HtmlExportManager.GetProtectedBlock(connection.HostPassword, password));
+            }
+
+            return html.ToString();
+        }
+
+        /// <summary>
+        /// The type's own elements of an XML export; the entry itself is written by the caller.
+        /// </summary>
+        public virtual string ExportToXml(Connection connection)
+        {
+            return string.Empty;
+        }
+
+        public virtual string GetHtmlStyle()
+        {
+            return string.Empty;
+        }
+
+        public virtual BaseConnector CreateConnector(Connection connection, OpenConnectionMode openConnectionMode)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The add-ons an entry of this type needs that are not installed.
+        /// </summary>
+        public virtual string[] GetMissingAddOnID(Connection connection)
+        {
+            return new string[0];
+        }
+
+        /// <summary>
+        /// Sessions of this type opened outside the program.
+        /// </summary>
+        public virtual OpenedConnection[] GetOpenedConnections()
+        {
+            return new OpenedConnection[0];
+        }
+
+        /// <summary>
+        /// The entry to open in place of the given one; the entry itself by default.
+        /// </summary>
+        public virtual Connection TransformBeforeConnect(Connection connection)
+        {
+            return connection;
+        }
 
         public virtual void AfterClose(Connection connection)
         {

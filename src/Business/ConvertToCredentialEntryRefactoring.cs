@@ -109,7 +109,7 @@ namespace Daldevel.RemoteDesktopManager.Business
         public override bool IsEnabled(ConnectionControlStates states)
         {
             // Only normal credentials that do not prompt for a password can be converted.
-            if (states.Connection != null && states.Connection.ConnectionType == ConnectionType.Credential && states.Connection.Credentials.CredentialType == CredentialType.Normal && !states.Connection.Credentials.PromptForPassword)
+            if (states.Connection != null && states.Connection.ConnectionType == ConnectionType.Credential && states.Connection.Credentials.CredentialType == CredentialResolverConnectionType.Default && !states.Connection.Credentials.PromptForPassword)
             {
                 return true;
             }
@@ -173,7 +173,7 @@ namespace Daldevel.RemoteDesktopManager.Business
         public override bool IsEnabled(ConnectionControlStates states)
         {
             // Uses the same credential rule as the conversion to a data entry.
-            if (states.Connection != null && states.Connection.ConnectionType == ConnectionType.Credential && states.Connection.Credentials.CredentialType == CredentialType.Normal && !states.Connection.Credentials.PromptForPassword)
+            if (states.Connection != null && states.Connection.ConnectionType == ConnectionType.Credential && states.Connection.Credentials.CredentialType == CredentialResolverConnectionType.Default && !states.Connection.Credentials.PromptForPassword)
                 return true;
 
             if (states.Connection != null && states.Connection.ConnectionType == ConnectionType.DataEntry)

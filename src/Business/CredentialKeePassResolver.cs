@@ -27,7 +27,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public override bool Execute(CredentialsConnection credentialConnection, Connection owner, CredentialRepositoryDestination destination)
         {
-            if (KeePassManager.KeePassPluginState() == KeePassManager.KeePassPluginStatus.NotInstalled)
+            if (KeePassManager.KeePassPluginState() == KeePassPluginStatus.NotInstalled)
             {
                 UIManager.ShowErrorMessage(UIResources.lblKeePassPluginNotInstalled);
                 return false;

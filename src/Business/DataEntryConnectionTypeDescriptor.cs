@@ -40,6 +40,66 @@ namespace Daldevel.RemoteDesktopManager.Business
             return null;
         }
 
+        /// <summary>
+        /// Custom clipboard actions the type adds to the entry menu.
+        /// </summary>
+        public virtual ConnectionCustomAction[] ClipboardCustomActions
+        {
+            get { return new ConnectionCustomAction[0]; }
+        }
+
+        /// <summary>
+        /// The read-only view of the type's data; null when the type has none.
+        /// </summary>
+        public virtual FreBaseDataEntrySettings CreateViewer()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The type's own columns of a CSV export; the values come in the same order from
+        /// GetCsvValues.
+        /// </summary>
+        public virtual string[] GetCsvColumnns(Connection connection)
+        {
+            return new[] { "Host", "UserName", "Domain" };
+        }
+
+        public virtual string[] GetCsvValues(Connection connection)
+        {
+            return new[] { connection.Host, connection.HostUserName, connection.HostDomain };
+        }
+
+        /// <summary>
+        /// The type's part of an HTML export: host and user name, and the password in a block
+        /// protected by the export password when one is given.
+        /// </summary>
+        public virtual string ExportToHtml(Connection connection, string password)
+        {
+            System.Text.StringBuilder html = new System.Text.StringBuilder();
+            html.AppendFormat("<p>Host: {0}</p>", System.Web.HttpUtility.HtmlEncode(connection.Host)).AppendLine();
+            html.AppendFormat("<p>UserName: {0}</p>", System.Web.HttpUtility.HtmlEncode(connection.HostUserName)).AppendLine();
+            if (!string.IsNullOrEmpty(password))
+            {
+                html.AppendLine(Managers.HtmlExportManager.GetProtectedBlock(connection.HostPassword, password));
+            }
+
+            return html.ToString();
+        }
+
+        /// <summary>
+        /// The type's own elements of an XML export; the entry itself is written by the caller.
+        /// </summary>
+        public virtual string ExportToXml(Connection connection)
+        {
+            return string.Empty;
+        }
+
+        public virtual string GetHtmlStyle()
+        {
+            return string.Empty;
+        }
+
         public virtual bool IsOfType(DataEntryConnectionType connectionType, string connectionSubType)
         {
             if (connectionType != this.ConnectionType)

@@ -10,6 +10,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     /// </summary>
     public class DebugStopwatch : IDisposable
     {
+        private readonly DebugLevel debugLevel = DebugLevel.StopWatch;
         private readonly bool isEnabled;
         private readonly Stopwatch stopwatch;
         private int runCount;
@@ -35,6 +36,16 @@ namespace Daldevel.RemoteDesktopManager.Business
             stopwatch = new Stopwatch();
 
             DoStart(start, writeStartMessage);
+        }
+
+        /// <summary>
+        /// Logs under the given debug level instead of the stopwatch level, with no indent.
+        /// </summary>
+        public DebugStopwatch(string name, bool writeStartMessage, bool start, DebugLevel debugLevel, DebugStopwatch parent)
+            : this(name, writeStartMessage, false, 0, parent)
+        {
+            this.debugLevel = debugLevel;
+            if (isEnabled) DoStart(start, writeStartMessage);
         }
 
         public int Count { get; set; }
@@ -112,7 +123,7 @@ namespace Daldevel.RemoteDesktopManager.Business
             {
                 Console.WriteLine(text);
             }
-            LogManager.LogDebug(text, DebugLevel.StopWatch);
+            LogManager.LogDebug(text, this.debugLevel);
         }
     }
 }

@@ -49,6 +49,11 @@ namespace Daldevel.RemoteDesktopManager.Business
             get { return true; }
         }
 
+        public virtual Frames.DocumentSettings.FreBaseAttachmentTypeSettings CreateAttachmentEditor(ConnectionEditMode connectionEditMode)
+        {
+            return null;
+        }
+
         public virtual BaseConnector CreateConnector(Connection connection, OpenConnectionMode openConnectionMode)
         {
             return null;

@@ -584,7 +584,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         }
 
-        public static string SaveFile(string filter, string defaultFileName, string initialDirectory = null)
+        public static string SaveFile(string filter, string defaultFileName = null, string initialDirectory = null)
         {
             using (SaveFileDialog dlg = new SaveFileDialog())
             {

@@ -751,7 +751,7 @@ namespace Daldevel.RemoteDesktopManager.Business {
                     if (yes) {
                         entry.DataEntry.UserName = login;
                         entry.DataEntry.Password = password;
-                        DataEntryConnectionTypeManager.TouchLoginCredentials(entry);
+                        DataEntryConnectionTypeManager.TouchLoginCredentials(entry, null);
                         RefreshView();
                     }
 

@@ -114,9 +114,9 @@ namespace Daldevel.RemoteDesktopManager.Business
 
                 if (connection.ID.ToString() == data)
                 {
-                    result.AppendLine(connection.GetHostUserName(true));
-                    result.AppendLine(connection.GetHostPassword(true));
-                    result.AppendLine(connection.GetHostDomain(true));
+                    result.AppendLine(connection.HostUserName);
+                    result.AppendLine(connection.HostPassword);
+                    result.AppendLine(connection.HostDomain);
                     break;
                 }
             }
@@ -134,7 +134,7 @@ namespace Daldevel.RemoteDesktopManager.Business
                     connection.ConnectionType == ConnectionType.Credential)
                 {
                     if (connection.ConnectionType == ConnectionType.Credential &&
-                        connection.Credentials.CredentialType != CredentialType.Generic)
+                        connection.Credentials.CredentialType != CredentialResolverConnectionType.Default)
                         continue;
 
                     result.AppendLine(connection.ID + "|" + Combine(Normalize(connection.Group.Replace(@"\", "%%--%%")), Normalize(connection.Name)) + "|" + connection.HostUserNameValue);

@@ -11,7 +11,6 @@ namespace Daldevel.RemoteDesktopManager.Business
     using Rebex.Net;
     using Properties;
     using Rebex.TerminalEmulation;
-    using Daldevel.RemoteDesktopManager.Forms.TextEditor;
     using System.Drawing;
 
     /// <summary>

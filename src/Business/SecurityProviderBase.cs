@@ -26,7 +26,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public virtual SecurityProviderConfigurationResult Configure(BaseConnectionDataSource dataSource)
         {
-            return new SecurityProviderConfigurationResult(dataSource, true);
+            return new SecurityProviderConfigurationResult(dataSource, true, null);
         }
 
         public virtual string Decrypt(BaseConnectionDataSource dataSource, System.Guid connectionID, string value)

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Managers;
+using SecurityManager = Daldevel.RemoteDesktopManager.Managers.SecurityManager;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
 using Microsoft.Win32;

@@ -35,7 +35,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
             if (sessionToolConnection.OpenEmbedded)
             {
-                var fcmd = new FreEmbeddedCmd(new EmbededConnectionResult(ConnectionType.SessionTool, sessionToolConnection));
+                var fcmd = new FreEmbeddedCmd(new EmbededConnectionResult(ConnectionType.SessionTool, sessionToolConnection, OpenConnectionMode.Embedded));
                 return new ToolExecuteResult((UserControl)fcmd);
             }
 

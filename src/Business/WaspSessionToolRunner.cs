@@ -62,7 +62,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
             if (sessionToolConnection.OpenEmbedded)
             {
-                var fcmd = new FreEmbeddedPowerShell(new EmbededConnectionResult(ConnectionType.SessionTool, sessionToolConnection));
+                var fcmd = new FreEmbeddedPowerShell(new EmbededConnectionResult(ConnectionType.SessionTool, sessionToolConnection, OpenConnectionMode.Embedded));
                 return new ToolExecuteResult((UserControl)fcmd);
             }
 

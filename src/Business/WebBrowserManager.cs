@@ -44,7 +44,7 @@ namespace Daldevel.RemoteDesktopManager.Business
         /// button. If neither exists, it falls back to a literal id or name search. A null document
         /// returns false, which also ends the frame recursion.
         /// </summary>
-        public static bool ClickElement(HtmlDocument htmlDocument, string controlId, string formId)
+        public static bool ClickElement(HtmlDocument htmlDocument, string controlId, string formId = null)
         {
             if (htmlDocument == null)
             {

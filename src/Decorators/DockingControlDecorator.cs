@@ -19,7 +19,22 @@ namespace Daldevel.RemoteDesktopManager.Decorators
     {
         #region Variables
 
+        private readonly List<FreConnectionDetails> details;
         private readonly List<DockPanel> panes;
+
+        private FreConnectionDetails freConnectionAttachments;
+        private FreConnectionDetails freConnectionDescription;
+        private FreConnectionDetails freConnectionDetails;
+        private FreConnectionDetails freConnectionHyperV;
+        private FreConnectionDetails freConnectionInformation;
+        private FreConnectionDetails freConnectionLogs;
+        private FreConnectionDetails freConnectionSubConnections;
+        private FreConnectionDetails freConnectionTerminals;
+        private FreConnectionDetails freConnectionVMware;
+        private FreConnectionDetails freConnectionXenServer;
+        private FreNotificationListView freNotificationListView;
+        private FreTabGroups freTabGroups;
+        private FreConnectionDetails freTodoConnectionList;
 
         private ControlContainer dockAttachmentsContainer;
         private ControlContainer dockDescriptionContainer;

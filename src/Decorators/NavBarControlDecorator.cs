@@ -26,6 +26,16 @@ namespace Daldevel.RemoteDesktopManager.Decorators
             }
         }
 
+        public FreApplicationTools FreApplicationTools { get; private set; }
+        public FreConnectionDataSource FreConnectionDataSource { get; private set; }
+        public FreConnectionFilter FreConnectionFilter { get; private set; }
+        public FreConnectionListView FreConnectionListView { get; private set; }
+        public FreConnectionTreeListView FreConnectionTreeView { get; private set; }
+        public FreFavoriteConnections FreFavoriteConnections { get; private set; }
+        public FreMRUConnections FreMruConnections { get; private set; }
+        public FreOpenedConnections FreOpenedConnections { get; private set; }
+        public FrePersonalConnections FrePersonalConnections { get; private set; }
+
         public DevExpress.XtraTab.XtraTabControl NavBarControl { get; private set; }
         
         public Panel PnlConnections { get; private set; }
@@ -400,7 +410,7 @@ namespace Daldevel.RemoteDesktopManager.Decorators
 
             // The filter bar is hidden for Status and None; for other locations it keeps its
             // current Dock unless top or bottom is chosen.
-            FreConnectionFilter.Visible = OptionManager.Options.FilterLocation != FilterLocation.Status && OptionManager.Options.FilterLocation != FilterLocation.None;
+            FreConnectionFilter.Visible = OptionManager.Options.FilterLocation != FilterLocation.Statusbar && OptionManager.Options.FilterLocation != FilterLocation.None;
             switch (OptionManager.Options.FilterLocation)
             {
                 case FilterLocation.NavigationPanelTop:

@@ -90,6 +90,7 @@ namespace Daldevel.RemoteDesktopManager.Decorators
         private readonly List<BarCheckItem> barCheckItems;
         private readonly List<RibbonGalleryBarItem> galleryBarItems;
         private readonly List<GalleryDropDown> galleryDropDowns;
+        private readonly List<FreRibbonTabView> freRibbonTabViews;
         private RibbonPageCategory catActions;
 
         /// <summary>

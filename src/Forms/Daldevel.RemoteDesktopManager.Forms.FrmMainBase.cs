@@ -19,6 +19,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
 		private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 
 		private int disableSetControlStatesCount;
+		private FreBaseConnectionView currentAllConnectionViewAllConnectionViewFrame;
 
 		protected bool QuickConnectFocused
 		{

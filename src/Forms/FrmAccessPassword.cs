@@ -19,6 +19,7 @@ private Button butOpen;
 private Label lblPassword;
 private PasswordTextBox txtPassword;
 private HorizontalPanel horizontalPanel1;
+private FreWizardHeader freWizardHeader1;
 /// <summary>
 /// Gets the password.
 /// </summary>

@@ -125,6 +125,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private NumericUpDown numAddBatch;
         private Label lblAddBatch;
         private HorizontalPanel horizontalPanel1;
+        private FreWizardHeader freWizardHeader;
 
         #endregion
 

@@ -28,6 +28,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private ColumnHeader columnHeader2;
         private ImageList imageListListView;
         private HorizontalPanel horizontalPanel1;
+        private FreWizardHeader freWizardHeader;
 
         protected override string PlacementID
         {

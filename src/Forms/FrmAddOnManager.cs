@@ -46,6 +46,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Daldevel.RemoteDesktopManager.Controls.EnterpriseLabel lblEnterpriseOnly;
         private DevExpress.XtraEditors.SimpleButton butManualInstallation;
         private LinkLabel butViewChangeHistory;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         public FrmAddOnManager()
         {

@@ -409,6 +409,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private TextBox txtUserName;
         private TabControl tabControl;
         private TabPage tpGeneral;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionLogList freEmbeddedLogList;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeaderAlreadyOpened;
 
     }
 }

@@ -879,6 +879,9 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.Panel pnlCredentials;
         private System.Windows.Forms.Button butDocumentConnections;
         private System.Windows.Forms.TabControl tcTypes;
+        private System.Collections.Generic.List<Daldevel.RemoteDesktopManager.Frames.DocumentSettings.FreBaseAttachmentTypeSettings> editorFrameList;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
         #endregion
     }
 }

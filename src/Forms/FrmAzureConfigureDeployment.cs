@@ -19,6 +19,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.RadioButton rbUploadANewConfigurationFile;
         private Daldevel.RemoteDesktopManager.Controls.HorizontalPanel horizontalPanel1;
         private Button butBrowse;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         public string Configuration
         {

@@ -25,6 +25,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Label lblDoingSoAlsoEnablesCoverageOfTheWindowsAzureComputeSLA;
         private Label lblWarningWeRecommendThatYouDeployAtLeastTwoInstancesPerRoleToEnsureHighAvailability;
         private Label lblWarning;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         public int InstanceCount
         {

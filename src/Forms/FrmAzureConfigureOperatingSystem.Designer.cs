@@ -193,5 +193,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.Label lblOsVersion;
         private System.Windows.Forms.ComboBox cbOsVersion;
         private System.Windows.Forms.ComboBox cbOsFamily;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
     }
 }

@@ -21,6 +21,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private TextBox txtName;
         private Label lblDescription;
         private ComboBox cbACL;
+        private FreWizardHeader freWizardHeader;
 
         public FrmAzureContainerProperties(CloudBlobContainer blobContainer)
         {

@@ -23,6 +23,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.Button butPackageBrowseStorage;
         private System.Windows.Forms.Button butConfigurationBrowseLocally;
         private System.Windows.Forms.Button butConfigurationBrowseStorage;
+        private global::Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         /// <summary> 
         /// Clean up any resources being used.

@@ -63,6 +63,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private ComboBox cbRegion;
         private Panel panel1;
         private Button butAddCertificate;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         public FrmAzureCreateNewHostedService(string subscriptionID, string subscriptionName, 
             string thumbprint)

@@ -497,5 +497,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private DateTimePicker dtExpiration;
         private GroupBox gbRemoteDesktopEnabled;
         private CheckBox chkRemoteDesktopEnabled;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
     }
 }

@@ -146,5 +146,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private ToolStripEx tsToolBar;
         private System.Windows.Forms.ToolStripLabel lblAccount;
         private System.Windows.Forms.ToolStripComboBox cbAccount;
+        private FreEmbeddedFileExplorerAddOn freEmbeddedFileExplorerAddOn;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
     }
 }

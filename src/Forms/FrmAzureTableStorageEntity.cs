@@ -25,6 +25,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private DataGridViewTextBoxColumn Property;
         private DataGridViewComboBoxColumn Type;
         private DataGridViewTextBoxColumn Value;
+        private RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         public FrmAzureTableStorageEntity()
         {

@@ -8,6 +8,7 @@ using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
 using Daldevel.RemoteDesktopManager.Localizations;
+using static Daldevel.RemoteDesktopManager.Managers.OptionManager;
 
 namespace Daldevel.RemoteDesktopManager.Forms
 {

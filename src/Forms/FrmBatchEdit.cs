@@ -324,5 +324,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
 
 		#endregion
 		private Daldevel.RemoteDesktopManager.Controls.HorizontalPanel horizontalPanel1;
+		private List<FreBaseConnectionSettings> connectionSettingsFrameList;
+		private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 	}
 }

@@ -36,6 +36,8 @@ private Button butCredentialSession;
 private RadioButton rbUseInherited;
 private LinkLabel butCredentialConnectionGroup;
 private RadioButton rbToolMyDefaultCredentials;
+private FrePasswordTextBox frePasswordTextBox;
+private FreWizardHeader freWizardHeader1;
 /// <summary>
 /// Gets or sets the credential connection group.
 /// </summary>

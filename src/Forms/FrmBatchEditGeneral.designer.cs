@@ -144,6 +144,13 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private ComboBox cbPingConnectionMode;
         private GroupBox gbAllowPasswordVariable;
         private CheckBox chkAllowPasswordVariable; 
+        private Frames.FreConnectionDescription freConnectionDescription;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionEventsPanel freConnectionEventsPanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionImagePanel freConnectionImagePanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionToolsPanel freConnectionToolsPanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionVPNPanel freConnectionVPNPanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreInformation freInformation;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
         #endregion
 
 

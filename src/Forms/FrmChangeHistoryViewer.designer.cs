@@ -11,5 +11,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.ImageList imageListListView;
         private System.Windows.Forms.Button butOk;
         private Daldevel.RemoteDesktopManager.Controls.EnhancedRichTextBox txtChangeHistory;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
     }
 }

@@ -10,6 +10,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Button butClose;
         private HorizontalPanel horizontalPanel;
         private WebBrowser webBrowser;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         public FrmCompare(string html)
         {

@@ -1361,6 +1361,18 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private TreeViewXP tvCategory;
 
         private PictureBox butClearEmbeddedCredentialValue;
+        private List<FreBaseConnectionSettings> editorFrameList;
+        private Daldevel.RemoteDesktopManager.Frames.FreAttachmentList freAttachmentList;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionAdvancedPanel freConnectionAdvancedPanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionEventsPanel freConnectionEventsPanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionImagePanel freConnectionImagePanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionLogList freConnectionLogList;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionMorePanel freConnectionMorePanel;
+        private List<FreConnectionTypeSelection> freConnectionSelectionListInternal;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionToolsPanel freConnectionToolsPanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionVPNPanel freConnectionVPNPanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreInformation freInformationPanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreSubConnectionListPanel freSubConnectionListPanel;
 
         private void InitializeComponent()
         {

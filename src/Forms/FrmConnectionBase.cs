@@ -69,6 +69,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
 		public Connection NewChild { get; set; }
 
 		private string previousConnectionSubType = null;
+		private List<FreTypeDescriptorCheckBox> freTypeDescriptorCheckBoxInternal;
+		private List<FreTypeDescriptorSelection> freTypeDescriptorSelectionInternal;
 		public string PreviousConnectionSubType
 		{
 			get { return StringUtils.NullToEmpty(previousConnectionSubType); }
@@ -600,7 +602,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
 			}
 
 			CanSaveResult result = SecurityManager.CanSaveInGroup(groupName, saveMode);
-			if (result.Result == CanSaveResultValue.Save)
+			if (result.Result == CanSaveResult.ResultValue.Ok)
 			{
 				return true;
 			}

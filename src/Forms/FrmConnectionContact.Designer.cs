@@ -93,6 +93,16 @@ namespace Daldevel.RemoteDesktopManager.Forms
 		private Controls.OfficePanel pnlCategory;
         private Controls.TreeViewXP tvCategory;
         private System.Windows.Forms.LinkLabel butCredentials;
+        private List<FreContactTypeSettings> editorFrameList;
+        private Daldevel.RemoteDesktopManager.Frames.FreAttachmentList freAttachmentList;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionDescription freConnectionDescription;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionImagePanel freConnectionImagePanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionLogList freConnectionLogList;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionShortcutPanel freConnectionShortcutPanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreInformation freInformation;
+        private Daldevel.RemoteDesktopManager.Frames.FreSubConnectionListPanel freSubConnectionListPanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
+        private Daldevel.RemoteDesktopManager.Frames.FreInfoText lblSortPriorityText;
 
 		protected override void Dispose(bool disposing)
 		{

@@ -60,6 +60,13 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.NumericUpDown numAfterConnectionTypingMacroCommandDelayValue;
         private System.Windows.Forms.Label lblCommand;
         private System.Windows.Forms.Label lblDelayCommand;
+        private List<FreBaseCredentialResolverSettings> editorFrameList;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionDescription freConnectionDescription;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionImagePanel freConnectionImagePanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionShortcutPanel freConnectionShortcutPanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreInformation freInformation;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
+        private Daldevel.RemoteDesktopManager.Frames.FreInfoText lblSortPriorityText;
 
         protected override void Dispose(bool disposing)
         {

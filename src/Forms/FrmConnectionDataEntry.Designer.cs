@@ -1346,5 +1346,15 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.Label lblMs2;
         private System.Windows.Forms.NumericUpDown numAfterConnectionTypingMacroCommandDelayValue;
         private System.Windows.Forms.Label lblCommand;		
+        private Daldevel.RemoteDesktopManager.Frames.FreAttachmentList freAttachmentList;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionDescription freConnectionDescription;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionImagePanel freConnectionImagePanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionLogList freConnectionLogList;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionShortcutPanel freConnectionShortcutPanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreInformation freInformation;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox;
+        private Daldevel.RemoteDesktopManager.Frames.FreSubConnectionListPanel freSubConnectionListPanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
+        private Daldevel.RemoteDesktopManager.Frames.FreInfoText lblSortPriorityText;
     }
 }

@@ -31,6 +31,10 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Panel panelButton;
         private Panel panel;
         private Button butNavigate;
+        private List<Frames.ToolSettings.FreBaseDataEntrySettings> dataEntries;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionDescription freConnectionDescription;
+        private Daldevel.RemoteDesktopManager.Frames.FreInformation freInformation;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         public FrmConnectionDataEntryView()
         {

@@ -68,6 +68,14 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.Label lblDisplay;
         private OfficePanel pnlCategory;
         private TreeViewXP tvCategory;
+        private List<FreBaseDocumentTypeSettings> editorFrameList;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionDescription freConnectionDescription;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionImagePanel freConnectionImagePanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionShortcutPanel freConnectionShortcutPanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreInformation freInformation;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
+        private Daldevel.RemoteDesktopManager.Frames.FreInfoText lblSortPriorityText;
 
 		public FrmConnectionDocument()
 		{

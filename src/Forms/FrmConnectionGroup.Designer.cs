@@ -895,5 +895,14 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.LinkLabel butJumpValue;
         private OfficePanel pnlCategory;
         private TreeViewXP tvCategory;
+        private List<FreBaseGroupSettings> editorFrameList;
+        private Daldevel.RemoteDesktopManager.Frames.FreAttachmentList freAttachmentList;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionDescription freConnectionDescription;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionImagePanel freConnectionImagePanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionShortcutPanel freConnectionShortcutPanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionVPNPanel freConnectionVPNPanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreInformation freInformation;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
+        private Daldevel.RemoteDesktopManager.Frames.FreInfoText lblSortPriorityText;
     }
 }

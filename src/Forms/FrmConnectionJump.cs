@@ -12,6 +12,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Controls.HorizontalPanel horizontalPanel;
         private Button butOk;
         private Button butCancel;
+        private Frames.FreConnectionJump freConnectionJump;
+        private Frames.FreWizardHeader freWizardHeader;
 
         public FrmConnectionJump()
         {

@@ -34,6 +34,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private HorizontalPanel horizontalPanel1;
         private Label lblName;
         private TextBox txtName;
+        private FreWizardHeader freWizardHeader1;
 
         public bool IsRequired { get; set; }
 

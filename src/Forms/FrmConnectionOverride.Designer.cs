@@ -323,5 +323,10 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.CheckBox chkKeepTabPageOpenedOnDisconnect;
         private System.Windows.Forms.TabPage tpVPN;
         private System.Windows.Forms.TabPage tpTools;
+        private Frames.FreBaseConnectionOverride frame;
+        private Daldevel.RemoteDesktopManager.Frames.ConnectionSettings.FreCredentialConnectionOverride freCredentialConnectionOverride;
+        private Daldevel.RemoteDesktopManager.Frames.ConnectionSettings.FreCredentialConnectionOverride freToolsCredentialConnectionOverride;
+        private Daldevel.RemoteDesktopManager.Frames.ConnectionSettings.FreCredentialConnectionOverride freVPNCredentialConnectionOverride;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
     }
 }

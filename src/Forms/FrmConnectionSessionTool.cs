@@ -46,6 +46,12 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private CheckBox chkAllowRunViaAgent;
         private OfficePanel pnlCategory;
         private TreeViewXP tvCategory;
+        private List<FreBaseSessionToolSettings> editorFrameList;
+        private FreConnectionDescription freConnectionDescription;
+        private Frames.FreConnectionImagePanel freConnectionImagePanel;
+        private Frames.FreConnectionShortcutPanel freConnectionShortcutPanel;
+        private Frames.FreWizardHeader freWizardHeader;
+        private FreInfoText lblSortPriorityText;
 
         public FrmConnectionSessionTool()
         {

@@ -17,6 +17,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
 		private AddOn.Controls.PasswordTextBox txtPassword;
 		private Controls.HorizontalPanel horizontalPanel1;
 		private Controls.OfficePanel officePanel1;
+		private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
 
 		/// <summary>
 		/// Clean up any resources being used.

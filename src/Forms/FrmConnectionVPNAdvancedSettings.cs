@@ -23,6 +23,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.Label lblAdapter;
         private System.Windows.Forms.TextBox txtNetworkAdapter;
         private System.Windows.Forms.Button butBrowseNetworkAdapter;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         public FrmConnectionVPNAdvancedSettings(VPNMode vpnMode = VPNMode.None)
         {

@@ -117,5 +117,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
 
         private System.Windows.Forms.Button butClose;
         private HorizontalPanel horizontalPanel1;
+        private FreInformationContact freInformationContact;
+        private FreWizardHeader freWizardHeader;
     }
 }

@@ -59,6 +59,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Button butRevert;
         private ToolStripMenuItem mnuRevert;
         private CheckBox chkSharedTemplate;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
         #endregion
 
         #region Constructors

@@ -37,6 +37,7 @@ namespace Daldevel.RemoteDesktopManager.Forms {
         private CheckBox chkRun64BitsMode;
         private CheckBox chkRunAsAdministrator;
         private Label lblGatewayVpnIp;
+        private Frames.FreWizardHeader freWizardHeader;
 
         /// <summary>
         /// The base initialization runs before the designer code builds this form's controls.

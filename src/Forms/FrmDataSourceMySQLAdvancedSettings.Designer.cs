@@ -285,6 +285,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Button butCancel;
         private DataGridView dgValues;
         private HorizontalPanel horizontalPanel1;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
     }
 }

@@ -669,6 +669,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private ComboBox cbDataSourceStartUpType;
         private Label lblOnStartUp;
         private ComboBox cbDefaultDataSource;
+        private List<FreBaseDataSource> frames;
+        private FreBaseDataSource lastFrameDataSource;
 
         private void InitializeComponent()
         {

@@ -44,6 +44,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
 		private System.Windows.Forms.Button butCancel;
 		private System.Windows.Forms.DataGridView dgValues;
 		private Daldevel.RemoteDesktopManager.Controls.HorizontalPanel horizontalPanel1;
+		private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
 		#endregion
 

@@ -98,6 +98,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
         /// settings in Load, replaced by Edit, and written back on OK.
         /// </summary>
         private string[] excludedTypes;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
+        private Daldevel.RemoteDesktopManager.Frames.FreInfoText lblTheMessageWillDisplayOnEveryOpenOfTheDataSourceAndWhenTheMessageHasChanged;
 
         /// <summary>
         /// SetControlStates runs here before Load has filled in values. Load then sets the

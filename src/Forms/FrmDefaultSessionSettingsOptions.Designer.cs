@@ -320,5 +320,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ColumnHeader colStatus;
         private HorizontalPanel horizontalPanel1;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
     }
 }

@@ -81,6 +81,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
 	    private Label lblRunningSinceValue;
 	    private Label lblRunningSince;
 	    private SeparatorLine separatorLine15;
+	    private Frames.FreWizardHeader freWizardHeader;
 
         protected override void DoInitializeComponent()
         {

@@ -29,6 +29,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.TextBox txtQuestion2;
         private System.Windows.Forms.Button butViewAnswer1;
         private AddOn.Controls.PasswordTextBox txtAnswer1;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         public string Answer1 
         { 

@@ -32,6 +32,9 @@ namespace Daldevel.RemoteDesktopManager.Forms
 		private string toolTipText;
 
 		private System.ComponentModel.IContainer components;
+		private Daldevel.RemoteDesktopManager.Frames.FreConnectionFooter freConnectionFooter;
+		private FreEmbeddedPinnedToolbar freEmbeddedPinnedToolbar;
+		private FreEmbeddedView internalEmbeddedView;
 
 		#endregion
 

@@ -41,6 +41,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Label lblExceptionType;
         private TabPage tabPageWebMessage;
         private WebBrowser webBrowser;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
 
         public FrmErrorMessage()
         {            

@@ -276,5 +276,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private HorizontalPanel horizontalPanel1;
         private System.Windows.Forms.ColumnHeader colName;
         private System.Windows.Forms.Panel pnlList;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
     }
 }

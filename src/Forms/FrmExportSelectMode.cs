@@ -20,6 +20,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
 		private System.Windows.Forms.CheckBox chkIncludeCredentials;
 		private System.Windows.Forms.CheckBox chkUseMasterKey;
 		private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtMasterkey;
+		private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox;
+		private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
 		public FrmExportSelectMode()
 		{

@@ -120,5 +120,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
 
         private Controls.OfficePanel groupBoxA;
         private System.Windows.Forms.ContextMenuStrip cmConnection;
+        private Daldevel.RemoteDesktopManager.Frames.FreConnectionFilter freConnectionFilter;
+        private Daldevel.RemoteDesktopManager.Frames.ConnectionViews.FreConnectionTreeListView freConnectionTreeView;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
     }
 }

@@ -24,6 +24,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Label lblAccount;
         private TextBox txtAccount;
         private OfficePanel panel;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
 
         /// <summary>
         /// The secret shown in the read-only box, generated once when the form is built.

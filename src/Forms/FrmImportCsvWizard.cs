@@ -53,6 +53,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private TextBox txtFileName;
 
         private Label lblHeaderFormatInstruction;
+        private Frames.FreTemplates freTemplates;
+        private Frames.FreWizardHeader freWizardHeader;
 
         protected override bool SupportTranslation
         {

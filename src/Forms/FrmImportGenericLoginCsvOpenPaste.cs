@@ -21,6 +21,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private ComboBox cbImportType;
         private Label lblHeaderFormatInstruction;
         private Label lblImportGenericLoginCsvInstruction;
+        private Frames.FreWizardHeader freWizardHeader;
 
 
         public FrmImportGenericLoginCsvOpenPaste()

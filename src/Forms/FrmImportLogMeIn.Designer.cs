@@ -37,6 +37,9 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.Label lblPassword;
         private System.Windows.Forms.Label lblUserName;
         private System.Windows.Forms.CheckBox chkAutoFillLogin;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox1;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox2;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         #endregion
 

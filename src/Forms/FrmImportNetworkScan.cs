@@ -62,6 +62,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private const int COLUMN_EXISTING_SESSION = 3;
         private ColumnHeader colType;
         private Button butEdit;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
 
         /// <summary>

@@ -39,6 +39,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         }
 
         string[] fileNames = new string[0];
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         public string[] FileNames
         {

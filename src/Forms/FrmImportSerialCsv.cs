@@ -22,6 +22,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.Label lblHeaderFormatInstruction;
         private System.Windows.Forms.Label lblImportSerialCsvInstruction;
         private System.Windows.Forms.Label lblFileName;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         public string FileName
         {

@@ -53,6 +53,9 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private CheckBox chkImportDescription;
         private Label lblDomain;
         private ComboBox cbDomains;
+        private Daldevel.RemoteDesktopManager.Frames.FreTemplates freTemplates;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
+        private Daldevel.RemoteDesktopManager.Frames.FreInfoText lbl0IsTheTopContainer;
 
         protected override bool SupportTranslation
         {

@@ -11,6 +11,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog;
         private Controls.HorizontalPanel horizontalPanel1;
         private Controls.OfficePanel officePanel1;
+        private Daldevel.RemoteDesktopManager.Frames.FreInstallationPathOptionPanel freInstallationPathOptionPanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
 
         /// <summary> 
         /// Clean up any resources being used.

@@ -28,6 +28,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private CheckBox chkShowLogicalDrives;
         private CheckBox chkShowNetworkAdapters;
         private CheckBox chkShowSystemInformation;
+        private FreWizardHeader freWizardHeader;
 
         #endregion
 

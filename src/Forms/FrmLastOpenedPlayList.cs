@@ -241,5 +241,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private ColumnHeader colName;
         private ColumnHeader colHost;
         private ColumnHeader colGroup;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
     }
 }

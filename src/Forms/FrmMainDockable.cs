@@ -1411,6 +1411,12 @@ namespace Daldevel.RemoteDesktopManager.Forms
 		private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
 		private System.Windows.Forms.Panel panelVersion;
 		private System.Windows.Forms.PictureBox pictNotification;
+		private Daldevel.RemoteDesktopManager.Frames.FreConnectionButtons freConnectionButtons;
+		private Daldevel.RemoteDesktopManager.Frames.FreConnectionDataSource freConnectionDataSource;
+		private Daldevel.RemoteDesktopManager.Frames.FreConnectionFilter freConnectionFilter;
+		private Daldevel.RemoteDesktopManager.Frames.ConnectionViews.FreConnectionListView freConnectionListView;
+		private Daldevel.RemoteDesktopManager.Frames.ConnectionViews.FreConnectionTreeListView freConnectionTreeView;
+		private Daldevel.RemoteDesktopManager.Frames.FreQuickConnect freQuickConnect;
 
 
 		#endregion

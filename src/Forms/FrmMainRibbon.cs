@@ -71,7 +71,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
             {
                 if (OptionManager.Options.FilterLocation == FilterLocation.None)
                     return null;
-                if (OptionManager.Options.FilterLocation == FilterLocation.Bottom)
+                if (OptionManager.Options.FilterLocation == FilterLocation.NavigationPanelBottom)
                     return freConnectionFilter;
 
                 return DecoratorManager.NavBarControlDecorator.FreConnectionFilter;
@@ -830,6 +830,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         }
 
         private bool hasLostFocus = false;
+        private FreConnectionFilter freConnectionFilter;
 
         /// <summary>
         /// Hides the filter prompt when the window moves, since it would no longer sit next to its

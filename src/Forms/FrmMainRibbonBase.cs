@@ -39,6 +39,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private bool firstloadedConnections = false;
 
         private readonly Timer timer = new Timer();
+        private FreBaseConnectionView currentAllConnectionViewAllConnectionViewFrame;
 
         #endregion Variables declaration
 
@@ -1697,7 +1698,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
             filterFrame.Top = filterTop;
             // The filter is visible only when it is placed in the status bar and the status bar is
             // shown.
-            filterFrame.Visible = (OptionManager.Options.FilterLocation == UIDisplayLocation.StatusBar) &&
+            filterFrame.Visible = (OptionManager.Options.FilterLocation == FilterLocation.Statusbar) &&
                                   DecoratorManager.StatusBarControlDecorator.IsVisible;
             filterFrame.BringToFront();
         }

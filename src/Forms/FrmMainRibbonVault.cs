@@ -46,6 +46,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private MenuStripEx menuStrip;
         private System.ComponentModel.BackgroundWorker bwCheckVersion;
         private System.Windows.Forms.Timer tmFirstLoad;
+        private FreConnectionFilter freConnectionFilter;
 
         #endregion
 
@@ -75,7 +76,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
                     return null;
                 }
 
-                if (OptionManager.Options.FilterLocation == FilterLocation.Top)
+                if (OptionManager.Options.FilterLocation == FilterLocation.NavigationPanelTop)
                 {
                     return this.freConnectionFilter;
                 }

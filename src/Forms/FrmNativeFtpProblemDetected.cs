@@ -310,6 +310,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.RadioButton rbOverwriteAllOlder;
         private System.Windows.Forms.RadioButton rbOverwriteAll;
         private System.Windows.Forms.RadioButton rbOverwrite;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
 
         protected override void Dispose(bool disposing)
         {

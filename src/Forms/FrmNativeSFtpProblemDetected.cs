@@ -350,6 +350,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private RadioButton rbOverwriteAllOlder;
         private RadioButton rbOverwriteAll;
         private RadioButton rbOverwrite;
+        private FreWizardHeader freWizardHeader1;
 
         /// <summary>
         /// Required method for Designer support - do not modify

@@ -12,6 +12,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.TextBox txtTextValue;
         private System.Windows.Forms.Label lblName;
         private Daldevel.RemoteDesktopManager.Controls.HorizontalPanel horizontalPanel1;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         public string VPNGroupName
         {

@@ -32,6 +32,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Panel pnlContainer;
         private Button butExportSavedOption;
         private Button butImportLoadOption;
+        private System.Collections.Generic.List<FreBaseOptionPanel> frames;
+        private FreSecurityOptionPanel freSecurityOptionPanel;
 
         public FrmOptionList(OptionPanel tabIndex)
         {

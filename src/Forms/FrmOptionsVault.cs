@@ -119,6 +119,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.RadioButton rbDefaultSecurity;
         private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtOfflinePassword;
         private System.Windows.Forms.Label lblNewPassword2;
+        private Daldevel.RemoteDesktopManager.Frames.FreOptionShortcutItemList freOptionShortcutItemList;
 
         public FrmOptionsVault()
         {

@@ -21,6 +21,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
 		private ColumnHeader colImage;
 		private Button butCancel;
 		private Button butOk;
+		private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
 		/// <summary>
 		/// Clean up any resources being used.

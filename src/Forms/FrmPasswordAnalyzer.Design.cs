@@ -313,5 +313,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.Button butEdit;
         private System.Windows.Forms.ToolTip toolTip;
         private System.Windows.Forms.Button butForbiddenPassword;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
     }
 }

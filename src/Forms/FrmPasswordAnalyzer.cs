@@ -58,6 +58,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
 		private int sessionIndex = -1;
 
 		private ToolTip toolTip;
+		private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
 		public FrmPasswordAnalyzer()
 		{

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.Security;
-using Daldevel.RemoteDesktopManager.Forms.TextEditor;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 
@@ -562,6 +561,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Button butAdd;
         private ComboBox cbTemplate;
         private Label lblTemplate;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
 
 
         private void InitializeComponent()

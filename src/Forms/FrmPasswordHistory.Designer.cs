@@ -131,5 +131,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.DataGridView dgPasswordHistory;
         private System.Windows.Forms.BindingSource bsPasswordHistory;
         private System.Windows.Forms.Button butClearHistory;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeaderPasswordHistory;
     }
 }

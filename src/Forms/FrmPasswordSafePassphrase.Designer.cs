@@ -12,6 +12,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
 		private System.Windows.Forms.Label lblInformationIsKeptInMemory;
 		private System.Windows.Forms.Label lblDatabaseValue;
 		private System.Windows.Forms.Label lblDatabase;
+		private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
 
 		
 		protected override void Dispose(bool disposing)

@@ -62,6 +62,9 @@ namespace Daldevel.RemoteDesktopManager.Forms
 		private Label lblWaitTime;
 
 		private Button butOpeningOrder;
+		private FreConnectionImagePanel freConnectionImagePanel;
+		private FreConnectionTreeListView freConnectionTreeView;
+		private FreWizardHeader freWizardHeader;
 
 		public ConnectionPlayList ConnectionPlayList
 		{

@@ -34,6 +34,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.TabPage tpShared;
         private ListViewXP lvSharedSessions;
         private System.Windows.Forms.ColumnHeader columnHeader1;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         /// <summary>
         /// Returns the single selected playlist on the active tab, or null if no item or more than

@@ -260,5 +260,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.Button butBrowse;
         private System.Windows.Forms.Label lblDebugLevel;
         private System.Windows.Forms.NumericUpDown numDebugLevel;
+        private FreWizardHeader freWizardHeader;
     }
 }

@@ -15,6 +15,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Controls.HorizontalPanel horizontalPanel1;
         private readonly SshAuthenticationRequestEventArgs sshAuthenticationRequestEventArgs;
         private readonly bool waitProgress;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardInstruction;
 
         /// <summary>
         /// With null arguments the constructor returns before InitializeComponent, so the form has

@@ -596,5 +596,11 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.Label lblParameterName4;
         private System.Windows.Forms.Label lblParameterName3;
         private System.Windows.Forms.Label lblParameterName2;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox1;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox2;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox3;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox4;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox5;
+        private RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
     }
 }

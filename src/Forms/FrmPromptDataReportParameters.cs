@@ -605,6 +605,12 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private DateTimePicker dtpParam3DefaultValue;
         private DateTimePicker dtpParam4DefaultValue;
         private DateTimePicker dtpParam5DefaultValue;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox1;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox2;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox3;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox4;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox5;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
 
         private void InitializeComponent()
         {

@@ -59,6 +59,9 @@ namespace Daldevel.RemoteDesktopManager.Forms
 		private ComboBox cbCountry;
 
 		private PasswordQualityProgressBar txtPasswordQuality;
+		private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox1;
+		private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBoxRepeat;
+		private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
 
 		#endregion Fields
 

@@ -26,6 +26,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Label lblDetailsOfWhatYouWereDoing;
         private TextBox txtName;
         private Label lblName;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
 
         #endregion Fields
 

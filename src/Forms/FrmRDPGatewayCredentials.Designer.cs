@@ -30,6 +30,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private ConnectionEditMode ConnectionEditMode { get; set; }
         private string CredentialTarget { get; set; }
         private Button butCredentialSession;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
         #region Constructor & Destructor
 
         public FrmRDPGatewayCredentials(Business.Connection[] connections, string gateway, ConnectionEditMode connectionEditMode)

@@ -20,6 +20,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Label lblEntryName;
         private HorizontalPanel horizontalPanel1;
         private CheckBox chkKeepGroupFolder;
+        private FreWizardHeader freWizardHeader;
 
 		/// <summary>
 		/// The checkbox is seeded from the saved option only after InitializeComponent has created

@@ -11,6 +11,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Daldevel.RemoteDesktopManager.Controls.HorizontalPanel horizontalPanel1;
         private System.Windows.Forms.CheckBox chkShowMatchingSessionsWithNewCredentialEntry;
         private System.Windows.Forms.CheckBox chkCreateCredentialInSameGroup;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         public bool ApplyToAllMatchingSession
         {

@@ -18,6 +18,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private TextBox txtNewCedentialEntryName;
         private Label lblNewEntryName;
         private HorizontalPanel horizontalPanel1;
+        private FreWizardHeader freWizardHeader;
 
 		protected override void DoInitializeComponent()
 		{

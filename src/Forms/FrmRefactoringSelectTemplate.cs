@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Properties;
+using static Daldevel.RemoteDesktopManager.Managers.OptionManager;
 
 #endregion
 
@@ -26,6 +27,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private GroupBox gbSubConnections;
         private CheckBox chkClearCurrentSubConnections;
         private CheckBox chkAddTemplateSubConnections;
+        private Daldevel.RemoteDesktopManager.Frames.FreTemplates freTemplates;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
 
         /// <summary>
         /// Whether the template's sub-connections are added to each converted entry.

@@ -296,5 +296,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.Label lblDaysLeft;
         private System.Windows.Forms.CheckBox chkKeepMeInformed;
         private System.Windows.Forms.Label lblKeepMeInformed;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
     }
 }

@@ -53,6 +53,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Label lblEnterpriseTrialExpiration;
         private Label lblJumpTrialExpiration;
         private RadioButton rbJumpNone;
+        private FreWizardHeader freWizardHeader;
 
         public bool HasSerialChanged { get; set; }
         public bool HasSerialJumpChanged { get; set; }

@@ -17,6 +17,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.CheckBox chkWindowsLayout;
         private System.Windows.Forms.CheckBox chkFilterSettings;
         private System.Windows.Forms.CheckBox chkTreeColumns;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         /// <summary> 
         /// Nettoyage des ressources utilisées.

@@ -841,6 +841,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.TabPage tpEdition;
         private System.Windows.Forms.Label lblGroups;
         private System.Windows.Forms.CheckBox chkDenyAddInRoot;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
         #endregion
     }
 }

@@ -330,6 +330,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private ToolStripSeparator toolStripSeparator1;
         private Button butSelectAll;
         private Button butUnselectAll;
+        private Frames.FreWizardHeader freWizardHeader1;
 
         private void InitializeComponent()
         {

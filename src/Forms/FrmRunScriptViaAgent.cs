@@ -27,6 +27,9 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private PanelBorder pnlTypes;
         private Panel pnlQuickScript;
         private Button butCancel;
+        private FreConnectionTreeListView freConnectionTreeView;
+        private List<FreTypeDescriptorSelection> freTypeDescriptorSelectionList;
+        private FreWizardHeader freWizardHeader;
 
         public FrmRunScriptViaAgent()
         {

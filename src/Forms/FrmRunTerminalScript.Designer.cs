@@ -22,6 +22,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private PanelBorder pnlTypes;
         private Panel pnlQuickScript;
         private Button butCancel;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         public string[] Commands
         {
@@ -151,7 +152,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
 
         public FrmRunTerminalScript()
         {
-            freTypeDescriptorSelectionList = new List<FreTypeDescriptorSelection>();
         }
 
         protected override void DoInitializeComponent()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Frames;
@@ -9,6 +10,10 @@ namespace Daldevel.RemoteDesktopManager.Forms
 {
     public partial class FrmRunTerminalScript : FrmSelectSessionBase
     {
+        // Filled by DoInitializeComponent, which the base constructor runs, so it is created
+        // here rather than in the constructor.
+        private readonly List<FreTypeDescriptorSelection> freTypeDescriptorSelectionList = new List<FreTypeDescriptorSelection>();
+
         private void butViewVariableList_Click(object sender, System.EventArgs e)
         {
             // Passes the text box that had focus before this button, or null when that control was

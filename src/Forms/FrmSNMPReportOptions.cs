@@ -339,5 +339,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.CheckBox chkTrimMIBNames;
         private System.Windows.Forms.Button butCancel;
         private System.Windows.Forms.Button butOk;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox2;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
     }
 }

@@ -81,6 +81,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Label lblOutgoingCompression;
         private Label lblIncomingCompression2;
         private Label lblIncomingCompression;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         private void InitializeComponent()
         {

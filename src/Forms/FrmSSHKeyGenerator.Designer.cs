@@ -435,5 +435,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.Label lblComment;
         private System.Windows.Forms.TextBox txtComment;
         private System.Windows.Forms.ToolTip toolTip;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeaderSSHKeyGenerator;
     }
 }

@@ -15,6 +15,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Daldevel.RemoteDesktopManager.Controls.OfficePanel pnlContainer;
         private TextBox txtLoginName;
         private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtPassword;
+        private RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         protected override void Dispose(bool disposing)
         {

@@ -24,6 +24,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private SessionMenuManager contextMenuManager;
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.ContextMenuStrip cmConnection;
+        private Daldevel.RemoteDesktopManager.Frames.ConnectionViews.FreConnectionTreeListView freConnectionTreeView1;
 
         protected override CreateParams CreateParams
         {

@@ -18,6 +18,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
 		private System.Windows.Forms.TextBox txtUserName;
 		private System.Windows.Forms.TextBox txtDomain;
 		private System.Windows.Forms.TextBox txtOrganization;
+		private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
 
 		
 		protected override void Dispose(bool disposing)

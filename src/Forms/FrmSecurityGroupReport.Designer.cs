@@ -25,6 +25,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.TabPage tpMacroScriptTool;
         private System.Windows.Forms.DataGridView dgMacrosScriptsTools;
         private System.Windows.Forms.BindingSource bsMacroScriptTool;
+        private Frames.FreWizardHeader freWizardHeader;
 
         /// <summary>
         /// Clean up any resources being used.

@@ -206,5 +206,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.Label lblHelp;
         private Controls.OfficePanel panel;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
     }
 }

@@ -27,6 +27,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Button butCreateCertificate;
         private OfficePanel panel;
         private Label lblCertificatesMustHavePrivateKeyToBeShown;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
 
         /// <summary>
         /// Raw text of the box, which the user may type by hand; only butOk_Click checks it.

@@ -215,5 +215,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private AddOn.Controls.PasswordTextBox txtPassphrase2;
         private System.Windows.Forms.Label lblConfirm;
         private Controls.OfficePanel panel;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBoxRepeat;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
+        private Daldevel.RemoteDesktopManager.Frames.FreInfoText lblRememberPassphraseWarning;
     }
 }

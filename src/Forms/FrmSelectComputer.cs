@@ -17,6 +17,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private FreComputers freComputers;
         private CheckBox chkSelectByIP;
         private HorizontalPanel horizontalPanel1;
+        private FreWizardHeader freWizardHeader;
 
         /// <summary>
         /// Returns the IP or Computer column, depending on the checkbox. It returns an empty string

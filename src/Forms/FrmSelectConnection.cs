@@ -31,6 +31,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Button butCollapseAll;
         private Button butExpandAll;
         private CheckBox chkFilterPredicate;
+        private FreConnectionTreeListView freConnectionTreeView;
+        private FreWizardHeader freWizardHeader;
 
         /// <summary>
         /// Applied only while the checkbox is checked. Both must hold, or the full list is shown.

@@ -372,6 +372,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.Button butCancel;
         private System.Windows.Forms.LinkLabel butSelectNewImageFromDisk;
         private Controls.HorizontalPanel horizontalPanel1;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         #endregion
     }

@@ -497,6 +497,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private ColumnHeader columnHeader2;
         private ImageList imageListListView;
         private EnhancedTextBox txtSearch;
+        private RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         #endregion Fields
 

@@ -38,6 +38,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.ToolTip toolTip;
         private System.Windows.Forms.Button butCollapseAll;
         private System.Windows.Forms.Button butExpandAll;
+        private Daldevel.RemoteDesktopManager.Frames.ConnectionViews.FreConnectionTreeListView freConnectionTreeView;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
         #endregion
 
         #region Constructor

@@ -17,6 +17,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Button butCancel;
         private DataGridView dgList;
         private Daldevel.RemoteDesktopManager.Controls.HorizontalPanel horizontalPanel1;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         public FrmSelectInstallationPathFromList()
         {

@@ -233,5 +233,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
 		private System.Windows.Forms.Label lblSearch;
 		private System.Windows.Forms.Button butCollapseAll;
 		private System.Windows.Forms.Button butExpandAll;
+		private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 	}
 }

@@ -17,6 +17,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.TextBox txtSearch;
         private System.Windows.Forms.Button butCollapseAll;
         private System.Windows.Forms.Button butExpandAll;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeaderLastPass;
 
         /// <summary>
         /// Clean up any resources being used.

@@ -285,5 +285,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private EnhancedTextBox txtSearch;
         private System.Windows.Forms.Button butExecuteInPreviousWindow;
         private System.Windows.Forms.Button butExecuteInCurrentTab;
+        private Daldevel.RemoteDesktopManager.Frames.ConnectionViews.FreConnectionTreeListView freConnectionTreeView;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
     }
 }

@@ -448,5 +448,6 @@ namespace Daldevel.RemoteDesktopManager.Forms {
         TextBox txtSearch;
         Button butCollapseAll;
         Button butExpandAll;
+        private FreWizardHeader freWizardHeaderOnePassword;
     }
 }

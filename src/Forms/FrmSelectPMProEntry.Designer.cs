@@ -192,6 +192,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private HorizontalPanel horizontalPanel1;
         private System.Windows.Forms.Button butCollapseAll;
         private System.Windows.Forms.Button butExpandAll;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
         #endregion
     }
 }

@@ -441,6 +441,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private TextBox txtSearch;
         private Button butCollapseAll;
         private Button butExpandAll;
+        private Frames.FreWizardHeader freWizardHeader;
 
         #endregion
     }

@@ -22,6 +22,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Daldevel.RemoteDesktopManager.Controls.HorizontalPanel horizontalPanel1;
         private Button butCollapseAll;
         private Button butExpandAll;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         public string Uuid
         {

@@ -295,5 +295,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private CommandLink butChat;
         private HorizontalPanel horizontalPanel1;
         private Button butCancel;
+        private FreWizardHeader freWizardHeader;
     }
 }

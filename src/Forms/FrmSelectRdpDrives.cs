@@ -23,6 +23,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.Button butOk;
         private System.Windows.Forms.Button butCancel;
         private Controls.HorizontalPanel horizontalPanel1;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
 
         #region Constructor
 

@@ -36,6 +36,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         /// Starts as Host; the Host and Guest clicks overwrite it before the dialog returns.
         /// </summary>
         private ScreenConnectConnectionType connectionType = ScreenConnectConnectionType.Host;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         public FrmSelectScreenConnectSession()
         {

@@ -445,6 +445,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private TextBox txtSearch;
         private Button butCollapseAll;
         private Button butExpandAll;
+        private Frames.FreWizardHeader freWizardHeader;
 
         #endregion
     }

@@ -36,6 +36,17 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private TabPage tpDatabaseVariables;
         private TabPage tpCustomerVariables;
         private TabPage tpDomainVariables;
+        private Daldevel.RemoteDesktopManager.Frames.FreVariables freCompanyVariables;
+        private Daldevel.RemoteDesktopManager.Frames.FreVariables freComputerVariables;
+        private Daldevel.RemoteDesktopManager.Frames.FreVariables freCustomerVariables;
+        private Daldevel.RemoteDesktopManager.Frames.FreVariables freDatabaseVariables;
+        private Daldevel.RemoteDesktopManager.Frames.FreVariables freDomainVariables;
+        private Daldevel.RemoteDesktopManager.Frames.FreEnvironmentVariables freEnvironmentVariables;
+        private Daldevel.RemoteDesktopManager.Frames.FreVariables freIdentityVariables;
+        private Daldevel.RemoteDesktopManager.Frames.FreVariables freParentVariables;
+        private FreVariables freSessionVariables;
+        private Daldevel.RemoteDesktopManager.Frames.FreVariables freSiteVariables;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
         #endregion
 
         #region constructors

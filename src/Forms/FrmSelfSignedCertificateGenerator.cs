@@ -38,6 +38,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Button butSave;
         private RadioButton rbSaveToFilePFX;
         private RadioButton rbSaveToCertificateStore;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         /// <summary>
         /// Adds the "cn=" prefix only when it is missing, ignoring case: "host01" becomes

@@ -306,6 +306,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.TextBox txtSearchText;
         private System.Windows.Forms.Label lblSearch;
         private System.Windows.Forms.ToolTip toolTipAlert;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
     }
 }
 #pragma warning restore 1591

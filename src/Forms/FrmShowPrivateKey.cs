@@ -18,6 +18,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private HorizontalPanel horizontalPanel1;
         private Button butCopyToClipboard;
         private TextBox txtPrivateKeyData;
+        private FreWizardHeader freWizardHeader;
 
         public FrmShowPrivateKey()
         {

@@ -26,6 +26,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private ColumnHeader colImage;
         private ColumnHeader colName;
         private ImageList imageList;
+        private FreWizardHeader freWizardHeader;
 
         /// <summary>
         /// Keeps only entries whose GroupMain equals that of currentGroupConnection, so that

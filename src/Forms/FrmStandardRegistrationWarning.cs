@@ -22,6 +22,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Label lblDaysLeft;
         private Button butEnterSerial;
         private HorizontalPanel horizontalPanel1;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         /// <summary>
         /// Only exactly zero counts as expired; a negative count leaves "Register Later" enabled

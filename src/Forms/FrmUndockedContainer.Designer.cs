@@ -338,6 +338,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Timer tmCollapse;
         private System.Windows.Forms.Panel panel;
+        private Daldevel.RemoteDesktopManager.Frames.FreEmbeddedFullscreenToolbar freEmbeddedFullscreenToolbar;
 
         private void InitializeComponent()
         {

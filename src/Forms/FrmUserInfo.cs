@@ -69,6 +69,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private TabPage tpEdition;
         private Button butRoles;
         private CheckBox chkDenyAddInRoot;
+        private FreWizardHeader freWizardHeader1;
 
 		public FrmUserInfo()
 		{

@@ -127,6 +127,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private ComboBox cbOfflineMode;
         private CheckBox chkOverrideOfflineMode; 
         private GroupBox gbOverrideOfflineMode; 
+        private Frames.FreWizardHeader freWizardHeader;
 
         private void InitializeComponent()
         {

@@ -189,5 +189,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
 		private Label lblDomain;
 		private TextBox txtDomain;
 		private HorizontalPanel horizontalPanel1;
+		private FreWizardHeader freWizardHeader1;
 	}
 }

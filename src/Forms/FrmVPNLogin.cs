@@ -233,6 +233,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.Button butConnect;
         private System.Windows.Forms.Button butCancel;
         private HorizontalPanel horizontalPanel1;
+        private Daldevel.RemoteDesktopManager.Frames.VPN.FreMicrosoftVPNCredential freMicrosoftVPNCredential;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
 
     }
 }

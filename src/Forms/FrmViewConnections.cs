@@ -21,6 +21,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Button butCancel;
         private ContextMenuStrip cmConnection;
         private HorizontalPanel horizontalPanel1;
+        private FreConnectionTreeListView freConnectionTreeView;
+        private FreWizardHeader freWizardHeader;
 
         public Connection CurrentConnection 
         {

@@ -24,6 +24,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private readonly string fileName;
 
         private readonly bool scrollToEnd;
+        internal Frames.FreWizardHeader freWizardHeader;
 
         #endregion
 

@@ -26,6 +26,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private TextBox txtPassword;
         private GroupBox gbHtmlElement;
         private OfficePanel panel;
+        private FreWizardHeader freWizardHeader;
 
         #endregion
 

@@ -23,6 +23,10 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Label lblRepeatMasterkey;
         private PasswordTextBox txtRepeatMasterkey;
         private PasswordQualityProgressBar txtPasswordQuality;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBoxMasterKey;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBoxRepeat;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
+        private Daldevel.RemoteDesktopManager.Frames.FreInfoText lblRememberMasterkeyWarning;
 
         public string MasterKey {get { return txtMasterkey.Password; }}
         public bool PromptForMasterKeyPassword {get { return this.chkAlwaysAskMasterkeyOnStartup.Checked; }}

@@ -18,6 +18,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Label lblMasterKey;
         private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtMasterkey;
         private HorizontalPanel horizontalPanel1;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBoxRepeat;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
 
         public Image Image
         {

@@ -364,6 +364,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private AddOn.Controls.PasswordTextBox txtPassword;
         private System.Windows.Forms.Button butTestServer;
         private System.Windows.Forms.Button butSqlServer;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
         
     }
 }

@@ -18,6 +18,8 @@ namespace Daldevel.RemoteDesktopManager.Frames
 
         private Button butCancel;
         private Button butOk;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freTodoEditionHeader;
+        private FreTodoEditor freTodoEditor;
 
         protected override string PlacementID
         {

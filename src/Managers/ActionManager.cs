@@ -996,7 +996,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 return false;
 
             CanSaveResult cr = SecurityManager.CanEditBySecurityGroupDetails(connection);
-            if (cr.Result != CanSaveResultType.None)
+            if (cr.Result != CanSaveResult.ResultValue.Ok)
             {
                 UIManager.ShowAccessDenied(cr);
                 return false;
@@ -1061,7 +1061,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 return false;
 
             CanSaveResult cr = SecurityManager.CanEditBySecurityGroupDetails(source.CurrentConnectionWithGroup);
-            if (cr.Result != CanSaveResultType.None)
+            if (cr.Result != CanSaveResult.ResultValue.Ok)
             {
                 UIManager.ShowAccessDenied(cr);
                 return false;

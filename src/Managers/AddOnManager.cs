@@ -1657,7 +1657,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                     return;
                 }
 
-                if (connection.RunAsConnection.CredentialSource == CredentialSourceSelection.None)
+                if (connection.RunAsConnection.CredentialSource == RunAsCredentialSource.None)
                 {
                     return;
                 }

@@ -7,6 +7,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
 {
     public static partial class ApplicationToolConnectionTypeManager
     {
+        private static List<ApplicationToolConnectionTypeDescriptor> descriptors;
+
         #region Constructors
 
         /// <summary>

@@ -333,6 +333,52 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
         }
 
+        /// <summary>
+        /// Runs a command line (variables expanded when asked) in the application folder or the
+        /// given one, elevated or outside the 32-bit file redirection when asked; when waiting,
+        /// up to the timeout (seconds, 0 for no limit), then pauses the given seconds.
+        /// </summary>
+        public static void RunCommandLine(string commandLine, bool useDefaultWorkingDirectory, string workingDirectory, bool waitForExit, int timeout, bool runAsAdmin, bool runIn64Bits, bool expandVariables, int pause)
+        {
+            if (string.IsNullOrEmpty(commandLine))
+            {
+                return;
+            }
+
+            var command = expandVariables ? VariableManager.ExpandVariables(commandLine) : commandLine;
+            var processStartInfo = new ProcessStartInfo("cmd.exe", "/c " + command)
+            {
+                CreateNoWindow = true,
+                WindowStyle = ProcessWindowStyle.Hidden,
+                WorkingDirectory = useDefaultWorkingDirectory || string.IsNullOrEmpty(workingDirectory) ? FileManager.ApplicationDirectory : workingDirectory
+            };
+            if (runAsAdmin)
+            {
+                SetProcessStartInfoForRunAsAdmin(processStartInfo);
+            }
+
+            try
+            {
+                Process process;
+                using (runIn64Bits ? new Wow64RedirectionDisabler() : null)
+                {
+                    process = Process.Start(processStartInfo);
+                }
+                if (waitForExit && process != null)
+                {
+                    process.WaitForExit(timeout > 0 ? timeout * 1000 : -1);
+                }
+                if (pause > 0)
+                {
+                    System.Threading.Thread.Sleep(pause * 1000);
+                }
+            }
+            catch (Exception e)
+            {
+                LogManager.LogSilentError(e, true);
+            }
+        }
+
         public static void SetProcessStartInfoForRunAsAdmin(ProcessStartInfo processStartInfo)
         {
             processStartInfo.UseShellExecute = true;

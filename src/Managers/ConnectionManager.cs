@@ -250,7 +250,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
                                 UIManager.FrmMain.RefreshSelectedDataSource();
 
-                                if (UIManager.ViewMode != ConnectionViewModeType.CurrentSession)
+                                if (UIManager.ViewMode != ViewMode.OpenedConnectionView)
                                 {
                                     RefreshConnections();
                                 }

@@ -475,7 +475,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 		/// </summary>
 		/// <param name="connection">The connection.</param>
 		/// <returns></returns>
-		public static bool IsExpiredOrExpiringWarranty(Connection connection)
+		public static bool IsExpiredOrExpiringWarranty(this Connection connection)
 		{
 			if (connection == null)
 			{
@@ -493,7 +493,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 		/// </summary>
         /// <param name="connection">The connection.</param>
         /// <returns></returns>
-		public static bool IsExpiredOrExpiringSoftwareRenewal(Connection connection)
+		public static bool IsExpiredOrExpiringSoftwareRenewal(this Connection connection)
 		{
 			if (connection == null)
 			{
@@ -511,7 +511,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 		/// </summary>
 		/// <param name="connection">The connection.</param>
 		/// <returns></returns>
-        public static bool IsExpiredOrExpiringPassport(Connection connection)
+        public static bool IsExpiredOrExpiringPassport(this Connection connection)
         {
             if (connection == null)
             {
@@ -529,7 +529,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 		/// </summary>
 		/// <param name="connection">The connection.</param>
 		/// <returns></returns>
-		public static bool IsExpiredWarranty(Connection connection)
+		public static bool IsExpiredWarranty(this Connection connection)
 		{
 			if (connection == null)
 			{
@@ -543,7 +543,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 		/// </summary>
 		/// <param name="connection">The connection.</param>
 		/// <returns></returns>
-		public static bool IsExpiredSoftwareRenewal(Connection connection)
+		public static bool IsExpiredSoftwareRenewal(this Connection connection)
 		{
 			if (connection == null)
 			{
@@ -552,7 +552,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             return connection.DataEntry.IsExpiredSoftwareRenewal;
 		}
 
-        public static bool IsExpiredPassport(Connection connection)
+        public static bool IsExpiredPassport(this Connection connection)
         {
             if (connection == null)
             {
@@ -612,7 +612,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 		/// </summary>
 		/// <param name="connection">The connection.</param>
 		/// <returns></returns>
-		public static bool IsExpiringWarranty(Connection connection)
+		public static bool IsExpiringWarranty(this Connection connection)
 		{
 			// If there is no connection then the warranty can't expire.
 			if (connection == null)
@@ -628,7 +628,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 		/// </summary>
 		/// <param name="connection">The connection.</param>
 		/// <returns></returns>
-		public static bool IsExpiringSoftwareRenewal(Connection connection)
+		public static bool IsExpiringSoftwareRenewal(this Connection connection)
 		{
 			// If there is no connection then the software renewal can't expire.
 			if (connection == null)
@@ -644,7 +644,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 		/// </summary>
 		/// <param name="connection">The connection.</param>
 		/// <returns></returns>
-        public static bool IsExpiringPassport(Connection connection)
+        public static bool IsExpiringPassport(this Connection connection)
         {
             if (connection == null)
             {

@@ -11,6 +11,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
 {
     public static partial class ConnectionTypeManager
     {
+        private static List<ConnectionTypeDescriptor> descriptors;
+
         #region Constructors
 
         /// <summary>

@@ -11,6 +11,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
 {
     public static partial class ContactTypeManager
     {
+        private static List<ContactTypeDescriptor> descriptors;
+
         #region Constructors
 
         /// <summary>

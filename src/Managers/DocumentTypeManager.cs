@@ -15,6 +15,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
 {
     public static partial class DocumentTypeManager
     {
+        private static List<DocumentTypeDescriptor> descriptors;
+
         /// <summary>
         /// Descriptors are registered once, when the class is first used.
         /// </summary>

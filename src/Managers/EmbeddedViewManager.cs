@@ -107,6 +107,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         public static FrmEmbeddedContainer FrmDashboard { get; private set; }
 
+        public static FreEmbeddedDashboard FreEmbeddedDashboard { get; private set; }
+
         public static FrmEmbeddedContainer FrmRDMSLocalConsole { get; private set; }
 
         public static bool HasOpenedConnections

@@ -26,6 +26,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         bool IsResetPasswordAllowed { get; }
 
+        bool IsRoleSupported { get; }
+
         bool IsWindowsAuthenticationSupported { get; }
 
         FrmUserInfo CreateUserInfoForm(UserInfo userInfo, bool isNew, Guid[] userGroupInfos);

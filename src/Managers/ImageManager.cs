@@ -27,6 +27,10 @@ namespace Daldevel.RemoteDesktopManager.Managers
         public const int GroupRootImageIndex = 3;
         public const int NotFoundImageIndex = 2;
         public const int RunningImageIndex = 1;
+        /// <summary>
+        /// Milliseconds a screenshot waits for pending paints to settle before capturing.
+        /// </summary>
+        public const int SSDelay = 500;
         private const string ApplicationToolKeyPrefix = "ApplicationTool_";
         private const string ContactKeyPrefix = "Contact_";
         private const string CredentialResolverKeyPrefix = "CredentialResolver_";

@@ -9,6 +9,7 @@ using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.Options;
 using Daldevel.RemoteDesktopManager.AddOn;
+using static Daldevel.RemoteDesktopManager.Business.Options.Option;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {
@@ -207,7 +208,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// Returns null for an unknown name and an empty string when the user cancels the selection
         /// list; the list is shown only when select is set and there are several paths.
         /// </summary>
-        public static string GetPath(string name, bool fullPath, bool withDefault, bool select)
+        public static string GetPath(string name, bool fullPath = true, bool withDefault = true, bool select = false)
         {
             var info = Find(name);
             if (info == null)

@@ -238,6 +238,14 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// <summary>
         /// Load an object from its XML representation
         /// </summary>
+        public static object LoadObjectFromString(string str, Type type)
+        {
+            return LoadObjectFromString(str, type, false);
+        }
+
+        /// <summary>
+        /// Load an object from its XML representation
+        /// </summary>
         public static object LoadObjectFromString(string str, Type type, bool createAnInstanceIfNotExists, string nameSpace = null)
         {
             if (IsEmptyXml(str))

@@ -261,7 +261,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 			// The edit permission is checked on the current connection or group before the dialog
 			// opens; any result other than Allow shows the denial and stops.
 			var saveResult = SecurityManager.CanEditBySecurityGroupDetails(this.Source.CurrentConnectionWithGroup);
-			if(saveResult.Result != AccessResult.Allow)
+			if(saveResult.Result != CanSaveResult.ResultValue.Ok)
 			{
 				UIManager.ShowAccessDenied(saveResult);
 				return;
@@ -586,7 +586,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 			// Same permission check as the group shortcut: anything other than Allow shows the
 			// denial and nothing is moved.
 			var saveResult = SecurityManager.CanEditBySecurityGroupDetails(this.Source.CurrentConnectionWithGroup);
-			if (saveResult.Result != AccessResult.Allow)
+			if (saveResult.Result != CanSaveResult.ResultValue.Ok)
 			{
 				UIManager.ShowAccessDenied(saveResult);
 				return;

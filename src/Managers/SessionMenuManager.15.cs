@@ -442,7 +442,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             // The target group is checked once before anything moves. A denied target shows the
             // reason and changes nothing.
             var result = SecurityManager.CanSaveInGroup(newGroup, SaveMode.Edit);
-            if (result.Result != CanSaveInGroupResult.OK)
+            if (result.Result != CanSaveResult.ResultValue.Ok)
             {
                 UIManager.ShowAccessDeniedInGroup(result);
                 return;

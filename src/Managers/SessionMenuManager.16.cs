@@ -12,6 +12,7 @@ using Daldevel.Utils;
 using Daldevel.RemoteDesktopManager.Frames.Embedded;
 using Daldevel.RemoteDesktopManager.Helpers;
 using Daldevel.RemoteDesktopManager.Business.PS;
+using static Daldevel.RemoteDesktopManager.Extensions;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {

@@ -10,6 +10,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
     public static partial class SessionToolConnectionTypeManager 
     {
+        private static List<SessionToolConnectionTypeDescriptor> descriptors;
+
         /// <summary>
         /// The descriptor list is filled once, on first use of the type. Find returns the first
         /// match, so registration order in Load decides ties.

@@ -56,6 +56,19 @@ namespace Daldevel.RemoteDesktopManager.Managers
         }
 
         /// <summary>
+        /// Gives the menu the shortcut of another menu that runs the same command.
+        /// </summary>
+        public static void AssignShortcutKeyDisplayString(ToolStripMenuItem menu, ToolStripMenuItem sourceMenu)
+        {
+            if (menu == null || sourceMenu == null)
+            {
+                return;
+            }
+            AssignShortcutKeyDisplayString(sourceMenu);
+            menu.ShortcutKeyDisplayString = sourceMenu.ShortcutKeyDisplayString;
+        }
+
+        /// <summary>
         /// A hash of the definitions, to tell whether they changed (which needs a restart).
         /// </summary>
         public static string GetShortcutDefinitionHash(ShortcutDefinition[] definitions)

@@ -584,6 +584,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
         }
 
+        private static EventHandler bfq;
+
         /// <summary>
         /// Lock-free accessors: each add or remove builds a new combined delegate and publishes it
         /// with CompareExchange only if bfq still holds the delegate it was built from. If another

@@ -248,7 +248,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// </summary>
         public static void ShowFilterPrompt(bool forceShow)
         {
-            if (!forceShow && OptionManager.Options.FilterLocation == FilterLocation.StatusBar && !DecoratorManager.NavBarControlDecorator.IsVisible)
+            if (!forceShow && OptionManager.Options.FilterLocation == FilterLocation.Statusbar && !DecoratorManager.NavBarControlDecorator.IsVisible)
             {
                 if (!FrmFilterPromptCreated || !FrmFilterPrompt.Visible)
                 {

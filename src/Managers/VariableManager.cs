@@ -779,7 +779,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// Builds "$PREFIX_NAME$" or "$NAME$" in upper case with the current culture; e.g. ("host",
         /// Parent) gives "$PARENT_HOST$".
         /// </summary>
-        private static string GetVariableName(string name, VariableMode mode)
+        internal static string GetVariableName(string name, VariableMode mode)
         {
             string prefix = FindPrefix(mode);
             if (!string.IsNullOrEmpty(prefix))

@@ -13,13 +13,13 @@ namespace Daldevel.RemoteDesktopManager.RDMOProxy
 
         public string CreatedBy { get; set; }
 
-        public DateTime? CreationDateTime { get; set; }
+        public DateTime CreationDateTime { get; set; }
 
         public string Description { get; set; }
 
         public string FileName { get; set; }
 
-        public long FileSize { get; set; }
+        public int FileSize { get; set; }
 
         public Guid ID { get; set; }
 

@@ -17,7 +17,7 @@ namespace Daldevel.RemoteDesktopManager.RDMOProxy
 
         public string Group { get; set; }
 
-        public string Image { get; set; }
+        public byte[] Image { get; set; }
 
         public string Name { get; set; }
 

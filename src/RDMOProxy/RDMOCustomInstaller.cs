@@ -22,5 +22,10 @@ namespace Daldevel.RemoteDesktopManager.RDMOProxy
         public string TemplateName { get; set; }
 
         public Guid? UserID { get; set; }
+
+        /// <summary>
+        /// The date format the custom installer lists show their dates in.
+        /// </summary>
+        public static string DateFormat { get; set; }
     }
 }

@@ -24,5 +24,7 @@ namespace Daldevel.RemoteDesktopManager.RDMOProxy
         public RDMOLoginResult Result { get; set; }
 
         public string SessionKey { get; set; }
+
+        public RDMOUserInfo UserInfo { get; set; }
     }
 }

@@ -32,5 +32,7 @@ namespace Daldevel.RemoteDesktopManager.RDMOProxy
         public bool IsOwner { get; set; }
 
         public string Name { get; set; }
+
+        public string Email { get; set; }
     }
 }

@@ -95,6 +95,13 @@ namespace Daldevel.RemoteDesktopManager.RDMOProxy
         }
 
         [SoapHeader("SessionHeaderValue")]
+        [SoapDocumentMethod(Namespace + "DeleteConnection", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        public RDMODeleteResult DeleteConnection(string connectionID)
+        {
+            return (RDMODeleteResult)this.Invoke("DeleteConnection", new object[] { connectionID })[0];
+        }
+
+        [SoapHeader("SessionHeaderValue")]
         [SoapDocumentMethod(Namespace + "DeleteCustomInstaller", RequestNamespace = Namespace, ResponseNamespace = Namespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
         public RDMODeleteResult DeleteCustomInstaller(string customInstallerId)
         {

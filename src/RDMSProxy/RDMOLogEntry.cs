@@ -49,7 +49,7 @@ namespace Daldevel.RemoteDesktopManager.RDMSProxy
 
         public string Prompt { get; set; }
 
-        public Guid? SecurityGoup { get; set; }
+        public string SecurityGoup { get; set; }
 
         public DateTime StartDateTime { get; set; }
 

@@ -12,5 +12,7 @@ namespace Daldevel.RemoteDesktopManager.RDMSProxy
         public string ErrorMessage { get; set; }
 
         public RDMOSaveResult Result { get; set; }
+
+        public bool Exists { get; set; }
     }
 }

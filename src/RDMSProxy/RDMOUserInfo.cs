@@ -32,5 +32,16 @@ namespace Daldevel.RemoteDesktopManager.RDMSProxy
         public bool IsOwner { get; set; }
 
         public string Name { get; set; }
+
+        public bool IsChangePasswordAllowed { get; set; }
+
+        public Guid[] RoleGroupInfos { get; set; }
+
+        public string UserType { get; set; }
+
+        public Business.UserInfo ToUserInfo()
+        {
+            return Business.DataSources.RDMSBusinessHelper.ToUserInfo(this);
+        }
     }
 }

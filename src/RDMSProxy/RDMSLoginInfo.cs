@@ -16,5 +16,7 @@ namespace Daldevel.RemoteDesktopManager.RDMSProxy
         public string SessionKey { get; set; }
 
         public RDMOUserInfo UserInfo { get; set; }
+
+        public int DatabaseVersion { get; set; }
     }
 }

@@ -7,6 +7,8 @@ namespace SHDocVw
 {
     public delegate void DWebBrowserEvents2_DocumentCompleteEventHandler(object pDisp, ref object URL);
 
+    public delegate void DWebBrowserEvents2_OnQuitEventHandler();
+
     public interface IWebBrowserApp
     {
         object Document { get; }
@@ -17,6 +19,8 @@ namespace SHDocVw
     public interface InternetExplorer : IWebBrowserApp
     {
         event DWebBrowserEvents2_DocumentCompleteEventHandler DocumentComplete;
+
+        event DWebBrowserEvents2_OnQuitEventHandler OnQuit;
     }
 
     public class InternetExplorerClass : InternetExplorer
@@ -27,6 +31,8 @@ namespace SHDocVw
         }
 
         public event DWebBrowserEvents2_DocumentCompleteEventHandler DocumentComplete;
+
+        public event DWebBrowserEvents2_OnQuitEventHandler OnQuit;
 
         public object Document
         {

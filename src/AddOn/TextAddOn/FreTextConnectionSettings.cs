@@ -20,6 +20,7 @@ namespace Daldevel.RemoteDesktopManager.AddOn.TextAddOn
         private TabControl tabControl;
         private TabPage tpGeneral;
         private GroupBox groupBoxA;
+        private FreTextEditor freTextEditor;
         private CheckBox chkEditOnOpen;
         private CheckBox chkPreviewTextInDescription;
         #endregion

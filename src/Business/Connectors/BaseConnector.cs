@@ -13,6 +13,12 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
     public abstract class BaseConnector
     {
         public abstract ConnectionResult Connect(Connection connection, OpenConnectionMode openConnectionMode);
+
+        public ConnectionResult Connect(Connection connection)
+        {
+            return this.Connect(connection, OpenConnectionMode.Default);
+        }
+
         public string Name { get { return GetType().Name; } }
 
         public virtual void ApplyOpenConnectionMode(Connection connection, OpenConnectionMode openConnectionMode)

@@ -31,7 +31,7 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
                 frame.Text = EmbeddedViewManager.GetConnectionTabTitle(connection);
             }
 
-            EmbeddedViewManager.Open(connection, frame, true, openConnectionMode, connection.Undocked);
+            EmbeddedViewManager.Open(connection, frame, true, openConnectionMode, connection.Undocked, null);
 
             return result;
         }

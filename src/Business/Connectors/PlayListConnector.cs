@@ -13,7 +13,7 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
                 // The second argument makes the playlist open embedded only in Embedded mode; any
                 // other mode runs it external.
                 PlayListManager.ExecutePlayList(connection.PlayList.ConnectionPlayList, (openConnectionMode == OpenConnectionMode.Embedded), false);
-                return new ConnectionResult(ConnectionType.PlayList, connection, openConnectionMode);
+                return new ConnectionResult(ConnectionType.PlayList, connection, openConnectionMode, null);
             }
             catch (Exception ex)
             {

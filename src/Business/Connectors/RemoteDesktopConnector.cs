@@ -9,6 +9,7 @@ using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
 using Microsoft.Win32;
+using static Daldevel.RemoteDesktopManager.Managers.WindowsCredentialManager;
 
 namespace Daldevel.RemoteDesktopManager.Business.Connectors
 {

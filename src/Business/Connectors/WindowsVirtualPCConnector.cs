@@ -5,6 +5,7 @@ using System.IO;
 using Daldevel.RemoteDesktopManager.Business.Connectors.Results;
 using RemoteDesktopManager.AddOn;
 using Daldevel.RemoteDesktopManager.Managers;
+using static Daldevel.RemoteDesktopManager.Managers.WindowsCredentialManager;
 
 namespace Daldevel.RemoteDesktopManager.Business.Connectors
 {

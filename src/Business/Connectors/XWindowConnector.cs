@@ -3,6 +3,7 @@ using System.Diagnostics;
 using Daldevel.RemoteDesktopManager.Business.Connectors.Results;
 using RemoteDesktopManager.AddOn;
 using Daldevel.RemoteDesktopManager.Managers;
+using static Daldevel.RemoteDesktopManager.Managers.WindowsCredentialManager;
 
 namespace Daldevel.RemoteDesktopManager.Business.Connectors
 {

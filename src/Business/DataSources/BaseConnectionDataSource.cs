@@ -12,6 +12,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
     using Daldevel.RemoteDesktopManager.Forms;
     using Daldevel.RemoteDesktopManager.Frames.Embedded;
     using Daldevel.RemoteDesktopManager.Managers;
+    using SecurityManager = Daldevel.RemoteDesktopManager.Managers.SecurityManager;
     using Daldevel.Utils;
     using Daldevel.RemoteDesktopManager.Properties;
 

@@ -7,6 +7,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
     using System.Xml.Serialization;
     using Daldevel.RemoteDesktopManager.Forms;
     using Daldevel.RemoteDesktopManager.Managers;
+    using SecurityManager = Daldevel.RemoteDesktopManager.Managers.SecurityManager;
     using Daldevel.Utils;
     using System;
 

@@ -363,6 +363,11 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 			}
 		}
 
+		public int ExecuteNonQuery(string sql, IDbConnection dbConnection)
+		{
+			return ExecuteNonQuery(sql, dbConnection, (IDbDataParameter[])null);
+		}
+
 		public int ExecuteNonQuery(string sql, IDbConnection dbConnection, IDbDataParameter[] parameters)
 		{
 			using (IDbCommand runner = CreateDbCommand(sql, dbConnection))
@@ -450,7 +455,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 			}
 		}
 
-		public int ExecuteScalar(string sql, IDbDataParameter[] parameters)
+		public int ExecuteScalar(string sql, params IDbDataParameter[] parameters)
 		{
 			using (IDbConnection connection = CreateDbConnection())
 			{
@@ -467,6 +472,11 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 					return Convert.ToInt32(value);
 				}
 			}
+		}
+
+		public int ExecuteScalar(string sql, IDbConnection dbConnection)
+		{
+			return ExecuteScalar(sql, dbConnection, (IDbDataParameter[])null);
 		}
 
 		public int ExecuteScalar(string sql, IDbConnection dbConnection, IDbDataParameter[] parameters)
@@ -532,7 +542,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 		    }
 		}
 
-		public DataTable GetData(string sql, IDbDataParameter[] parameters)
+		public DataTable GetData(string sql, params IDbDataParameter[] parameters)
 		{
 			using (IDbConnection dbConnection = CreateDbConnection())
 			{
@@ -579,7 +589,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 			return settings;
 		}
 
-		public string[] GetDataStrings(string sql, IDbDataParameter[] parameters)
+		public string[] GetDataStrings(string sql, params IDbDataParameter[] parameters)
 		{
 			using (IDbConnection dbConnection = CreateDbConnection())
 			{

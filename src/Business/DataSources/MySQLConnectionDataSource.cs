@@ -686,7 +686,7 @@ CREATE TABLE IF NOT EXISTS `Connections`
 
                 // With ICMP selected, reachability is reported true without any probe; localhost
                 // is treated the same way below.
-                if (PingOnlineMethod == PingMethod.ICMP)
+                if (PingOnlineMethod == PingOnlineMethod.Ping)
                 {
                     return true;
                 }

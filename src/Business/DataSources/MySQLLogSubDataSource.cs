@@ -508,7 +508,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
             // The manual end time and the closing Windows user are stored only for a non-automatic
             // close. For an Auto close both columns are set to NULL.
-            if (info.CloseMode != RDConnectionCloseMode.Auto)
+            if (info.CloseMode != LogConnectionClosedMode.Default)
             {
                 manualEndDateTime = info.EndDateTime;
                 manualClosedBy = SecurityManager.CurrentWindowsUserName;

@@ -28,7 +28,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             metaData.SharedTemplate = connection.SharedTemplate;
         }
 
-        public static DataTable ToDataTable(RDMSProxy.RDMOGroupInfo[] groupInfos)
+        public static DataTable ToDataTable(this RDMSProxy.RDMOGroupInfo[] groupInfos)
         {
             // Each returned table is freshly created, so rows from different calls never mix.
             DataTable dataTable = Managers.SecurityManager.CreateGroupInfoDataTable();
@@ -49,7 +49,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             return dataTable;
         }
 
-        public static DataTable ToDataTable(RDMSProxy.RDMORoleInfo[] roleInfos)
+        public static DataTable ToDataTable(this RDMSProxy.RDMORoleInfo[] roleInfos)
         {
             DataTable dataTable = Daldevel.RemoteDesktopManager.Managers.SecurityManager.CreateRoleInfoDataTable();
 
@@ -67,7 +67,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             return dataTable;
         }
 
-        public static DataTable ToDataTable(RDMSProxy.RDMOUserInfo[] userInfos)
+        public static DataTable ToDataTable(this RDMSProxy.RDMOUserInfo[] userInfos)
         {
             DataTable dataTable = Daldevel.RemoteDesktopManager.Managers.SecurityManager.CreateUserInfoDataTable();
 
@@ -85,12 +85,12 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             return dataTable;
         }
 
-        public static RDMSProxy.RDMOGroupInfo ToRDMOGroupInfo(GroupInfo groupInfo)
+        public static RDMSProxy.RDMOGroupInfo ToRDMOGroupInfo(this GroupInfo groupInfo)
         {
             return new RDMSProxy.RDMOGroupInfo { ID = groupInfo.ID, Name = groupInfo.Name, Description = groupInfo.Description};
         }
 
-        public static RDMSProxy.RDMOLogEntry ToRDMOLogEntry(ConnectionLog connectionLog)
+        public static RDMSProxy.RDMOLogEntry ToRDMOLogEntry(this ConnectionLog connectionLog)
         {
             if (connectionLog == null)
                 return null;
@@ -128,7 +128,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
         /// <summary>
         /// Local FullName is sent as the server Description, the reverse of FillRoleInfo.
         /// </summary>
-        public static RDMSProxy.RDMORoleInfo ToRDMORoleInfo(RoleInfo roleInfo, Guid[] groupInfos)
+        public static RDMSProxy.RDMORoleInfo ToRDMORoleInfo(this RoleInfo roleInfo, Guid[] groupInfos)
         {
             return new RDMSProxy.RDMORoleInfo { ID = roleInfo.ID, 
                 Name = roleInfo.Name, 
@@ -141,7 +141,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                 GroupInfos = groupInfos};
         }
 
-        public static RDMSProxy.RDMOUserInfo ToRDMUserInfo(UserInfo userInfo, Guid[] groupInfos)
+        public static RDMSProxy.RDMOUserInfo ToRDMUserInfo(this UserInfo userInfo, Guid[] groupInfos)
         {
             return new RDMSProxy.RDMOUserInfo { ID = userInfo.ID, 
                 Name = userInfo.Name, 
@@ -162,7 +162,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
         /// Builds a single user backed by a row in a fresh standalone table, accepted so it starts
         /// unmodified.
         /// </summary>
-        public static UserInfo ToUserInfo(RDMOUserInfo userInfo)
+        public static UserInfo ToUserInfo(this RDMOUserInfo userInfo)
         {
             DataTable dataTable = Daldevel.RemoteDesktopManager.Managers.SecurityManager.CreateUserInfoDataTable();
             UserInfo result = AddEmptyUserInfo(dataTable);

@@ -17,6 +17,7 @@ using Daldevel.RemoteDesktopManager.Forms.RDMO;
 using Daldevel.RemoteDesktopManager.Frames.DataSources;
 using Daldevel.RemoteDesktopManager.Frames.Embedded;
 using Daldevel.RemoteDesktopManager.Managers;
+using SecurityManager = Daldevel.RemoteDesktopManager.Managers.SecurityManager;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.RDMSProxy;
 using Daldevel.Utils;
@@ -689,7 +690,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                 if (string.IsNullOrEmpty(Server))
                     return false;
 
-                if (PingOnlineMethod == PingType.Disabled)
+                if (PingOnlineMethod == PingOnlineMethod.None)
                     return true;
 
                 return PingManager.IsUrlOnline(Server);

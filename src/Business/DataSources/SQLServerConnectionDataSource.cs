@@ -1,6 +1,7 @@
 using Daldevel.RemoteDesktopManager.Frames.DataSources;
 using Daldevel.RemoteDesktopManager.Frames.Embedded;
 using Daldevel.RemoteDesktopManager.Managers;
+using SecurityManager = Daldevel.RemoteDesktopManager.Managers.SecurityManager;
 using System;
 using System.Data;
 using Daldevel.Utils;
@@ -90,7 +91,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 							this.Database, 
 							this.Timeout
 						});
-                        connectionString = SQLServerConnectionDataSource.InjectAdvancedSettings(connectionString);
+                        connectionString = this.InjectAdvancedSettings(connectionString);
                         return connectionString;
                     }
                     return string.Format("Provider=SQLOLEDB;Server={0};Database={1};Trusted_Connection=yes;Connect Timeout={2};", new object[]
@@ -1185,7 +1186,7 @@ for xml PATH('Schema'), Type";
 					userName, 
 					this.Timeout
 				});
-                connectionString = SQLServerConnectionDataSource.InjectAdvancedSettings(connectionString);
+                connectionString = this.InjectAdvancedSettings(connectionString);
                 return new SqlConnectionStringBuilder(connectionString)
                 {
                     Password = password

@@ -412,7 +412,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
             // For any close mode other than Automatic, the manual end time and closer are also
             // recorded. The manual end time is set from StartDateTime, not EndDateTime.
-            if (info.CloseMode != ConnectionCloseMode.Automatic)
+            if (info.CloseMode != LogConnectionClosedMode.Default)
             {
                 manualEndDateTime = info.StartDateTime;
                 manualClosedBy = SecurityManager.CurrentWindowsUserName;

@@ -6,6 +6,7 @@ using System.Data.SqlClient;
 using System.Security;
 using System.Security.Principal;
 using Daldevel.RemoteDesktopManager.Managers;
+using SecurityManager = Daldevel.RemoteDesktopManager.Managers.SecurityManager;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
 

@@ -11,8 +11,6 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
    [Serializable]
     public partial class SubDataSource
     {
-        private BaseConnectionDataSource datasource = null;
-
         [NonSerialized]
         private Database database = null;
 
@@ -23,9 +21,9 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                 // Falls back to the default data source's database when no parent is set.
                 if (database == null)
                 {
-                    if (datasource != null)
+                    if (this.Parent != null)
                     {
-                        database = datasource.Database;
+                        database = this.Parent.Database;
                     }
                     else
                     {
@@ -37,12 +35,6 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                 return database;
             }
             set { database = value; }
-        }
-
-        public BaseConnectionDataSource Parent
-        {
-            get { return datasource; }
-            set { datasource = value; }
         }
 
     }

@@ -4,6 +4,8 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 {
     public partial class SubDataSource
     {
+        public BaseConnectionDataSource Parent { get; set; }
+
         public virtual void NotifyCurrentUserInfoChanged()
         {}
 

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
 using Daldevel.RemoteDesktopManager.Business.Security;
 using Daldevel.RemoteDesktopManager.Managers;
+using SecurityManager = Daldevel.RemoteDesktopManager.Managers.SecurityManager;
 using Daldevel.Utils;
 
 namespace Daldevel.RemoteDesktopManager.Business.Options

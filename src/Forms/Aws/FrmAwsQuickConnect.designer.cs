@@ -35,6 +35,7 @@ namespace Daldevel.RemoteDesktopManager.Forms.Aws
         private TextBox txtUserName;
         private OpenFileDialog openFileDialog;
         private OfficePanel panel;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         #region Windows Form Designer generated code
 

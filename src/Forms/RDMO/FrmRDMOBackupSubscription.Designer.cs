@@ -449,6 +449,7 @@ namespace Daldevel.RemoteDesktopManager.Forms.RDMO
         System.Windows.Forms.LinkLabel butDefaultBackupName;
         private System.Windows.Forms.Label lblLoggedUserName;
         private System.Windows.Forms.Button butApply;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
 
     }
 }

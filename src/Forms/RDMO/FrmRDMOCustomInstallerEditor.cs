@@ -41,6 +41,7 @@ namespace Daldevel.RemoteDesktopManager.Forms.RDMO
         private RadioButton rbRdiMemory;
         private HorizontalPanel horizontalPanel1;
         private LinkLabel butWhyIsTheLatestVersionNotAvailable;
+        private FreWizardHeader freWizardHeader1;
 
         protected override void DoInitializeComponent()
         {

@@ -769,5 +769,6 @@ namespace Daldevel.RemoteDesktopManager.Forms.RDMO
         private CheckBox chkIncludeRegistrationEmail;
         private CheckBox chkRDMOCredentials;
         private Controls.OfficePanel officePanel;
+        private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader1;
 	}
 }

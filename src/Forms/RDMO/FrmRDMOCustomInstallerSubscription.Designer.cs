@@ -268,6 +268,7 @@ namespace Daldevel.RemoteDesktopManager.Forms.RDMO
         private System.Windows.Forms.Label lblSubscriptionEndValue;
         private System.Windows.Forms.Label lblEmailDesc;
         private System.Windows.Forms.Label lblEmail;
+        private FreWizardHeader freWizardHeader;
 
     }
 }

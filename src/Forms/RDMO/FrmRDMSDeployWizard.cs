@@ -466,5 +466,14 @@ namespace Daldevel.RemoteDesktopManager.Forms.RDMO
         }
 
         private readonly RDMSServerNewInstance instance = new RDMSServerNewInstance();
+        private FreRDMSDatabaseWizard freRDMSDatabaseWizard;
+        private FreRDMSDestinationWizard freRDMSDestinationWizard;
+        private FreRDMSGeneralSettingsWizard freRdmsGeneralSettingsWizard;
+        private FreRDMSIISWizard freRDMSIISWizard;
+        private FreRDMSProgressWizard freRDMSProgressWizard;
+        private FreRDMSSessionStateSettingsWizard freRDMSSessionStateSettingsWizard;
+        private FreRDMSSMTPSettingsWizard freRDMSSMTPSettingsWizard;
+        private FreWizardHeader freWizardHeader;
+        private FreRDMSDeployWizard[] listWizard;
     }
 }

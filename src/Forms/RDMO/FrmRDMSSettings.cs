@@ -86,6 +86,13 @@ namespace Daldevel.RemoteDesktopManager.Forms.RDMO
         private TabControl tcTypes;
         private Panel panel;
         private Button butIIS;
+        private FreRDMSDatabaseWizard freRDMSDatabaseWizard;
+        private FreRDMSGeneralSettingsWizard freRDMSGeneralSettingsWizard;
+        private FreRDMSIISWizard freRDMSIISWizard;
+        private FreRDMSSessionStateSettingsWizard freRDMSSessionStateSettingsWizard;
+        private FreRDMSSMTPSettingsWizard freRDMSSMTPSettingsWizard;
+        private FreWizardHeader freWizardHeader;
+        private FreRDMSDeployWizard[] listWizard;
 
         private void butDatabase_Click(object sender, EventArgs e)
         {

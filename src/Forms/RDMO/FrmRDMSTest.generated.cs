@@ -29,6 +29,7 @@ namespace Daldevel.RemoteDesktopManager.Forms.RDMO
         private TextBox txtUsername;
         private Label lblDomainMachine;
         private TextBox txtDomainMachine;
+        private FreWizardHeader freWizardHeader1;
 
         /// <summary>
         /// Only the domain and domain machine are exposed to the caller. The username and password

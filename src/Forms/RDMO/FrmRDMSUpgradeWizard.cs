@@ -365,6 +365,10 @@ namespace Daldevel.RemoteDesktopManager.Forms.RDMO
         private Button butUpgrade;
         private Button butCancel;
         private Button butNext;
+        private FreRDMSProgressWizard freRDMSProgressWizard;
+        private FreRDMSUpgradeDestinationWizard freRDMSUpgradeDestinationWizard;
+        private FreWizardHeader freWizardHeader;
+        private FreRDMSDeployWizard[] listWizard;
 
         #endregion
     }

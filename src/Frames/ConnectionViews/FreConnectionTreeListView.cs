@@ -209,6 +209,11 @@ namespace Daldevel.RemoteDesktopManager.Frames.ConnectionViews
         [DefaultValue(false)]
         public bool UseOptionFilter { get; set; }
 
+        /// <summary>
+        /// When set, the entries are listed without their group nodes.
+        /// </summary>
+        protected bool FlatList { get; set; }
+
         #endregion Properties
 
         #region Methods
@@ -278,7 +283,11 @@ namespace Daldevel.RemoteDesktopManager.Frames.ConnectionViews
                 {
                     if (connection.ConnectionType == ConnectionType.Group)
                     {
-                        LoadGroup(connection.Group, false);
+                        if (!FlatList)
+                        {
+                            LoadGroup(connection.Group, false);
+                        }
+
                         continue;
                     }
 
@@ -287,7 +296,7 @@ namespace Daldevel.RemoteDesktopManager.Frames.ConnectionViews
                         continue;
                     }
 
-                    TreeListNode parent = string.IsNullOrEmpty(connection.Group) ? null : LoadGroup(connection.Group, false);
+                    TreeListNode parent = FlatList || string.IsNullOrEmpty(connection.Group) ? null : LoadGroup(connection.Group, false);
                     TreeListNode node = this.treeList.AppendNode(null, parent);
                     node.SetValue(this.colName, connection.Name);
                     node.Tag = connection;

@@ -9,6 +9,7 @@ namespace RemoteDesktopManager.AddOn
         AddEntry,
         EditEntry,
         CloneOrNew,
-        SaveMode
+        SaveMode,
+        EditingSessionAddOn
     }
 }

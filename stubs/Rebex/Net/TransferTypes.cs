@@ -167,6 +167,11 @@ namespace Rebex.Net
         public long LocalFileLength { get; set; }
         public DateTime LocalFileModified { get; set; }
         public string LocalPath { get; set; }
+
+        /// <summary>
+        /// The name to use instead when the action is Rename.
+        /// </summary>
+        public string NewName { get; set; }
         public TProblem ProblemType { get; private set; }
         public long RemoteFileLength { get; set; }
         public DateTime RemoteFileModified { get; set; }

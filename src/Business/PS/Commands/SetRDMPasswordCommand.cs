@@ -2,6 +2,7 @@ using System.Management.Automation;
 using System.Security;
 
 using Daldevel.RemoteDesktopManager.Managers;
+using SecurityManager = Daldevel.RemoteDesktopManager.Managers.SecurityManager;
 using Daldevel.RemoteDesktopManager.Properties;
 using Lapointe.PowerShell.MamlGenerator.Attributes;
 

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Management.Automation;
 using System.Security;
 using Daldevel.RemoteDesktopManager.Managers;
+using SecurityManager = Daldevel.RemoteDesktopManager.Managers.SecurityManager;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.Utils;
 using static Daldevel.RemoteDesktopManager.Business.DataSources.SecuritySubDataSource;

@@ -334,6 +334,7 @@ namespace RemoteDesktopManager.AddOn.AzureStorageExplorerAddOn
 		private System.Windows.Forms.CheckBox chkUseSSL;
 		private System.Windows.Forms.Label lblAccountSharedKey;
 		private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtAccountSharedKey;
+		private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox;
 		private System.Windows.Forms.TextBox txtContainer;
 		private System.Windows.Forms.Label lblContainer;
 		private System.Windows.Forms.Label lblAccountName;

@@ -317,6 +317,7 @@ namespace RemoteDesktopManager.AddOn.VmrcAddOn
         private System.Windows.Forms.PictureBox pictureBoxA;
         private System.Windows.Forms.CheckBox chkFullscreen;
         private Daldevel.RemoteDesktopManager.AddOn.Controls.PasswordTextBox txtPassword;
+        private Daldevel.RemoteDesktopManager.Frames.FrePasswordTextBox frePasswordTextBox;
         private System.Windows.Forms.TabControl tabControl;
         private System.Windows.Forms.TabPage tpGeneral;
         private System.Windows.Forms.GroupBox groupBox;

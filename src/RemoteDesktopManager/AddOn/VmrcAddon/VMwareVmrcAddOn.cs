@@ -7,6 +7,7 @@ using Daldevel.RemoteDesktopManager;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
+using RemoteDesktopManager.AddOn.VmrcAddOn;
 
 namespace RemoteDesktopManager.AddOn.VmrcAddon
 {
