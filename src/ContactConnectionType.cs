@@ -3,6 +3,12 @@ namespace Daldevel.RemoteDesktopManager
     public enum ContactConnectionType
     {
         None,
-        Default
+        Default,
+        Company,
+        Customer,
+        Employee,
+        Family,
+        Supplier,
+        Support
     }
 }

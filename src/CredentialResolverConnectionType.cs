@@ -16,6 +16,10 @@ namespace Daldevel.RemoteDesktopManager
         FirefoxPasswordManager,
         ConnectionString,
         PrivateKey,
-        Host
+        Host,
+        AppleKeychain,
+        PMPro,
+        Passwordstate,
+        PleasantPasswordServer
     }
 }

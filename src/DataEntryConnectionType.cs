@@ -10,6 +10,12 @@ namespace Daldevel.RemoteDesktopManager
         AddOn,
         CreditCard,
         BankInfo,
-        Unknown
+        Unknown,
+        Alarm,
+        Other,
+        Passport,
+        SafeDeposit,
+        SecureNote,
+        Wallet
     }
 }

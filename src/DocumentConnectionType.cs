@@ -5,6 +5,15 @@ namespace Daldevel.RemoteDesktopManager
         Default,
         File,
         PhoneBook,
-        Document
+        Document,
+        Word,
+        Excel,
+        PowerPoint,
+        Visio,
+        OneNote,
+        PDF,
+        Image,
+        Text,
+        Certificate
     }
 }

@@ -6,6 +6,7 @@ namespace Daldevel.RemoteDesktopManager
         Always,
         WindowsOnly,
         Hidden,
-        MacOnly
+        MacOnly,
+        DoesNotExist
     }
 }

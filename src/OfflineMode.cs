@@ -7,7 +7,6 @@ namespace Daldevel.RemoteDesktopManager
     public enum OfflineMode
     {
         Disabled = 0,
-        Never = 0,
         Cache = 1,
         ReadOnly = 3,
         ReadWrite = 7

@@ -4,6 +4,7 @@ namespace Daldevel.RemoteDesktopManager
     {
         CommandLine,
         PowerShell,
-        Run
+        Run,
+        ScriptsTools
     }
 }

@@ -14,6 +14,7 @@ namespace Daldevel.RemoteDesktopManager
         WMI,
         Macro,
         DatabaseQuery,
-        CommandLine
+        CommandLine,
+        Template
     }
 }

@@ -2405,7 +2405,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 			{
 				if (this.webBrowserUrlMain == null)
 				{
-					this.webBrowserUrlMain = Daldevel.RemoteDesktopManager.Managers.WebBrowserManager.ExtarctUrl(WebBrowserUrl);
+					this.webBrowserUrlMain = WebBrowserManager.ExtarctUrl(WebBrowserUrl);
 				}
 				return this.webBrowserUrlMain;
 			}

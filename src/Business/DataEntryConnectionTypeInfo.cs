@@ -20,7 +20,14 @@ namespace Daldevel.RemoteDesktopManager.Business
         {
             this.DataEntryConnectionType = dataEntryConnectionType;
             this.SubConnectionType = subConnectionType ?? string.Empty;
+            this.Data = string.Empty;
         }
+
+        /// <summary>
+        /// Settings of the type kept as XML, for types that store more than the entry holds.
+        /// </summary>
+        [DefaultValue("")]
+        public string Data { get; set; }
 
         public DataEntryConnectionType DataEntryConnectionType { get; set; }
 

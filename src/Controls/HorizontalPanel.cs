@@ -14,6 +14,7 @@ namespace Daldevel.RemoteDesktopManager.Controls
         #region Fields
 
         private readonly Color lineColor = Color.FromArgb(223, 223, 223);
+        private Color? backColorOverride;
         private bool paintAsHeader;
 
         #endregion Fields
@@ -28,6 +29,11 @@ namespace Daldevel.RemoteDesktopManager.Controls
         #endregion Constructors
 
         #region Properties
+
+        /// <summary>
+        /// With the modern style the panels draw flat (no header gradient); set from the options.
+        /// </summary>
+        public static bool UseModernStyle { get; set; }
 
         [DefaultValue(false)]
         public bool PaintAsHeader
@@ -44,6 +50,15 @@ namespace Daldevel.RemoteDesktopManager.Controls
 
         #region Methods
 
+        /// <summary>
+        /// Paints the panel with this color whatever its BackColor (the theme's status bar color).
+        /// </summary>
+        public void SetBackColorOverride(Color color)
+        {
+            this.backColorOverride = color;
+            Invalidate();
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
@@ -54,7 +69,15 @@ namespace Daldevel.RemoteDesktopManager.Controls
                 return;
             }
 
-            if (this.paintAsHeader)
+            if (this.backColorOverride.HasValue)
+            {
+                using (SolidBrush brush = new SolidBrush(this.backColorOverride.Value))
+                {
+                    e.Graphics.FillRectangle(brush, rect);
+                }
+            }
+
+            if (this.paintAsHeader && !UseModernStyle)
             {
                 using (LinearGradientBrush brush = new LinearGradientBrush(rect, SystemColors.Window, SystemColors.Control, LinearGradientMode.Vertical))
                 {

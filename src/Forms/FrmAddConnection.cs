@@ -1131,7 +1131,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
                 return;
             }
 
-            foreach (VPNTypeDescriptors.VPNTypeDescriptor descriptor in VPNManager.Descriptors)
+            foreach (Business.VPNTypeDescriptors.VPNTypeDescriptor descriptor in VPNManager.Descriptors)
             {
                 // Embedded-only VPN types are never offered as standalone entries.
                 if (!descriptor.IsEmbeddedOnly)

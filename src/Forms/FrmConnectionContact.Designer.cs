@@ -1,5 +1,7 @@
 using System;
 using Daldevel.RemoteDesktopManager.Properties;
+using System.Collections.Generic;
+using Daldevel.RemoteDesktopManager.Frames;
 namespace Daldevel.RemoteDesktopManager.Forms
 {
 	partial class FrmConnectionContact
@@ -93,7 +95,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
 		private Controls.OfficePanel pnlCategory;
         private Controls.TreeViewXP tvCategory;
         private System.Windows.Forms.LinkLabel butCredentials;
-        private List<FreContactTypeSettings> editorFrameList;
+        private System.Collections.Generic.List<FreContactTypeSettings> editorFrameList;
         private Daldevel.RemoteDesktopManager.Frames.FreAttachmentList freAttachmentList;
         private Daldevel.RemoteDesktopManager.Frames.FreConnectionDescription freConnectionDescription;
         private Daldevel.RemoteDesktopManager.Frames.FreConnectionImagePanel freConnectionImagePanel;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using Daldevel.RemoteDesktopManager.Frames;
 namespace Daldevel.RemoteDesktopManager.Forms
 {
     partial class FrmConnectionCredentials
@@ -60,7 +62,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.NumericUpDown numAfterConnectionTypingMacroCommandDelayValue;
         private System.Windows.Forms.Label lblCommand;
         private System.Windows.Forms.Label lblDelayCommand;
-        private List<FreBaseCredentialResolverSettings> editorFrameList;
+        private System.Collections.Generic.List<FreBaseCredentialResolverSettings> editorFrameList;
         private Daldevel.RemoteDesktopManager.Frames.FreConnectionDescription freConnectionDescription;
         private Daldevel.RemoteDesktopManager.Frames.FreConnectionImagePanel freConnectionImagePanel;
         private Daldevel.RemoteDesktopManager.Frames.FreConnectionShortcutPanel freConnectionShortcutPanel;

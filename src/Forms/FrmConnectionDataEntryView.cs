@@ -31,20 +31,20 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Panel panelButton;
         private Panel panel;
         private Button butNavigate;
-        private List<Frames.ToolSettings.FreBaseDataEntrySettings> dataEntries;
+        private List<Frames.FreBaseDataEntrySettings> dataEntries;
         private Daldevel.RemoteDesktopManager.Frames.FreConnectionDescription freConnectionDescription;
         private Daldevel.RemoteDesktopManager.Frames.FreInformation freInformation;
         private Daldevel.RemoteDesktopManager.Frames.FreWizardHeader freWizardHeader;
 
         public FrmConnectionDataEntryView()
         {
-            dataEntries = new List<Frames.ToolSettings.FreBaseDataEntrySettings>();
+            dataEntries = new List<Frames.FreBaseDataEntrySettings>();
             tabPages = new List<TabPage>();
         }
 
         public FrmConnectionDataEntryView(Connection connection, bool isEmbedded)
         {
-            dataEntries = new List<Frames.ToolSettings.FreBaseDataEntrySettings>();
+            dataEntries = new List<Frames.FreBaseDataEntrySettings>();
             tabPages = new List<TabPage>();
             Connection = connection;
             this.isEmbedded = isEmbedded;
@@ -59,7 +59,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
                 return;
             }
 
-            Frames.ToolSettings.FreBaseDataEntrySettings settings = descriptor.CreateViewer();
+            Frames.FreBaseDataEntrySettings settings = descriptor.CreateViewer();
             if (settings != null)
             {
                 LocalizationManager.TranslateFrame(settings);
@@ -98,7 +98,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
             {
                 // Controls[0] is the settings frame added in AddConnectionType; a page without one
                 // is skipped.
-                var baseDataEntrySettings = tabPage.Controls[0] as Frames.ToolSettings.FreBaseDataEntrySettings;
+                var baseDataEntrySettings = tabPage.Controls[0] as Frames.FreBaseDataEntrySettings;
                 if (baseDataEntrySettings != null)
                 {
                     // Every frame is kept for the audit text on close, even when the entry holds
@@ -188,7 +188,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
             List<TabPage> pages = new List<TabPage>();
             foreach (TabPage tabPage in this.tabPages)
             {
-                var expressionDataEntrySettings = tabPage.Controls[0] as Frames.ToolSettings.FreBaseDataEntrySettings;
+                var expressionDataEntrySettings = tabPage.Controls[0] as Frames.FreBaseDataEntrySettings;
                 if (expressionDataEntrySettings != null && this.Connection.DataEntry.IsSelected(expressionDataEntrySettings.ConnectionTypeDescriptor))
                 {
                     pages.Add(tabPage);
@@ -214,7 +214,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         /// </summary>
         private void butOk_Click(object sender, EventArgs e)
         {
-            foreach (Frames.ToolSettings.FreBaseDataEntrySettings dataEntrySetting in dataEntries)
+            foreach (Frames.FreBaseDataEntrySettings dataEntrySetting in dataEntries)
             {
                 foreach (string auditEntry in dataEntrySetting.AuditEntries)
                 {

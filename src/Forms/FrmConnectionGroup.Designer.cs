@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Frames;
 
+using System.Collections.Generic;
 namespace Daldevel.RemoteDesktopManager.Forms
 {
     partial class FrmConnectionGroup
@@ -895,7 +896,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private System.Windows.Forms.LinkLabel butJumpValue;
         private OfficePanel pnlCategory;
         private TreeViewXP tvCategory;
-        private List<FreBaseGroupSettings> editorFrameList;
+        private System.Collections.Generic.List<FreBaseGroupSettings> editorFrameList;
         private Daldevel.RemoteDesktopManager.Frames.FreAttachmentList freAttachmentList;
         private Daldevel.RemoteDesktopManager.Frames.FreConnectionDescription freConnectionDescription;
         private Daldevel.RemoteDesktopManager.Frames.FreConnectionImagePanel freConnectionImagePanel;

@@ -1417,6 +1417,11 @@ namespace Daldevel.RemoteDesktopManager.Forms
 		private Daldevel.RemoteDesktopManager.Frames.ConnectionViews.FreConnectionListView freConnectionListView;
 		private Daldevel.RemoteDesktopManager.Frames.ConnectionViews.FreConnectionTreeListView freConnectionTreeView;
 		private Daldevel.RemoteDesktopManager.Frames.FreQuickConnect freQuickConnect;
+		private Daldevel.RemoteDesktopManager.Frames.FreApplicationTools FreApplicationTools;
+		private Daldevel.RemoteDesktopManager.Frames.FreFavoriteConnections FreFavoriteConnections;
+		private Daldevel.RemoteDesktopManager.Frames.FreMRUConnections FreMruConnections;
+		private Daldevel.RemoteDesktopManager.Frames.FreOpenedConnections FreOpenedConnections;
+		private Daldevel.RemoteDesktopManager.Frames.FrePersonalConnections FrePersonalConnections;
 
 
 		#endregion

@@ -17,9 +17,9 @@ namespace Daldevel.RemoteDesktopManager.Forms
             Text = changePassword ? "Change password" : "Set password";
         }
 
-        public string Password
+        public System.Security.SecureString Password
         {
-            get { return this.txtPassword.Password; }
+            get { return Daldevel.Utils.StringUtils.ToSecureString(this.txtPassword.Password); }
         }
 
         protected override void DoInitializeComponent()

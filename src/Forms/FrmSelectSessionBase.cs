@@ -14,6 +14,12 @@ namespace Daldevel.RemoteDesktopManager.Forms
     {
         #region Properties
 
+        /// <summary>
+        /// The sub entries are not shown in the tree.
+        /// </summary>
+        [System.ComponentModel.DefaultValue(false)]
+        public bool DisableLoadSubConnectionInTreeView { get; set; }
+
         public Connection CurrentItem
         {
             get { return FreConnectionTreeView == null ? null : FreConnectionTreeView.CurrentConnection; }
@@ -44,6 +50,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
                 return;
             }
 
+            tree.IgnoreSubConnection = DisableLoadSubConnectionInTreeView;
             tree.LoadConnectionList(connections);
 
             Guid id;

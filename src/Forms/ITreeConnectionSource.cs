@@ -1,4 +1,6 @@
+using Daldevel.RemoteDesktopManager.Business;
 using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
 
 namespace Daldevel.RemoteDesktopManager.Forms
 {
@@ -7,6 +9,10 @@ namespace Daldevel.RemoteDesktopManager.Forms
     /// </summary>
     public interface ITreeConnectionSource : IConnectionSource
     {
+        TreeListNode[] CurrentSelectedNodes { get; }
+
         TreeList TreeView { get; }
+
+        Connection[] GetGroupConnections(TreeListNode groupNode, bool recursive);
     }
 }

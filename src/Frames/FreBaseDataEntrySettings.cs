@@ -11,7 +11,22 @@ namespace Daldevel.RemoteDesktopManager.Frames
     /// </summary>
     public class FreBaseDataEntrySettings : FreBase
     {
+        #region Fields
+
+        private readonly System.Collections.Generic.List<string> auditEntries = new System.Collections.Generic.List<string>();
+
+        #endregion Fields
+
         #region Properties
+
+        /// <summary>
+        /// What the frame changed in the entry, for the entry's log.
+        /// </summary>
+        [Browsable(false)]
+        public System.Collections.Generic.List<string> AuditEntries
+        {
+            get { return this.auditEntries; }
+        }
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

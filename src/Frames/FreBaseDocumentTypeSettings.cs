@@ -39,6 +39,12 @@ namespace Daldevel.RemoteDesktopManager.Frames
             get { return string.Empty; }
         }
 
+        /// <summary>
+        /// The document opens inside the program (in a tab) rather than in its own program.
+        /// </summary>
+        [DefaultValue(false)]
+        public bool EmbeddedMode { get; set; }
+
         [DefaultValue(0)]
         public int SubMode { get; set; }
 

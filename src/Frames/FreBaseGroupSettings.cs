@@ -39,8 +39,14 @@ namespace Daldevel.RemoteDesktopManager.Frames
             get { return string.Empty; }
         }
 
+        [DefaultValue(false)]
+        public bool AllowCopyCredentialsToClipboard { get; set; }
+
         [DefaultValue(0)]
         public int SubMode { get; set; }
+
+        [DefaultValue(false)]
+        public bool UseCredentialRepository { get; set; }
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -68,6 +68,11 @@ namespace Daldevel.RemoteDesktopManager.Frames
             return control != null && (control == this.cbFilter || this.cbFilter.Contains(control));
         }
 
+        public void SelectAll()
+        {
+            this.cbFilter.SelectAll();
+        }
+
         public void SetControlStates()
         {
             this.pbImage.Visible = this.pbImage.Image != null;

@@ -49,6 +49,15 @@ namespace Daldevel.RemoteDesktopManager.Frames
             }
         }
 
+        /// <summary>
+        /// MD5 of the custom image (null when the entry shows its type's default image).
+        /// </summary>
+        [Browsable(false)]
+        public string ImageMD5
+        {
+            get { return this.imageBytes == null || this.imageBytes.Length == 0 ? null : Managers.SecurityManager.CalculateMD5(this.imageBytes); }
+        }
+
         [DefaultValue(false)]
         public bool IsViewMode { get; set; }
 
@@ -102,6 +111,34 @@ namespace Daldevel.RemoteDesktopManager.Frames
             {
                 image.Save(stream, ImageFormat.Png);
                 ImageBytes = stream.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Uses the icon of the web site of the address (its favicon); false when there is none.
+        /// </summary>
+        public bool AssignImageUrl(string url)
+        {
+            Uri uri;
+            if (IsViewMode || string.IsNullOrEmpty(url) || !Uri.TryCreate(url.Contains("://") ? url : "http://" + url, UriKind.Absolute, out uri))
+            {
+                return false;
+            }
+
+            try
+            {
+                using (System.Net.WebClient client = new System.Net.WebClient())
+                using (MemoryStream stream = new MemoryStream(client.DownloadData(new Uri(uri, "/favicon.ico"))))
+                using (Image image = new Icon(stream).ToBitmap())
+                {
+                    AssignImage(image);
+                }
+
+                return true;
+            }
+            catch (Exception ex) when (ex is System.Net.WebException || ex is ArgumentException || ex is IOException)
+            {
+                return false;
             }
         }
 

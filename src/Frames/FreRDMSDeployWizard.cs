@@ -8,6 +8,12 @@ namespace Daldevel.RemoteDesktopManager.Frames
     /// </summary>
     public class FreRDMSDeployWizard : FreBase
     {
+        /// <summary>
+        /// The step edits the settings of an existing server instead of a new deployment.
+        /// </summary>
+        [System.ComponentModel.DefaultValue(false)]
+        public bool EditMode { get; set; }
+
         public virtual void LoadDataInControls(RDMSServerInstance instance)
         {
             SetControlStates();

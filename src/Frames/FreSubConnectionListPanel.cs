@@ -9,7 +9,7 @@ namespace Daldevel.RemoteDesktopManager.Frames
     /// The sub entries of an entry in its editor; entries removed in the list are removed from
     /// the entry on save.
     /// </summary>
-    public class FreSubConnectionListPanel : FreBase
+    public class FreSubConnectionListPanel : FreBase, ISubConnectionProvider
     {
         #region Fields
 
@@ -20,10 +20,36 @@ namespace Daldevel.RemoteDesktopManager.Frames
 
         #endregion Fields
 
+        #region Properties
+
+        public List<Connection> Children
+        {
+            get { return this.children; }
+        }
+
+        public Connection CurrentChild
+        {
+            get { return this.lvChildren.SelectedItems.Count == 0 ? null : (Connection)this.lvChildren.SelectedItems[0].Tag; }
+        }
+
+        public Connection ParentConnection { get; private set; }
+
+        #endregion Properties
+
         #region Methods
+
+        /// <summary>
+        /// Shows the sub entries again (after one was added or changed) and selects the given one.
+        /// </summary>
+        public void LoadChildren(Connection connection)
+        {
+            LoadList();
+            SelectConnection(connection);
+        }
 
         public void LoadConnectionInControls(Connection connection)
         {
+            ParentConnection = connection;
             this.children.Clear();
             if (connection != null)
             {

@@ -1772,7 +1772,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             return frm;
         }
 
-        public static Business.Connectors.Results.ConnectionResult OpenConnection(Connection currentConnection, OpenConnectionMode openConnectionMode)
+        public static Business.Connectors.Results.ConnectionResult OpenConnection(Connection currentConnection, OpenConnectionMode openConnectionMode = OpenConnectionMode.Default)
         {
             using (new SetControlStatesDisabler())
             {

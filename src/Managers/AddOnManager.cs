@@ -1494,7 +1494,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             public ISessionDataEntry CreateNewConnection(string name, string host, string group, string template, ConnectionKind kind)
             {
-                var dataEntry = ConnectionManager.CreateNewConnection(group, template, kind);
+                var dataEntry = ConnectionManager.CreateNewConnection(group, template, (ConnectionType)kind);
                 dataEntry.Name = name;
 
                 if (!string.IsNullOrEmpty(host))

@@ -2153,6 +2153,11 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
         }
 
+        public static ConnectionResult OpenConnection(Connection connection)
+        {
+            return OpenConnection(connection, OpenConnectionMode.Default);
+        }
+
         public static ConnectionResult OpenConnection(Connection connection, OpenConnectionMode mode)
         {
             return OpenConnection(connection, new OpenConnectionParameter(mode));

@@ -412,7 +412,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 				case CredentialRepositoryDestination.VPN:
 					// When no VPN descriptor matches the application, nothing is written and the
 					// link fields stay. The method still returns true.
-					VPNTypeDescriptors.VPNTypeDescriptor descriptor = VPNManager.Find(connection.VPN.Application, connection.VPN.ApplicationSubType);
+					Business.VPNTypeDescriptors.VPNTypeDescriptor descriptor = VPNManager.Find(connection.VPN.Application, connection.VPN.ApplicationSubType);
 
 					if (descriptor != null)
 					{
@@ -517,7 +517,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 					break;
 
 				case CredentialRepositoryDestination.VPN:
-					VPNTypeDescriptors.VPNTypeDescriptor descriptor = VPNManager.Find(connection.VPN.Application, connection.VPN.ApplicationSubType);
+					Business.VPNTypeDescriptors.VPNTypeDescriptor descriptor = VPNManager.Find(connection.VPN.Application, connection.VPN.ApplicationSubType);
 
 					if (descriptor != null)
 					{

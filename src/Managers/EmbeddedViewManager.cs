@@ -425,7 +425,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             ActionManager.EditConnection(CurrentConnection);
         }
 
-        public static void FocusContent(bool force)
+        public static void FocusContent(bool force = false)
         {
             if (CurrentEmbeddedView == null)
             {

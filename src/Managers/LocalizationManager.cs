@@ -253,12 +253,13 @@ namespace Daldevel.RemoteDesktopManager.Managers
         }
 
         /// <summary>
-        /// Keeps the start culture and sets the language of the options.
+        /// Keeps the start culture and reads texts in the current user interface language until
+        /// the options set theirs (see CurrentLanguage).
         /// </summary>
         public static void Initialize()
         {
             OriginalCultureInfo = Thread.CurrentThread.CurrentCulture;
-            CurrentLanguage = OptionManager.Options.CurrentLanguage;
+            Source = new LocalizationSource(Thread.CurrentThread.CurrentUICulture);
         }
 
         public static void LoadLanguages(ComboBox comboBox, string currentLanguage)

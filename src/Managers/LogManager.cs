@@ -963,7 +963,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             ConnectionManager.DataSource.Log.LogConnectionShortcutDeleted(new LogConnectionShortcutDeletedInfo(connection, ConnectionManager.DataSourceID));
         }
 
-        public static void LogConnectionViewed(Connection connection, string message, string prompt)
+        public static void LogConnectionViewed(Connection connection, string message, string prompt = null)
         {
             if (connection == null)
             {

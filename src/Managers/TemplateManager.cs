@@ -241,6 +241,16 @@ namespace Daldevel.RemoteDesktopManager.Managers
             return result;
         }
 
+        public static Connection CreateDefaultTypeTemplate(string defaultTemplateTypeId, bool allowNull)
+        {
+            return CreateDefaultTypeTemplate(defaultTemplateTypeId, allowNull, null);
+        }
+
+        public static Connection CreateDefaultTypeTemplate(ConnectionType connectionType)
+        {
+            return CreateDefaultTypeTemplate(connectionType, null, false, null);
+        }
+
         public static Connection CreateDefaultTypeTemplate(ConnectionType connectionType, string connectionSubType, bool allowNull, string currentGroup)
         {
             string id = ConnectionTypeManager.GetTypeID(connectionType, connectionSubType);

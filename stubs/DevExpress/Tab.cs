@@ -189,6 +189,13 @@ namespace DevExpress.XtraTab
 
         private readonly Dictionary<Image, int> imageIndexes = new Dictionary<Image, int>();
 
+        /// <summary>Space around the control's content; TabControl's own Padding is the tab text padding.</summary>
+        public new Padding Padding
+        {
+            get { return ((Control)this).Padding; }
+            set { ((Control)this).Padding = value; }
+        }
+
         public XtraTabControl()
         {
             this.TabPages = new XtraTabPageCollection(this);

@@ -61,6 +61,12 @@ namespace DevExpress.Utils
             this.Images.Add(image);
         }
 
+        /// <summary>Adds the image under a key that Images[key] finds it by.</summary>
+        public void AddImage(Image image, string key)
+        {
+            this.Images.Add(image, key);
+        }
+
         public void BeginInit()
         {
         }
@@ -78,10 +84,21 @@ namespace DevExpress.Utils
     public class ImageCollectionImages : List<Image>
     {
         private readonly ImageCollection owner;
+        private readonly Dictionary<string, Image> keyedImages = new Dictionary<string, Image>();
 
         internal ImageCollectionImages(ImageCollection owner)
         {
             this.owner = owner;
+        }
+
+        /// <summary>The image added under the key; null for an unknown or null key.</summary>
+        public Image this[string key]
+        {
+            get
+            {
+                Image image;
+                return key != null && this.keyedImages.TryGetValue(key, out image) ? image : null;
+            }
         }
 
         public new void Add(Image image)
@@ -90,9 +107,19 @@ namespace DevExpress.Utils
             this.owner.Sync(image);
         }
 
+        public void Add(Image image, string key)
+        {
+            this.Add(image);
+            if (key != null)
+            {
+                this.keyedImages[key] = image;
+            }
+        }
+
         public new void Clear()
         {
             base.Clear();
+            this.keyedImages.Clear();
             this.owner.ImageList.Images.Clear();
         }
     }

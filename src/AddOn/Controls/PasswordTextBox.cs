@@ -27,6 +27,12 @@ namespace Daldevel.RemoteDesktopManager.AddOn.Controls
 
         #region Properties
 
+        /// <summary>
+        /// Whether passwords may be revealed at all (a data source setting); false keeps every
+        /// password box masked.
+        /// </summary>
+        public static bool AllowRevealPassword { get; set; } = true;
+
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public bool IsRevealed
@@ -73,7 +79,7 @@ namespace Daldevel.RemoteDesktopManager.AddOn.Controls
         /// </summary>
         public void ForceReveal(bool reveal)
         {
-            this.isRevealed = reveal;
+            this.isRevealed = reveal && AllowRevealPassword;
             ApplyMask();
         }
 

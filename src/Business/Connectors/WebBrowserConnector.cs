@@ -133,7 +133,7 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
 
                 switch (webBrowserApplication)
                 {
-                    case Daldevel.RemoteDesktopManager.Data.WebBrowserApplication.IE:
+                    case WebBrowserApplication.IE:
                         // The automated IE path returns here and skips the command-line switches
                         // below.
                         if (webConnection != null && webConnection.AutoFillLogin && webConnection.CanAutoFill && !webConnection.DisableAutomation)
@@ -154,7 +154,7 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
 
                         arguments += url;
                         break;
-                    case Daldevel.RemoteDesktopManager.Data.WebBrowserApplication.FireFox:
+                    case WebBrowserApplication.FireFox:
 
                         if (!InstallationPathManager.EnsureConfigured("Firefox"))
                         {
@@ -178,7 +178,7 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
                             return null;
                         }
                         break;
-                    case Daldevel.RemoteDesktopManager.Data.WebBrowserApplication.GoogleChrome:
+                    case WebBrowserApplication.GoogleChrome:
 
                         if (!InstallationPathManager.EnsureConfigured("Google Chrome"))
                         {
@@ -201,7 +201,7 @@ namespace Daldevel.RemoteDesktopManager.Business.Connectors
                          arguments += url;
                         
                         break;
-                    case Daldevel.RemoteDesktopManager.Data.WebBrowserApplication.Safari:
+                    case WebBrowserApplication.Safari:
 
                         if (!InstallationPathManager.EnsureConfigured("Apple Safari"))
                         {

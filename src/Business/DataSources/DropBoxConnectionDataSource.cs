@@ -381,7 +381,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                                 // RDM-931 FIXED: When cancel unauthorize, it revert to default user automaticaly
                                 this.dropNetclient = null;
 
-                                if (this.OfflineMode != OfflineMode.Never)
+                                if (this.OfflineMode != OfflineMode.Disabled)
                                     throw;
 
                                 if (!this.AllowRetry)

@@ -81,7 +81,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
             // The local connection type is cast to the service enum, so both enums must keep the
             // same numeric values.
-            metaData.ConnectionType = (RDMOProxy.ConnectionType)connection.ConnectionType;
+            metaData.ConnectionType = (int)connection.ConnectionType;
             metaData.ConnectionSubType = connection.ConnectionSubType;
             metaData.Description = connection.Description;
             metaData.Group = connection.Group;

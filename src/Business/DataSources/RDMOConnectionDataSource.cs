@@ -281,8 +281,8 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 				return settings;
 
 			settings.AllowLogCommentsEditing = dataSourceSettings.AllowLogCommentsEditing;
-			settings.AutoLockOnIdle = (Daldevel.RemoteDesktopManager.RDMOProxy.DefaultBoolean)dataSourceSettings.AutoLockOnIdle;
-			settings.AutoLockOnMinimize = (Daldevel.RemoteDesktopManager.RDMOProxy.DefaultBoolean)dataSourceSettings.AutoLockOnMinimize;
+			settings.AutoLockOnIdle = (DefaultBoolean)dataSourceSettings.AutoLockOnIdle;
+			settings.AutoLockOnMinimize = (DefaultBoolean)dataSourceSettings.AutoLockOnMinimize;
 			settings.AutoLockTimeOut = dataSourceSettings.AutoLockTimeOut;
 			settings.ConnectionUnsafePassword = dataSourceSettings.ConnectionUnsafePassword;
 			settings.DisablePrivateVault = dataSourceSettings.DisablePrivateVault;
@@ -318,7 +318,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 			settings.DisablePasswordVariable = dataSourceSettings.DisablePasswordVariable;
 			settings.DisableSharedPassword = dataSourceSettings.DisableSharedPassword;
 			settings.OfflineModeExpiration = dataSourceSettings.OfflineModeExpiration;
-			settings.PasswordClipboard = (Daldevel.RemoteDesktopManager.RDMOProxy.ClipboardAccess)dataSourceSettings.PasswordClipboard;
+			settings.PasswordClipboard = (ClipboardAccess)dataSourceSettings.PasswordClipboard;
 			settings.PasswordHistory = dataSourceSettings.PasswordHistory;
 
 			settings.Settings = SerializationManager.SaveObjectToString(dataSourceSettings);
@@ -759,8 +759,8 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 			
 			DataSourceSettings result = new DataSourceSettings();
 			result.AllowLogCommentsEditing = dataSourceSettings.AllowLogCommentsEditing;
-			result.AutoLockOnIdle = (Business.DefaultBoolean)dataSourceSettings.AutoLockOnIdle;
-			result.AutoLockOnMinimize = (Business.DefaultBoolean)dataSourceSettings.AutoLockOnMinimize;
+			result.AutoLockOnIdle = (DefaultBoolean)dataSourceSettings.AutoLockOnIdle;
+			result.AutoLockOnMinimize = (DefaultBoolean)dataSourceSettings.AutoLockOnMinimize;
 			result.AutoLockTimeOut = dataSourceSettings.AutoLockTimeOut;
 			result.ConnectionUnsafePassword = dataSourceSettings.ConnectionUnsafePassword;
 			result.DisableDragAndDrop = dataSourceSettings.DisableDragAndDrop;
@@ -796,7 +796,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 			result.DisablePasswordVariable = dataSourceSettings.DisablePasswordVariable;
 			result.DisableSharedPassword = dataSourceSettings.DisableSharedPassword;
 			result.OfflineModeExpiration = dataSourceSettings.OfflineModeExpiration;
-			result.PasswordClipboard = (Business.ClipboardAccess)dataSourceSettings.PasswordClipboard;
+			result.PasswordClipboard = (ClipboardAccess)dataSourceSettings.PasswordClipboard;
 			result.PasswordHistory = dataSourceSettings.PasswordHistory;
 			return result;
 		}

@@ -16,7 +16,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                 return;
 
             // Casting assumes both ConnectionType enums share the same numeric values.
-            metaData.ConnectionType = (RDMSProxy.ConnectionType)connection.ConnectionType; 
+            metaData.ConnectionType = (int)connection.ConnectionType; 
             metaData.ConnectionSubType = connection.ConnectionSubType;
             metaData.Description = connection.Description;
             metaData.Group = connection.Group;

@@ -393,8 +393,8 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             dataSourceDataSettings.DBID = dataSourceSettings.DBID;
             dataSourceDataSettings.AllowLogCommentsEditing = dataSourceSettings.AllowLogCommentsEditing;
             // Enum casts here rely on the local and proxy enums sharing numeric values.
-            dataSourceDataSettings.AutoLockOnIdle = (RDMSProxy.DefaultBoolean)dataSourceSettings.AutoLockOnIdle;
-            dataSourceDataSettings.AutoLockOnMinimize = (RDMSProxy.DefaultBoolean)dataSourceSettings.AutoLockOnMinimize;
+            dataSourceDataSettings.AutoLockOnIdle = (DefaultBoolean)dataSourceSettings.AutoLockOnIdle;
+            dataSourceDataSettings.AutoLockOnMinimize = (DefaultBoolean)dataSourceSettings.AutoLockOnMinimize;
             dataSourceDataSettings.AutoLockTimeOut = dataSourceSettings.AutoLockTimeOut;
             dataSourceDataSettings.ConnectionUnsafePassword = dataSourceSettings.ConnectionUnsafePassword;
             dataSourceDataSettings.DisableDragAndDrop = dataSourceSettings.DisableDragAndDrop;
@@ -426,12 +426,12 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             dataSourceDataSettings.ForceApplicationPasswordWindows = dataSourceSettings.ForceApplicationPasswordWindows;
             dataSourceDataSettings.DisableAutoUpdate = dataSourceSettings.DisableAutoUpdate;
             dataSourceDataSettings.DisableSharedFavorites = dataSourceSettings.DisableSharedFavorites;
-            dataSourceDataSettings.PromptForOfflinePassword = (RDMSProxy.PromptForOfflinePassword)dataSourceSettings.PromptForOfflinePassword;
+            dataSourceDataSettings.PromptForOfflinePassword = (PromptForOfflinePassword)dataSourceSettings.PromptForOfflinePassword;
             dataSourceDataSettings.DisableLocalPassword = dataSourceSettings.DisableLocalPassword;
             dataSourceDataSettings.DisablePasswordVariable = dataSourceSettings.DisablePasswordVariable;
             dataSourceDataSettings.DisableSharedPassword = dataSourceSettings.DisableSharedPassword;
             dataSourceDataSettings.OfflineModeExpiration = dataSourceSettings.OfflineModeExpiration;
-            dataSourceDataSettings.PasswordClipboard = (RDMSProxy.ClipboardAccess)dataSourceSettings.PasswordClipboard;
+            dataSourceDataSettings.PasswordClipboard = (ClipboardAccess)dataSourceSettings.PasswordClipboard;
             dataSourceDataSettings.PasswordHistory = dataSourceSettings.PasswordHistory;
             // Full serialized copy of the settings. ToDataSourceSettings prefers it over the
             // individual fields above.

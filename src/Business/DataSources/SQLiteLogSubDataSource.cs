@@ -477,7 +477,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             // non-null end column keeps the row out of the open-session queries.
             object manualEndDateTime = DBNull.Value;
             object manualClosedBy = DBNull.Value;
-            if (info.CloseMode != CloseMode.ByLauncher)
+            if (info.CloseMode != LogConnectionClosedMode.Default)
             {
                 manualEndDateTime = info.StartDateTime;
                 manualClosedBy = SecurityManager.CurrentWindowsUserName;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using Daldevel.RemoteDesktopManager.AddOn.Controls;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Frames.Embedded;
 using Daldevel.RemoteDesktopManager.Managers;

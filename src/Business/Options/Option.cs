@@ -1855,7 +1855,7 @@ namespace Daldevel.RemoteDesktopManager.Business.Options
                 {
                     foreach (OptionSessionTool tool in value)
                     {
-                        if (!string.IsNullOrEmpty(tool.ID) && tool.Visibility != SessionToolVisibility.DoesNotExist)
+                        if (!string.IsNullOrEmpty(tool.ID) && tool.Visibility != MacroScriptToolVisibility.DoesNotExist)
                         {
                             this.sessionTools.Add(tool);
                         }

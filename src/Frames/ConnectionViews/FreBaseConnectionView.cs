@@ -77,8 +77,23 @@ namespace Daldevel.RemoteDesktopManager.Frames.ConnectionViews
         {
         }
 
+        /// <summary>
+        /// Tells the view that the main window switched to another kind of view.
+        /// </summary>
+        public virtual void NotifyConnectionViewChanged(AllConnectionView connectionView)
+        {
+        }
+
         public virtual void NotifyCurrentConnectionListChanged()
         {
+        }
+
+        /// <summary>
+        /// Reloads the entries; with keepState the view keeps what it showed (expanded groups).
+        /// </summary>
+        public virtual void RefreshConnectionList(Connection[] connections, bool keepState)
+        {
+            LoadConnectionList(connections);
         }
 
         public abstract void RefreshPingStatus(Connection connection, object item);
@@ -107,6 +122,10 @@ namespace Daldevel.RemoteDesktopManager.Frames.ConnectionViews
         public abstract void SelectConnections(Connection[] connections);
 
         public abstract void SelectGroup(string groupName, ConnectionRootType connectionRootType);
+
+        public virtual void SetControlStates()
+        {
+        }
 
         /// <summary>
         /// Gives the focus to the view when it becomes the one shown.

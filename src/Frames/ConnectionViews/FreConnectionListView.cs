@@ -23,6 +23,15 @@ namespace Daldevel.RemoteDesktopManager.Frames.ConnectionViews
         public bool AllowCredentials { get; set; }
 
         [DefaultValue(false)]
+        public bool AllowGroups { get; set; }
+
+        /// <summary>
+        /// The group whose entries are listed (null for all).
+        /// </summary>
+        [DefaultValue(null)]
+        public string LoadedGroup { get; set; }
+
+        [DefaultValue(false)]
         public bool AllowSessionScriptTool { get; set; }
 
         /// <summary>

@@ -111,7 +111,7 @@ namespace Daldevel.RemoteDesktopManager.Frames.ConnectionViews
                     return null;
                 }
 
-                return this.connections.FirstOrDefault(c => c.ConnectionType == ConnectionType.Group && string.Equals(c.Group, group, StringComparison.OrdinalIgnoreCase));
+                return FindGroupConnection(group.Trim(GroupSeparator));
             }
         }
 
@@ -200,6 +200,24 @@ namespace Daldevel.RemoteDesktopManager.Frames.ConnectionViews
         [DefaultValue(false)]
         public bool ShowSessionToolGroupOnly { get; set; }
 
+        /// <summary>
+        /// The selected nodes (groups and entries).
+        /// </summary>
+        [Browsable(false)]
+        public TreeListNode[] CurrentSelectedNodes
+        {
+            get
+            {
+                TreeListNode[] nodes = this.treeList.Selection.ToArray();
+                if (nodes.Length == 0 && this.treeList.FocusedNode != null)
+                {
+                    nodes = new[] { this.treeList.FocusedNode };
+                }
+
+                return nodes;
+            }
+        }
+
         [Browsable(false)]
         public TreeList TreeView
         {
@@ -249,6 +267,20 @@ namespace Daldevel.RemoteDesktopManager.Frames.ConnectionViews
                 Connection connection = n.Tag as Connection;
                 return connection != null && connection.ID == id;
             });
+        }
+
+        /// <summary>
+        /// The entries under a group node (with those of its sub groups when recursive).
+        /// </summary>
+        public Connection[] GetGroupConnections(TreeListNode groupNode, bool recursive)
+        {
+            List<Connection> connections = new List<Connection>();
+            if (groupNode != null)
+            {
+                AddGroupConnections(groupNode, recursive, connections);
+            }
+
+            return connections.ToArray();
         }
 
         /// <summary>
@@ -340,7 +372,7 @@ namespace Daldevel.RemoteDesktopManager.Frames.ConnectionViews
             TreeListNode parent = index < 0 ? null : LoadGroup(path.Substring(0, index), false);
             node = this.treeList.AppendNode(null, parent);
             node.SetValue(this.colName, index < 0 ? path : path.Substring(index + 1));
-            node.Tag = FindGroupConnection(path) ?? (object)path;
+            node.Tag = path;
             this.groupNodes[path] = node;
             return node;
         }
@@ -371,7 +403,7 @@ namespace Daldevel.RemoteDesktopManager.Frames.ConnectionViews
         /// <summary>
         /// Reloads the entries; with keepState the expanded groups stay expanded.
         /// </summary>
-        public void RefreshConnectionList(Connection[] connections, bool keepState)
+        public override void RefreshConnectionList(Connection[] connections, bool keepState)
         {
             List<string> expanded = keepState ? this.groupNodes.Where(p => p.Value.Expanded).Select(p => p.Key).ToList() : new List<string>();
             LoadConnectionList(connections);
@@ -466,6 +498,22 @@ namespace Daldevel.RemoteDesktopManager.Frames.ConnectionViews
             ResumeLayout(false);
         }
 
+        private static void AddGroupConnections(TreeListNode groupNode, bool recursive, List<Connection> connections)
+        {
+            foreach (TreeListNode node in groupNode.Nodes)
+            {
+                Connection connection = node.Tag as Connection;
+                if (connection != null)
+                {
+                    connections.Add(connection);
+                }
+                else if (recursive)
+                {
+                    AddGroupConnections(node, true, connections);
+                }
+            }
+        }
+
         private static TreeListNode FindNode(TreeListNodes nodes, Func<TreeListNode, bool> predicate)
         {
             foreach (TreeListNode node in nodes)
@@ -487,14 +535,7 @@ namespace Daldevel.RemoteDesktopManager.Frames.ConnectionViews
 
         private static string GetGroupPath(TreeListNode node)
         {
-            string path = node.Tag as string;
-            if (path != null)
-            {
-                return path;
-            }
-
-            Connection connection = node.Tag as Connection;
-            return connection != null && connection.ConnectionType == ConnectionType.Group ? connection.Group : null;
+            return node.Tag as string;
         }
 
         private Connection FindGroupConnection(string path)

@@ -15,6 +15,12 @@ namespace Daldevel.RemoteDesktopManager.Frames.DocumentSettings
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public DocumentTypeDescriptor ConnectionTypeDescriptor { get; set; }
 
+        /// <summary>
+        /// The document opens inside the program (in a tab) rather than in its own program.
+        /// </summary>
+        [DefaultValue(false)]
+        public bool EmbeddedMode { get; set; }
+
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         protected AttachmentItem Item { get; private set; }

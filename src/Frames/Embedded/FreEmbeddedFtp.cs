@@ -38,7 +38,9 @@ namespace Daldevel.RemoteDesktopManager.Frames.Embedded
             }
 
             this.WriteLog(string.Format("Connected to {0}:{1}", this.FtpConnection.Host, this.FtpConnection.Port), NativeFtpLogWriter.COLORINFO);
-            this.OpenStartFolder(this.FtpConnection.Directory);
+            // GetFtpConnection already went into the entry's folder, so a relative one is "." now.
+            string directory = this.FtpConnection.Directory;
+            this.OpenStartFolder(directory != null && directory.StartsWith("/") ? directory : null);
             return true;
         }
 

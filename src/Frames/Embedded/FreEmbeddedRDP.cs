@@ -80,6 +80,14 @@ namespace Daldevel.RemoteDesktopManager.Frames.Embedded
             return Client.IsChannelOpened(channelName);
         }
 
+        /// <summary>
+        /// Asks the agent of the session to open the given entry from the remote computer.
+        /// </summary>
+        public void Jump(Connection jumpConnection)
+        {
+            Client.SendJumpMessage(jumpConnection);
+        }
+
         public void LogOff()
         {
             Disconnecting();

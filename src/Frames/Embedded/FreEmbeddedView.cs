@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.Connectors.Results;
@@ -22,9 +23,11 @@ namespace Daldevel.RemoteDesktopManager.Frames.Embedded
 
         public FreEmbeddedView()
         {
+            StartTime = DateTime.Now;
         }
 
         public FreEmbeddedView(EmbededConnectionResult connectionResult)
+            : this()
         {
             ConnectionResult = connectionResult;
         }
@@ -38,6 +41,14 @@ namespace Daldevel.RemoteDesktopManager.Frames.Embedded
             get { return true; }
         }
 
+        /// <summary>
+        /// The entry the view shows (null for views not made for an entry).
+        /// </summary>
+        public Connection Connection
+        {
+            get { return ConnectionResult == null ? null : ConnectionResult.Connection; }
+        }
+
         public EmbededConnectionResult ConnectionResult { get; set; }
 
         /// <summary>
@@ -48,6 +59,11 @@ namespace Daldevel.RemoteDesktopManager.Frames.Embedded
             get { return this.embeddedContainer ?? FindForm(); }
             set { this.embeddedContainer = value; }
         }
+
+        /// <summary>
+        /// When the view was opened.
+        /// </summary>
+        public DateTime StartTime { get; private set; }
 
         public virtual bool SupportFullScreen
         {
@@ -103,6 +119,15 @@ namespace Daldevel.RemoteDesktopManager.Frames.Embedded
 
         public virtual void ParentResize()
         {
+        }
+
+        /// <summary>
+        /// Connects the view again in place (for the kinds of view that support it).
+        /// </summary>
+        public virtual void Reconnect()
+        {
+            Disconnecting();
+            Connect();
         }
 
         public virtual void SetControlStates()

@@ -9,7 +9,7 @@ namespace RemoteDesktopManager.AddOn
     /// ConnectExternal and CreateEmbeddedFrame fall back to the forms that take only the
     /// add-on's settings.
     /// </summary>
-    public abstract class BaseSessionAddOn3 : ISessionAddOn
+    public abstract class BaseSessionAddOn3 : ISessionAddOn3
     {
         #region Properties
 

@@ -38,7 +38,7 @@ namespace Daldevel.RemoteDesktopManager.Business.PS.Commands
 
             // No matching row means no group has this ID. The command stops here, before any
             // prompt.
-            if (Helper.IsEmpty(drGroups))
+            if (Daldevel.Utils.ArrayUtils.IsNullOrEmpty(drGroups))
             {
                 WriteWarning("Security group not found");
                 return;

@@ -354,7 +354,7 @@ namespace RemoteDesktopManager.AddOn.VmrcAddon
             script.Append(configuration.Fullsreen ? " -FullScreen;" : ";");
 
             script.Append("exit;");
-            return PowerShellManager.RunScript(script.ToString(), displayWindow: true);
+            return PowerShellManager.RunScript(script.ToString(), false, false, false);
         }
 
         #endregion

@@ -1,7 +1,9 @@
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business;
+using Daldevel.RemoteDesktopManager.Frames;
+using Daldevel.RemoteDesktopManager.Frames.Embedded;
 
-namespace Daldevel.RemoteDesktopManager.Frames.Embedded
+namespace Daldevel.RemoteDesktopManager.Forms
 {
     /// <summary>
     /// Dashboard tab of the main window: the details of the selected entry, or the dashboard of

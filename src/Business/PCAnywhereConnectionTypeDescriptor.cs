@@ -1,0 +1,20 @@
+using Daldevel.RemoteDesktopManager.Properties;
+
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    /// <summary>
+    /// The pcAnywhere entry type.
+    /// </summary>
+    public class PCAnywhereConnectionTypeDescriptor : ConnectionTypeDescriptor
+    {
+        public PCAnywhereConnectionTypeDescriptor()
+            : base("pcAnywhere", ConnectionType.PCAnywhere, null, null)
+        {
+        }
+
+        public override ConnectionCategory ConnectionCategory
+        {
+            get { return ConnectionCategory.Other; }
+        }
+    }
+}

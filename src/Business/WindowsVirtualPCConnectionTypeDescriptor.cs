@@ -1,0 +1,36 @@
+using Daldevel.RemoteDesktopManager.Business.Connectors;
+using Daldevel.RemoteDesktopManager.Properties;
+
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    /// <summary>
+    /// The Windows Virtual PC entry type.
+    /// </summary>
+    public class WindowsVirtualPCConnectionTypeDescriptor : ConnectionTypeDescriptor
+    {
+        public WindowsVirtualPCConnectionTypeDescriptor()
+            : base("Windows Virtual PC", ConnectionType.WindowsVirtualPC, null, null)
+        {
+        }
+
+        public override ConnectionCategory ConnectionCategory
+        {
+            get { return ConnectionCategory.RemoteConnection; }
+        }
+
+        public override bool SupportExternal
+        {
+            get { return true; }
+        }
+
+        public override BaseConnector CreateConnector(Connection connection, OpenConnectionMode openConnectionMode)
+        {
+            return new WindowsVirtualPCConnector();
+        }
+
+        public override bool SupportCredentials
+        {
+            get { return false; }
+        }
+    }
+}
