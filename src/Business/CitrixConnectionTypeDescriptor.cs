@@ -42,5 +42,10 @@ namespace Daldevel.RemoteDesktopManager.Business
         {
             get { return false; }
         }
+
+        /// <summary>
+        /// Key of the Citrix client in the installation paths.
+        /// </summary>
+        public const string ApplicationName = "Citrix ICA Client";
     }
 }

@@ -36,7 +36,7 @@ namespace Daldevel.RemoteDesktopManager.Business
             return (T)(object)comboBoxEnum.CurrentIndex;
         }
 
-        public void Load<T>(ComboBox comboBox, T value, T[] excluded)
+        public void Load<T>(ComboBox comboBox, T value, params T[] excluded)
         {
             var com = new ComboBoxEnum<T>();
             

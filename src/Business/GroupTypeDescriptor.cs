@@ -16,5 +16,24 @@ namespace Daldevel.RemoteDesktopManager.Business
         {
             get { return ConnectionCategory.System; }
         }
+
+        /// <summary>
+        /// The path of a folder given relative to another one: "A" and "B\C" give "A\B\C"; an
+        /// empty side gives the other one.
+        /// </summary>
+        public static string Merge(string parentGroup, string group)
+        {
+            if (string.IsNullOrEmpty(parentGroup))
+            {
+                return group;
+            }
+
+            if (string.IsNullOrEmpty(group))
+            {
+                return parentGroup;
+            }
+
+            return parentGroup.TrimEnd('\\') + "\\" + group.TrimStart('\\');
+        }
     }
 }

@@ -176,7 +176,7 @@ namespace Daldevel.RemoteDesktopManager.Business
         /// and returns the deepest folder node. "A\B" looks for a child tagged "A", then a child
         /// tagged "A\B" under it, adding any that are missing. Returns null when treeNode is null.
         /// </summary>
-        public static System.Windows.Forms.TreeNode FindTreeNodeGroup(System.Windows.Forms.TreeNode treeNode, string groupName, int groupImageIndex)
+        public static System.Windows.Forms.TreeNode FindTreeNodeGroup(System.Windows.Forms.TreeNode treeNode, string groupName, int groupImageIndex = 0)
         {
             if (string.IsNullOrEmpty(groupName))
                 groupName = "(Default)"; //empty string should find (default) folder.

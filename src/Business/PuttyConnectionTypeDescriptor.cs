@@ -1,4 +1,7 @@
+using System.Text;
+using System.Threading;
 using Daldevel.RemoteDesktopManager.Business.Connectors;
+using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 
 namespace Daldevel.RemoteDesktopManager.Business
@@ -62,6 +65,44 @@ namespace Daldevel.RemoteDesktopManager.Business
         public override bool SupportCredentials
         {
             get { return true; }
+        }
+
+        /// <summary>
+        /// Types the login name and the password into a Telnet session just started, since
+        /// Putty takes no password on its command line for Telnet.
+        /// </summary>
+        public static void SendLogin(Connection connection)
+        {
+            PuttyConnection putty = connection.Putty;
+            if (putty.ProtocolType != PuttyProtocolType.Telnet || string.IsNullOrEmpty(putty.LoginName) || string.IsNullOrEmpty(putty.Password))
+            {
+                return;
+            }
+
+            SendKeyManager.Send(EscapeKeys(putty.LoginName) + "{ENTER}");
+            Thread.Sleep(500);
+            SendKeyManager.Send(EscapeKeys(putty.Password) + "{ENTER}");
+        }
+
+        /// <summary>
+        /// Puts the characters that have a meaning in a key sequence between braces.
+        /// </summary>
+        private static string EscapeKeys(string text)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (char c in text)
+            {
+                if ("+^%~(){}[]".IndexOf(c) >= 0)
+                {
+                    sb.Append('{').Append(c).Append('}');
+                }
+                else
+                {
+                    sb.Append(c);
+                }
+            }
+
+            return sb.ToString();
         }
     }
 }

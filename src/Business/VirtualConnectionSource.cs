@@ -12,7 +12,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     {
 		private readonly List<Connection> list = new List<Connection>();
 
-		public VirtualConnectionSource(Connection[] connections)
+		public VirtualConnectionSource(params Connection[] connections)
         {
 			// A null or empty array gives an empty source: the current connection is null and the
 			// array properties return empty arrays.

@@ -1,3 +1,5 @@
+using System.IO;
+using System;
 using Daldevel.RemoteDesktopManager.Business.Connectors;
 using Daldevel.RemoteDesktopManager.Properties;
 
@@ -31,6 +33,14 @@ namespace Daldevel.RemoteDesktopManager.Business
         public override bool SupportCredentials
         {
             get { return false; }
+        }
+
+        /// <summary>
+        /// Folder where Windows Virtual PC keeps the machines of the current user.
+        /// </summary>
+        public static string VirtualMachineFolder
+        {
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), @"Microsoft\Windows Virtual PC\Virtual Machines"); }
         }
     }
 }

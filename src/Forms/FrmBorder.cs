@@ -41,6 +41,17 @@ namespace Daldevel.RemoteDesktopManager.Forms
 
         #region Methods
 
+        /// <summary>
+        /// Marks the button of the chosen category (shown in bold).
+        /// </summary>
+        protected static void SelectCategoryTypeButton(Button button)
+        {
+            if (button != null)
+            {
+                button.Font = new Font(button.Font, FontStyle.Bold);
+            }
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);

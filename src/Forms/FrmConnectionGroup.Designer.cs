@@ -3,6 +3,7 @@ using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Frames;
 
 using System.Collections.Generic;
+using Daldevel.RemoteDesktopManager.Managers;
 namespace Daldevel.RemoteDesktopManager.Forms
 {
     partial class FrmConnectionGroup

@@ -64,6 +64,17 @@ namespace Daldevel.RemoteDesktopManager.Frames
         #region Methods
 
         /// <summary>
+        /// Loads the entry; the address and communication check boxes of the batch editor follow
+        /// the contact parts shown.
+        /// </summary>
+        public void LoadConnectionInControls(Connection connection, System.Windows.Forms.CheckBox chkAddress, System.Windows.Forms.CheckBox chkCommunication)
+        {
+            LoadConnectionInControls(connection);
+            chkAddress.Enabled = IsEditContactAddress;
+            chkCommunication.Enabled = IsEditContactCommunication;
+        }
+
+        /// <summary>
         /// Writes the fields into the entry; false keeps the editor open.
         /// </summary>
         public bool SaveConnectionFromControls(ConnectionEditMode connectionEditMode, Connection connection)

@@ -13,6 +13,7 @@ namespace Daldevel.RemoteDesktopManager.Frames
         public FreBaseDataEntrySettings Frame
         {
             get { return FrameUserControl as FreBaseDataEntrySettings; }
+            set { FrameUserControl = value; }
         }
 
         protected override void Choose()

@@ -210,7 +210,7 @@ namespace Daldevel.RemoteDesktopManager.Frames
             }
         }
 
-        private void SetControlStates()
+        public void SetControlStates()
         {
             bool hasSubModes = this.cbSubMode.Items.Count > 0;
             this.cbSubMode.Visible = hasSubModes && this.selected;

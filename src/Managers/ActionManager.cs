@@ -1336,7 +1336,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// </summary>
         /// <param name="currentConnection">The current credential or credential data entry connection</param>
         /// <param name="sessionTool">The macro script or script tool to execute</param>
-        public static void ExecuteMacroScript(Connection currentConnection, Connection sessionTool, ExecuteMacroScriptMode mode)
+        public static void ExecuteMacroScript(Connection currentConnection, Connection sessionTool, ExecuteMacroScriptMode mode = ExecuteMacroScriptMode.Default)
         {
             if (!RegistrationManager.ValidateEnterprise())
                 return;

@@ -579,7 +579,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
         }
 
-        public static IFormConnectionContainer Open(Connection connection, FreEmbeddedView frame, bool isConnected, OpenConnectionMode openConnectionMode, bool undocked, Image image)
+        public static IFormConnectionContainer Open(Connection connection, FreEmbeddedView frame, bool isConnected = true, OpenConnectionMode openConnectionMode = OpenConnectionMode.Default, bool undocked = false, Image image = null)
         {
             using (new SetControlStatesDisabler())
             {

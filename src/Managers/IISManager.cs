@@ -377,7 +377,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// Returns the matching index, defaultIndex when sites exist but none match, or -1 when
         /// there are no sites or an error occurs.
         /// </summary>
-        public static int GetSiteIndex(string webSiteName, int defaultIndex)
+        public static int GetSiteIndex(string webSiteName, int defaultIndex = -1)
         {
             try
             {

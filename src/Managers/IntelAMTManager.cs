@@ -199,7 +199,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 return false;
             }
 
-            PowerState currentPowerState = amt.Power.CurrentPowerState;
+            Intel.Manageability.Power.PowerState currentPowerState = amt.Power.CurrentPowerState;
             PowerTransition[] allowedTransitions;
             amt.Power.AllowedTransitions(currentPowerState, out allowedTransitions);
             if (allowedTransitions == null)

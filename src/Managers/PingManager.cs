@@ -259,7 +259,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             return true;
         }
 
-        public static string GetHostName(string host, bool showErrorMessage)
+        public static string GetHostName(string host, bool showErrorMessage = false)
         {
             try
             {

@@ -25,7 +25,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
         }
 
-        public static void Send(string sequence, int delay, int commandDelay, Connection connection, bool includePassword)
+        public static void Send(string sequence, int delay, int commandDelay, Connection connection = null, bool includePassword = false)
         {
             if (string.IsNullOrEmpty(sequence))
                 return;

@@ -160,6 +160,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 return null;
 
             var runner = descriptor.CreateRunner();
+            if (runner == null)
+                return null;
+
             return runner.Execute(sessionTool, currentConnection);
         }
 

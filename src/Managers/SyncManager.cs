@@ -10,6 +10,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
 {
     public static partial class SyncManager
     {
+        private static List<SyncTypeDescriptor> descriptors;
+
         /// <summary>
         /// Set by Tick and cleared only by Reset, so the timed SynchronizeAll runs once per Reset.
         /// </summary>

@@ -572,7 +572,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
         {
         }
 
-        public virtual void Logoff(bool reset)
+        public virtual void Logoff(bool reset = true)
         {
             this.ResetConnectionCache();
         }
@@ -676,7 +676,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             return this.ConnectionCacheVersion.SequenceEqual(version);
         }
 
-        public abstract bool Upgrade(bool silent);
+        public abstract bool Upgrade(bool silent = false);
 
         #endregion IConnectionDataSource
 

@@ -11,7 +11,7 @@ namespace Daldevel.RemoteDesktopManager.Frames.Embedded
     /// Setup and then Connect; either returning false closes the view. Without a derived view the
     /// frame simply hosts the controls added to it.
     /// </summary>
-    public class FreEmbeddedView : FreBase
+    public class FreEmbeddedView : FreBase, IEmbedded
     {
         #region Fields
 

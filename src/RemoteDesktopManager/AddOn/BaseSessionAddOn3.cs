@@ -75,6 +75,21 @@ namespace RemoteDesktopManager.AddOn
             return this.CreateEmbeddedFrame(parameters);
         }
 
+        public virtual string SetDomain(string parameters, string domain)
+        {
+            return parameters;
+        }
+
+        public virtual string SetPassword(string parameters, string password)
+        {
+            return parameters;
+        }
+
+        public virtual string SetUserName(string parameters, string userName)
+        {
+            return parameters;
+        }
+
         public override string ToString()
         {
             return this.Name;

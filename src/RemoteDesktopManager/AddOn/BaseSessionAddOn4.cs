@@ -48,22 +48,7 @@ namespace RemoteDesktopManager.AddOn
             return string.Empty;
         }
 
-        public virtual string SetDomain(string parameters, string domain)
-        {
-            return parameters;
-        }
-
         public virtual string SetHost(string parameters, string host)
-        {
-            return parameters;
-        }
-
-        public virtual string SetPassword(string parameters, string password)
-        {
-            return parameters;
-        }
-
-        public virtual string SetUserName(string parameters, string userName)
         {
             return parameters;
         }

@@ -1,0 +1,78 @@
+using System.Windows.Forms;
+using Daldevel.RemoteDesktopManager.Business.DataSources;
+
+namespace Daldevel.RemoteDesktopManager.Frames.DataSources
+{
+    /// <summary>
+    /// Shows the settings of a SQLite data source: the database file.
+    /// </summary>
+    public class FreSQLiteDataSource : FreBaseDataSource
+    {
+        #region Fields
+
+        private TableLayoutPanel tblSettings;
+        private TextBox txtDatabase;
+        private CheckBox chkRequiresPassword;
+        private TextBox txtCommandTimeout;
+
+        #endregion
+
+        #region Properties
+
+        public override DataSourceType DataSourceType
+        {
+            get { return DataSourceType.SQLite; }
+        }
+
+        #endregion
+
+        #region Methods
+
+        public override void LoadDataSource(BaseConnectionDataSource dataSource)
+        {
+            base.LoadDataSource(dataSource);
+            var source = dataSource as SQLiteConnectionDataSource;
+            if (source == null)
+            {
+                return;
+            }
+
+            this.txtDatabase.Text = source.Database;
+            this.chkRequiresPassword.Checked = source.RequiresPassword;
+            this.txtCommandTimeout.Text = source.CommandTimeout.ToString();
+        }
+
+        protected override void DoInitializeComponent()
+        {
+            base.DoInitializeComponent();
+            this.tblSettings = new TableLayoutPanel { ColumnCount = 2, Dock = DockStyle.Fill, Name = "tblSettings" };
+            this.tblSettings.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
+            this.tblSettings.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            this.txtDatabase = this.AddRow("Database", "txtDatabase");
+            this.chkRequiresPassword = this.AddCheckBox("Requires a password", "chkRequiresPassword");
+            this.txtCommandTimeout = this.AddRow("Command timeout", "txtCommandTimeout");
+            this.Controls.Add(this.tblSettings);
+            this.Name = "FreSQLiteDataSource";
+        }
+
+        private TextBox AddRow(string caption, string name)
+        {
+            var label = new Label { AutoSize = true, Anchor = AnchorStyles.Left, Name = "lbl" + name.Substring(3), Text = caption };
+            var textBox = new TextBox { Anchor = AnchorStyles.Left | AnchorStyles.Right, Name = name, ReadOnly = true };
+            this.tblSettings.Controls.Add(label, 0, this.tblSettings.RowCount);
+            this.tblSettings.Controls.Add(textBox, 1, this.tblSettings.RowCount);
+            this.tblSettings.RowCount++;
+            return textBox;
+        }
+
+        private CheckBox AddCheckBox(string caption, string name)
+        {
+            var checkBox = new CheckBox { AutoCheck = false, AutoSize = true, Name = name, Text = caption };
+            this.tblSettings.Controls.Add(checkBox, 1, this.tblSettings.RowCount);
+            this.tblSettings.RowCount++;
+            return checkBox;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,16 @@
+using Daldevel.RemoteDesktopManager.Business.Connectors.Results;
+
+namespace Daldevel.RemoteDesktopManager.Frames.Embedded
+{
+    /// <summary>
+    /// Stand-in for the PDF-XChange viewer (Pro) run through the 32-bit host: the PDF is shown like
+    /// FreEmbedded32PDFBrowserCmd does.
+    /// </summary>
+    public class FreEmbedded32PDFXViewerProCmd : FreEmbedded32PDFBrowserCmd
+    {
+        public FreEmbedded32PDFXViewerProCmd(EmbededConnectionResult connectionResult)
+            : base(connectionResult)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager.Frames
+{
+    /// <summary>
+    /// Options page: settings of the program's start.
+    /// </summary>
+    public class FreAppStartOptionPanel : FreBaseOptionPanel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Daldevel.RemoteDesktopManager.Frames
+{
+    /// <summary>
+    /// Options page: custom variables.
+    /// </summary>
+    public class FreCustomVariableOptionPanel : FreBaseOptionPanel
+    {
+    }
+}
