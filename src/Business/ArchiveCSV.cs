@@ -80,7 +80,7 @@ namespace Daldevel.RemoteDesktopManager.Business
             }
         }
 
-        public void AddRow(string[] values)
+        public void AddRow(params string[] values)
         {
             AddRow(new CsvRow(values));
         }
@@ -132,6 +132,10 @@ namespace Daldevel.RemoteDesktopManager.Business
                 return "\"" + elmt.Replace("\"", "\"\"") + "\"";
             }
             return elmt;
+        }
+        internal static string WriteCsvItems(params string[] items)
+        {
+            return WriteCsvItems((IEnumerable<string>)items);
         }
         internal static string WriteCsvItems(IEnumerable<string> items)
         {

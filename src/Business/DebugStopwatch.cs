@@ -48,6 +48,15 @@ namespace Daldevel.RemoteDesktopManager.Business
             if (isEnabled) DoStart(start, writeStartMessage);
         }
 
+        /// <summary>
+        /// While profiling, showProgress also puts the timer's name in the wait-progress display.
+        /// </summary>
+        public DebugStopwatch(string name, bool showProgress, int depthLevel = 0, DebugStopwatch parent = null, bool displayStartLabel = true)
+            : this(name, displayStartLabel, true, depthLevel, parent)
+        {
+            if (isEnabled && showProgress) UIManager.ShowWaitProgress(name);
+        }
+
         public int Count { get; set; }
 
         public int Indent { get; set; }

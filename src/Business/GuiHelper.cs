@@ -51,7 +51,7 @@ namespace Daldevel.RemoteDesktopManager.Business
         [DllImport("uxtheme.dll", CharSet = CharSet.Unicode, SetLastError = true, ExactSpelling = true)]
         private static extern Int32 SetWindowTheme(IntPtr hwnd, string appName, string partList);
 
-        public static GridColumn AddDetailsColumn(GridView gridView, string fieldName, string name, bool visibility = false)
+        public static GridColumn AddDetailsColumn(this GridView gridView, string fieldName, string name, bool visibility = false)
         {
             GridColumn column = new GridColumn();
             column.Name = name;
@@ -239,7 +239,7 @@ namespace Daldevel.RemoteDesktopManager.Business
             return node;
         }
 
-        public static void InitializeDataGridView(DataGridView dataGridView)
+        public static void InitializeDataGridView(this DataGridView dataGridView)
         {
             dataGridView.AutoGenerateColumns = false;
             dataGridView.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
@@ -268,7 +268,7 @@ namespace Daldevel.RemoteDesktopManager.Business
             typeof(DataGridView).InvokeMember("DoubleBuffered", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.SetProperty, null, dataGridView, new object[] { true });
         }
 
-        public static void InitializeGridView(GridView gridView, bool mutltiSelect)
+        public static void InitializeGridView(this GridView gridView, bool mutltiSelect)
         {
             gridView.FocusRectStyle = DrawFocusRectStyle.None;
             gridView.OptionsBehavior.AllowIncrementalSearch = false;

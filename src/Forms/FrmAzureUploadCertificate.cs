@@ -12,14 +12,12 @@ namespace Daldevel.RemoteDesktopManager.Forms
     /// </summary>
     public class FrmAzureUploadCertificate : FrmPromptBase
     {
-        private readonly string serviceName;
         private Button butBrowse;
         private TextBox txtFile;
         private PasswordTextBox txtPassword;
 
         public FrmAzureUploadCertificate(string serviceName)
         {
-            this.serviceName = serviceName;
             if (!string.IsNullOrEmpty(serviceName))
             {
                 Text = string.Format("Upload Certificate - {0}", serviceName);

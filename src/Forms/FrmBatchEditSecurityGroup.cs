@@ -27,7 +27,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
             set
             {
                 this.securityGroup = value;
-                this.cbSecurityGroup.SelectedValue = value;
+                this.SelectSecurityGroup();
             }
         }
 
@@ -75,7 +75,20 @@ namespace Daldevel.RemoteDesktopManager.Forms
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
-            this.cbSecurityGroup.SelectedValue = this.securityGroup;
+            this.SelectSecurityGroup();
+        }
+
+        private void SelectSecurityGroup()
+        {
+            DataTable groupInfos = (DataTable)this.cbSecurityGroup.DataSource;
+            for (int index = 0; index < groupInfos.Rows.Count; index++)
+            {
+                if (StringUtils.ToGuid(groupInfos.Rows[index]["ID"].ToString()) == this.securityGroup)
+                {
+                    this.cbSecurityGroup.SelectedIndex = index;
+                    return;
+                }
+            }
         }
     }
 }

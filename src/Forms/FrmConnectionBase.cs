@@ -641,7 +641,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
 			FreTypeDescriptorCheckBox freFreTypeDescriptorCheckBox = new FreTypeDescriptorCheckBox();
 			freFreTypeDescriptorCheckBox.Dock = DockStyle.Top;
 			freFreTypeDescriptorCheckBox.TypeDescriptor = typeDescriptor;
-			freFreTypeDescriptorCheckBox.Image = typeDescriptor.GetLargeImage();
+			freFreTypeDescriptorCheckBox.Image = typeDescriptor.GetLargeImage(null);
 			freFreTypeDescriptorCheckBox.Text = typeDescriptor.Name;
 			freFreTypeDescriptorCheckBox.SelectedChanged += OnFreTypeDescriptorSelectionOnSelectedChanged;
 
@@ -661,7 +661,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
 			freTypeDescriptorSelection.Dock = DockStyle.Top;
 
 			freTypeDescriptorSelection.TypeDescriptor = typeDescriptor;
-			freTypeDescriptorSelection.Image = typeDescriptor.GetLargeImage();
+			freTypeDescriptorSelection.Image = typeDescriptor.GetLargeImage(null);
 			freTypeDescriptorSelection.Text = typeDescriptor.Name;
 			freTypeDescriptorSelection.SelectedChanged += OnFreTypeDescriptorSelectionOnSelectedChanged;
 			freTypeDescriptorSelection.AllowChangeType = AllowChangeType;

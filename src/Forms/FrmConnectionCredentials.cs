@@ -238,7 +238,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
             this.InitializeComponent();
 
             this.freWizardHeader.Image = Resources.DashboardCredentialsLarge;
-            Daldevel.RemoteDesktopManager.Combo.Load(this.cbDefaultAction, CredentialEntryAction.Default);
+            Combo.Load(this.cbDefaultAction, CredentialEntryAction.Default);
 
             this.freConnectionImagePanel.OnGetDefaultLargeImage += this.GetDefaultLargeImage;
             this.freInformation.OnFindHost += this.OnFreInformationOnOnFindHost;
@@ -306,7 +306,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
                 }
 
                 this.freInformation.LoadConnectionInControls(connectionToLoad);
-                Daldevel.RemoteDesktopManager.Combo.SetValue(this.cbDefaultAction, connectionToLoad.Credentials.DefaultAction);
+                Combo.SetValue(this.cbDefaultAction, connectionToLoad.Credentials.DefaultAction);
                 this.chkAllowPasswordVariable.Checked = connectionToLoad.AllowPasswordVariable;
                 this.nuSortPriority.Value = connectionToLoad.SortPriority;
                 this.chkShowInTrayicon.Checked = connectionToLoad.ShowInTrayIcon;

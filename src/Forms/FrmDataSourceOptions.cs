@@ -353,7 +353,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
                 this.butLockDataSource.Visible = isNotWindows;
                 this.butUnlockDataSource.Visible = CurrentConnectionDataSource != null && !isNotWindows;
 
-                cbDefaultDataSource.Visible = ((DataSourceStartUpType)Combo.GetValue(this.cbDataSourceStartUpType) == DataSourceStartUpType.UseDefaultDatasource);
+                cbDefaultDataSource.Visible = (Combo.GetValue<DataSourceStartUpType>(this.cbDataSourceStartUpType) == DataSourceStartUpType.UseDefaultDatasource);
             }
         }
 
@@ -377,7 +377,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
                 source.IsDefault = false;
             }
 
-            if ((DataSourceStartUpType)Combo.GetValue(cbDataSourceStartUpType) != DataSourceStartUpType.UseDefaultDatasource)
+            if (Combo.GetValue<DataSourceStartUpType>(cbDataSourceStartUpType) != DataSourceStartUpType.UseDefaultDatasource)
             {
                 return;
             }
@@ -506,8 +506,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
                 OptionManager.Options.DataSourceList.Add(source.Clone());
             }
             
-            OptionManager.Options.ReOpenLastDatasource = ((DataSourceStartUpType)Combo.GetValue(this.cbDataSourceStartUpType)) == DataSourceStartUpType.OpenLastUsedDatasource;
-            OptionManager.Options.PromptDataSourceOnStartUp = ((DataSourceStartUpType)Combo.GetValue(this.cbDataSourceStartUpType)) == DataSourceStartUpType.PromptForDatasource;
+            OptionManager.Options.ReOpenLastDatasource = (Combo.GetValue<DataSourceStartUpType>(this.cbDataSourceStartUpType)) == DataSourceStartUpType.OpenLastUsedDatasource;
+            OptionManager.Options.PromptDataSourceOnStartUp = (Combo.GetValue<DataSourceStartUpType>(this.cbDataSourceStartUpType)) == DataSourceStartUpType.PromptForDatasource;
             
             OptionManager.SaveOptions(false);
             this.isModified = false;

@@ -6,6 +6,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
 	using System.Windows.Forms;
 	using Daldevel.RemoteDesktopManager.Business;
 	using Daldevel.RemoteDesktopManager.Managers;
+	using SecurityManager = Daldevel.RemoteDesktopManager.Managers.SecurityManager;
 	using Daldevel.Utils;
 
 	public partial class FrmExportSelectMode : FrmBorder

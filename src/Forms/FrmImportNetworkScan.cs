@@ -184,14 +184,14 @@ namespace Daldevel.RemoteDesktopManager.Forms
             if(connection == null)
                 return;
 
-            using (Form frm = ActionManager.GetFormConnectionEditor(connection, null, ConnectionEditMode.Default))
+            using (Form frm = ActionManager.GetFormConnectionEditor(connection, null, ConnectionEditMode.Default, true))
             {
                 if (frm.ShowDialog(UIManager.OwnerForm) == DialogResult.OK)
                 {
                     item.SubItems[0].Text = connection.Name;
                     // The host is re-extracted from the connection after editing instead of
                     // reading connection.Host directly.
-                    item.SubItems[1].Text = ConnectionManager.ExtractHostName(connection);
+                    item.SubItems[1].Text = ConnectionManager.ExtractHostName(connection, false);
                     item.SubItems[2].Text = connection.Group;
                     // The existing-sessions column is overwritten only when the connection has an
                     // import source, and the old text is kept otherwise.

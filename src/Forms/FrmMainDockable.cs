@@ -612,7 +612,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
 			LogManager.LogDebug("Main form Loaded = true", DebugLevel.Debug);
 
 			LoadOptions();
-			UIManager.ApplicationToolManager.LoadMenus();
+			ApplicationToolManager.LoadMenus();
 			mdiTabStrip.ContextMenuStrip = UIManager.EmbeddedMenuManager.ContextMenu;
 
 			LogManager.LogDebug("Ending main form Load", DebugLevel.Debug);

@@ -1,6 +1,8 @@
 using System.ComponentModel;
+using System.Security;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.AddOn.Controls;
+using Daldevel.Utils;
 
 namespace Daldevel.RemoteDesktopManager.Forms
 {
@@ -20,9 +22,9 @@ namespace Daldevel.RemoteDesktopManager.Forms
             set { this.butForceClear.Visible = value; }
         }
 
-        public string Password
+        public SecureString Password
         {
-            get { return this.txtPassword.Password; }
+            get { return this.txtPassword.Password.ToSecureString(); }
         }
 
         protected override void DoInitializeComponent()

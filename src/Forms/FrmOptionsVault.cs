@@ -214,9 +214,9 @@ namespace Daldevel.RemoteDesktopManager.Forms
 
         private void LoadOptionInControls()
         {
-            // RestartOptions is captured before any option is edited, so CheckRestartRequired can
+            // OptionRestart is captured before any option is edited, so CheckRestartRequired can
             // compare against the starting state.
-            RestartOptions = RestartOptions.Current;
+            OptionRestart = OptionRestart.Current;
 
             // The language at open time is kept so SaveFromControls can flag a restart when it
             // changes.
@@ -525,8 +525,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
 
             // Both two-factor options can be toggled only on a registered installation; already
             // checked values still load and save.
-            this.chkRequiredYubikeyAuthentication.Enabled = RegistrationManager.IsRegistered;
-            this.chkRequiredGoogleAuthenticator.Enabled = RegistrationManager.IsRegistered;
+            this.chkRequiredYubikeyAuthentication.Enabled = RegistrationManager.IsRegisteredEnterprise;
+            this.chkRequiredGoogleAuthenticator.Enabled = RegistrationManager.IsRegisteredEnterprise;
 
             this.chkLockApplicationWhenMinimized.Enabled = true;
             this.chkLockOnIdle.Enabled = true;

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.Licenses;
+using License = Daldevel.RemoteDesktopManager.Business.Licenses.License;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.RDMOProxy;

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.Licenses;
+using License = Daldevel.RemoteDesktopManager.Business.Licenses.License;
 using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Frames;
 using Daldevel.RemoteDesktopManager.Managers;

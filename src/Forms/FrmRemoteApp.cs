@@ -24,7 +24,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
             // Any other setting value, including DoNotAllowCommandLineArguments, selects the
             // do-not-allow option. Required arguments are loaded only for the fixed-arguments
             // mode.
-            switch (RemoteAppInfo.CommandLineSetting)
+            switch ((RemoteAppCommandLineSetting)RemoteAppInfo.CommandLineSetting)
             {
                 case RemoteAppCommandLineSetting.AllowAnyCommandLineArguments:
                     rbAllowAnyCommandLineArguments.Checked = true;
@@ -104,19 +104,19 @@ namespace Daldevel.RemoteDesktopManager.Forms
             RemoteAppInfo.Name = txtRemoteAppProgramName.Text ?? string.Empty;
             if (rbDoNotAllowCommandLineArguments.Checked)
             {
-                RemoteAppInfo.CommandLineSetting = RemoteAppCommandLineSetting.DoNotAllowCommandLineArguments;
+                RemoteAppInfo.CommandLineSetting = (int)RemoteAppCommandLineSetting.DoNotAllowCommandLineArguments;
                 // The required arguments are cleared for both non-fixed modes so that old text is
                 // never kept alongside a policy that ignores it.
                 RemoteAppInfo.RequiredCommandLine = string.Empty;
             }
             else if (rbAllowAnyCommandLineArguments.Checked)
             {
-                RemoteAppInfo.CommandLineSetting = RemoteAppCommandLineSetting.AllowAnyCommandLineArguments;
+                RemoteAppInfo.CommandLineSetting = (int)RemoteAppCommandLineSetting.AllowAnyCommandLineArguments;
                 RemoteAppInfo.RequiredCommandLine = string.Empty;
             }
             else if (rbAlwaysUseTheFollowingCommandLineArguments.Checked)
             {
-                RemoteAppInfo.CommandLineSetting = RemoteAppCommandLineSetting.AlwaysUseTheFollowingCommandLineArguments;
+                RemoteAppInfo.CommandLineSetting = (int)RemoteAppCommandLineSetting.AlwaysUseTheFollowingCommandLineArguments;
                 RemoteAppInfo.RequiredCommandLine = txtCommandLineArguments.Text;
             }
         }

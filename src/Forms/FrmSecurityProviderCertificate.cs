@@ -39,12 +39,12 @@ namespace Daldevel.RemoteDesktopManager.Forms
 
         public StoreName StoreName
         {
-            get { return cbStoreName.GetValue<StoreName>(); }
+            get { return Combo.GetValue<StoreName>(cbStoreName); }
         }
 
         public StoreLocation StoreLocation
         {
-            get { return cbStoreLocation.GetValue<StoreLocation>(); }
+            get { return Combo.GetValue<StoreLocation>(cbStoreLocation); }
         }
 
         protected override void DoInitializeComponent()
@@ -53,8 +53,8 @@ namespace Daldevel.RemoteDesktopManager.Forms
 
             InitializeComponent(); 
             
-            cbStoreLocation.Load(StoreLocation.CurrentUser);
-            cbStoreName.Load(StoreName.My);
+            Combo.Load(cbStoreLocation, StoreLocation.CurrentUser);
+            Combo.Load(cbStoreName, StoreName.My);
         }
         
         private void butCreateCertificate_Click(object sender, EventArgs e)

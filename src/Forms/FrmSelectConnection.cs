@@ -32,7 +32,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private Button butExpandAll;
         private CheckBox chkFilterPredicate;
         private FreConnectionTreeListView freConnectionTreeView;
-        private FreWizardHeader freWizardHeader;
+        internal FreWizardHeader freWizardHeader;
 
         /// <summary>
         /// Applied only while the checkbox is checked. Both must hold, or the full list is shown.

@@ -155,7 +155,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
                 return;
 
             SessionToolConnectionType sessionToolType = sessionScriptToolInfo.ConnectionType;
-            sessionScriptToolInfo.ImageLarge = ImageManager.GetDefaultLargeImage(sessionToolType);
+            sessionScriptToolInfo.ImageLarge = ImageManager.GetDefaultLargeImage(sessionToolType, string.Empty);
         }
 
         /// <summary>

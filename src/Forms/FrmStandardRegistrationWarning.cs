@@ -30,7 +30,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         /// </summary>
         private bool PeriodExpired
         {
-            get { return RegistrationManager.StandardRegistrationDaysLeft == 0; }
+            get { return RegistrationManager.FreeRegistrationDaysLeft == 0; }
         }
 
         public void SetControlStates()
@@ -44,17 +44,17 @@ namespace Daldevel.RemoteDesktopManager.Forms
             base.DoInitializeComponent();
             InitializeComponent();
         
-            if (RegistrationManager.StandardRegistrationDaysLeft < 2)
+            if (RegistrationManager.FreeRegistrationDaysLeft < 2)
             {
                 lblDaysLeft.Text =
                     string.Format(MsgResources.FrmStandardRegistrationWarningLoadInControlsYouHaveXDayLeftToRegister,
-                                  RegistrationManager.StandardRegistrationDaysLeft);
+                                  RegistrationManager.FreeRegistrationDaysLeft);
             }
-            else if (RegistrationManager.StandardRegistrationDaysLeft > 1)
+            else if (RegistrationManager.FreeRegistrationDaysLeft > 1)
             {
                 lblDaysLeft.Text =
                     string.Format(MsgResources.FrmStandardRegistrationWarningLoadInControlsYouHaveXDaysLeftToRegister,
-                                  RegistrationManager.StandardRegistrationDaysLeft);
+                                  RegistrationManager.FreeRegistrationDaysLeft);
             }
 
             SetControlStates();
@@ -64,11 +64,11 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private void FrmStandardRegistrationWarning_FormClosing(object sender, FormClosingEventArgs e)
         {
             //shut down app if registration is expired and it is not registered
-            if (!RegistrationManager.IsStandard) { return; }
+            if (!RegistrationManager.IsFreeEdition) { return; }
             // Only an unregistered free edition whose period has run out is shut down; closing by
             // any route, including the window's close box, ends the process once the count is
             // zero.
-            if (PeriodExpired && !RegistrationManager.IsRegisteredStandard)
+            if (PeriodExpired && !RegistrationManager.IsRegisteredFree)
             {
                 ShutDown();
             }
@@ -89,7 +89,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
 
             // Closes only when the serial entry left the app no longer standard or registered;
             // otherwise the warning stays open.
-            if (!RegistrationManager.IsStandard || RegistrationManager.IsRegisteredStandard)
+            if (!RegistrationManager.IsFreeEdition || RegistrationManager.IsRegisteredFree)
             {
                 Close();
             }
@@ -98,7 +98,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private void butRegister_Click(object sender, EventArgs e)
         {
             // Closes only when the registration dialog reports success.
-            if (RegistrationManager.ShowRegisterStandard())
+            if (RegistrationManager.ShowRegisterFree())
             {
                 Close();
             }

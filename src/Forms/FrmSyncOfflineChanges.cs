@@ -14,7 +14,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
     {
         #region Fields
 
-        private readonly List<OfflineManager.ConnectionSync> changes;
         private Button butCancel;
         private ListView lvChanges;
         private TextBox txtLive;
@@ -26,7 +25,6 @@ namespace Daldevel.RemoteDesktopManager.Forms
 
         public FrmSyncOfflineChanges(List<OfflineManager.ConnectionSync> changes)
         {
-            this.changes = changes;
             foreach (OfflineManager.ConnectionSync change in changes)
             {
                 ListViewItem item = new ListViewItem(change.Offline == null ? string.Empty : change.Offline.Name);

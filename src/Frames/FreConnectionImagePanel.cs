@@ -24,7 +24,9 @@ namespace Daldevel.RemoteDesktopManager.Frames
 
         #region Events
 
-        public event Func<Image> OnGetDefaultLargeImage;
+        public delegate Image GetLargeImageDelegate();
+
+        public event GetLargeImageDelegate OnGetDefaultLargeImage;
 
         #endregion Events
 
@@ -196,7 +198,7 @@ namespace Daldevel.RemoteDesktopManager.Frames
                 return;
             }
 
-            Func<Image> getDefault = OnGetDefaultLargeImage;
+            GetLargeImageDelegate getDefault = OnGetDefaultLargeImage;
             this.pictureBox.Image = getDefault == null ? null : getDefault();
         }
 

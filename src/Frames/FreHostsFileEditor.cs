@@ -84,12 +84,6 @@ namespace Daldevel.RemoteDesktopManager.Frames
             this.Text = "Hosts File";
         }
 
-        protected override void OnLoad(EventArgs e)
-        {
-            base.OnLoad(e);
-            this.LoadHostsFile();
-        }
-
         private void LoadHostsFile()
         {
             try

@@ -14,12 +14,12 @@ namespace Daldevel.RemoteDesktopManager.Frames
         [System.ComponentModel.DefaultValue(false)]
         public bool EditMode { get; set; }
 
-        public virtual void LoadDataInControls(RDMSServerInstance instance)
+        public virtual void LoadDataInControls(RDMSServerInstanceBase instance)
         {
             SetControlStates();
         }
 
-        public virtual void SaveDataFromControls(RDMSServerInstance instance)
+        public virtual void SaveDataFromControls(RDMSServerInstanceBase instance)
         {
         }
 

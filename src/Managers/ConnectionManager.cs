@@ -2032,7 +2032,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                             if (firstLoad)
                             {
                                 showWaitProgress = true;
-                                UIManager.ShowWaitProgress(MsgResources.LoadingSessionsFromDataSource + BusinessResources.CharSpace + DataSource.Name, minimumDisplayTimeMs: 1000);
+                                UIManager.ShowWaitProgress(MsgResources.LoadingSessionsFromDataSource + BusinessResources.CharSpace + DataSource.Name, delay: 1000);
                             }
 
                             // The offline copy is preloaded first so that entries are available
@@ -4521,7 +4521,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             if (!string.IsNullOrEmpty(DataSourceSettings.Serial))
             {
-                var expirationDate1 = RegistrationManager.GetExpirationDateFromSerial(OptionManager.Options.RegistrationSerial, isScheduled: true);
+                var expirationDate1 = RegistrationManager.GetExpirationDateFromSerial(OptionManager.Options.RegistrationSerial, allowTrial: true);
                 var expirationDate2 = RegistrationManager.GetExpirationDateFromSerial(DataSourceSettings.Serial, false);
 
                 if (expirationDate2 != null)

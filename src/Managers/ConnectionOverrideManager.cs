@@ -134,6 +134,39 @@ namespace Daldevel.RemoteDesktopManager.Managers
             return connectionOverride != null && !connectionOverride.IsEmpty;
         }
 
+        /// <summary>
+        /// Keeps the override under its entry in the store the mode names; an empty one removes
+        /// the entry's override. SaveConnectionOverrides writes the store.
+        /// </summary>
+        public static void SetConnectionOverride(OverrideMode overrideMode, BaseConnectionOverride connectionOverride)
+        {
+            var overrides = overrideMode == OverrideMode.Local || overrideMode == OverrideMode.LocalMachineSpecific ? localOverrides : userOverrides;
+            if (connectionOverride.IsEmpty)
+            {
+                overrides.Remove(connectionOverride.ConnectionID);
+            }
+            else
+            {
+                overrides[connectionOverride.ConnectionID] = connectionOverride;
+            }
+        }
+
+        /// <summary>
+        /// Local overrides go to this computer's option extension, user ones to the data source.
+        /// </summary>
+        public static void SaveConnectionOverrides(OverrideMode overrideMode)
+        {
+            if (overrideMode == OverrideMode.Local || overrideMode == OverrideMode.LocalMachineSpecific)
+            {
+                OptionManager.OptionExtension.ConnectionLocalOverrides = ConnectionLocalOverridesSaverString;
+                OptionManager.SaveOptionExtension();
+            }
+            else
+            {
+                ConnectionManager.DataSource.SaveConnectionOverrides();
+            }
+        }
+
         private static void Load(Dictionary<Guid, BaseConnectionOverride> overrides, string text)
         {
             overrides.Clear();

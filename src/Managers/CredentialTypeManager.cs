@@ -564,7 +564,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
 			// CreateResolver may return null. In that case null is returned without running
 			// Execute.
-			CredentialResolver resolved = descriptor.CreateResolver(credentialConnection);
+			CredentialResolver resolved = descriptor.CreateResolver(new Connection { Credentials = credentialConnection });
 
 			if (resolved != null)
 			{

@@ -111,6 +111,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         public static FrmEmbeddedContainer FrmRDMSLocalConsole { get; private set; }
 
+        public static FreEmbeddedLocalConsole FreEmbeddedRDMSLocalConsole { get; private set; }
+
         public static bool HasOpenedConnections
         {
             get
@@ -208,7 +210,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                     OpenedConnectionManager.UpdateOpenedConnections();
                     if (UIManager.ViewMode == ViewMode.OpenedConnectionView)
                     {
-                        UIManager.FrmMain.RefreshOpenedConnectionView();
+                        UIManager.FrmMain.RefreshOpenedConnectionView(null);
                     }
 
                     if (frmEmbeddedContainer != null)

@@ -314,7 +314,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             MnuChangeCurrentPassword.Text = UIResources.mnuChangeCurrentPassword;
             // The handler name does not match the item name. This entry calls
             // mnuChangePassword_Click.
-            MnuChangeCurrentPassword.Click += new EventHandler(this.mnuChangePassword_Click);
+            MnuChangeCurrentPassword.Click += new EventHandler(mnuChangePassword_Click);
 
 
             // The field is SepAdmin, but its Name is "toolStripSeparator5". Any code that looks

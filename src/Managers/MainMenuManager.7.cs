@@ -138,7 +138,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                                       };
                         // Every generated item uses the same handler, which reads the action back
                         // from Tag rather than from its own event wiring.
-                        mnu.Click += this.mnuRefactoringAction_Click;
+                        mnu.Click += mnuRefactoringAction_Click;
                         lstMnu.Add(mnu);
                     }
                 }
@@ -191,14 +191,14 @@ namespace Daldevel.RemoteDesktopManager.Managers
             this.MnuRemoteApp.RibbonSmallImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonRemoteAppManagerSmall;
             this.MnuRemoteApp.RibbonLargeImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonRemoteAppManagerLarge;
             this.MnuRemoteApp.Text = Daldevel.RemoteDesktopManager.Properties.UIResources.mnuRemoteApp;
-            this.MnuRemoteApp.Click += new EventHandler(this.MnuRemoteApp_Click);
+            this.MnuRemoteApp.Click += new EventHandler(MnuRemoteApp_Click);
             this.MnuRemoteAppMMC.Name = "MnuRemoteAppMMC";
             this.MnuRemoteAppMMC.Image = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonRemoteAppManagerSmall;
             this.MnuRemoteAppMMC.LargeImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonRemoteAppManagerSmall;
             this.MnuRemoteAppMMC.RibbonSmallImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonRemoteAppManagerSmall;
             this.MnuRemoteAppMMC.RibbonLargeImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonRemoteAppManagerSmall;
             this.MnuRemoteAppMMC.Text = Daldevel.RemoteDesktopManager.Properties.UIResources.mnuRemoteAppMMC;
-            this.MnuRemoteAppMMC.Click += new EventHandler(this.MnuRemoteAppMMC_Click);
+            this.MnuRemoteAppMMC.Click += new EventHandler(MnuRemoteAppMMC_Click);
             // Remote desktop config and open remote desktop use the same images, so only their
             // text tells them apart in the menu.
             this.MnuRemoteDesktopConfig.Name = "MnuRemoteDesktopConfig";
@@ -207,7 +207,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             this.MnuRemoteDesktopConfig.RibbonSmallImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonMstscSmall;
             this.MnuRemoteDesktopConfig.RibbonLargeImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonMstscLarge;
             this.MnuRemoteDesktopConfig.Text = Daldevel.RemoteDesktopManager.Properties.UIResources.mnuRemoteDesktopConfig;
-            this.MnuRemoteDesktopConfig.Click += new EventHandler(this.MnuRemoteDesktopConfig_Click);
+            this.MnuRemoteDesktopConfig.Click += new EventHandler(MnuRemoteDesktopConfig_Click);
             // The menu images and the ribbon images come from different resources for this item,
             // so both pairs must be kept when the artwork changes.
             this.MnuPasswordGenerator.Name = "mnuPasswordGenerator";
@@ -216,28 +216,28 @@ namespace Daldevel.RemoteDesktopManager.Managers
             this.MnuPasswordGenerator.RibbonSmallImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonPasswordGeneratorSmall;
             this.MnuPasswordGenerator.RibbonLargeImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonPasswordGeneratorLarge;
             this.MnuPasswordGenerator.Text = Daldevel.RemoteDesktopManager.Properties.UIResources.mnuPasswordGenerator;
-            this.MnuPasswordGenerator.Click += new EventHandler(this.MnuPasswordGenerator_Click);
+            this.MnuPasswordGenerator.Click += new EventHandler(MnuPasswordGenerator_Click);
             this.MnuCertificateGenerator.Name = "mnuCertificateGenerator";
             this.MnuCertificateGenerator.Image = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonCertificateSmall;
             this.MnuCertificateGenerator.LargeImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonCertificateLarge;
             this.MnuCertificateGenerator.RibbonSmallImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonCertificateSmall;
             this.MnuCertificateGenerator.RibbonLargeImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonCertificateLarge;
             this.MnuCertificateGenerator.Text = Daldevel.RemoteDesktopManager.Properties.UIResources.mnuCertificateGenerator;
-            this.MnuCertificateGenerator.Click += new EventHandler(this.MnuCertificateGenerator_Click);
+            this.MnuCertificateGenerator.Click += new EventHandler(MnuCertificateGenerator_Click);
             this.MnuPasswordAnalyzer.Name = "mnuPasswordAnalyzer";
             this.MnuPasswordAnalyzer.Image = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonPasswordAnalyserSmall;
             this.MnuPasswordAnalyzer.LargeImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonPasswordAnalyserLarge;
             this.MnuPasswordAnalyzer.RibbonSmallImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonPasswordAnalyserSmall;
             this.MnuPasswordAnalyzer.RibbonLargeImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonPasswordAnalyserLarge;
             this.MnuPasswordAnalyzer.Text = Daldevel.RemoteDesktopManager.Properties.UIResources.mnuPasswordAnalyzer;
-            this.MnuPasswordAnalyzer.Click += new EventHandler(this.mnuPasswordAnalyzer_Click);
+            this.MnuPasswordAnalyzer.Click += new EventHandler(mnuPasswordAnalyzer_Click);
             this.MnuRDMAgent.Image = global::Daldevel.RemoteDesktopManager.Properties.Resources.RDMASmall;
             this.MnuRDMAgent.LargeImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RDMALarge;
             this.MnuRDMAgent.Image = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonRDMASmall;
             this.MnuRDMAgent.LargeImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonRDMALarge;
             this.MnuRDMAgent.Name = "MnuRDMAgent";
             this.MnuRDMAgent.Text = Daldevel.RemoteDesktopManager.Properties.UIResources.mnuRDMAgent;
-            this.MnuRDMAgent.Click += new EventHandler(this.mnuRDMAgent_Click);
+            this.MnuRDMAgent.Click += new EventHandler(mnuRDMAgent_Click);
             // As with the password generator, the port generator has separate resources for menu
             // and ribbon images.
             this.MnuPortGenerator.Name = "mnuPortGenerator";
@@ -246,21 +246,21 @@ namespace Daldevel.RemoteDesktopManager.Managers
             this.MnuPortGenerator.RibbonSmallImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonPortGeneratorSmall;
             this.MnuPortGenerator.RibbonLargeImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonPortGeneratorLarge;
             this.MnuPortGenerator.Text = Daldevel.RemoteDesktopManager.Properties.UIResources.mnuPortGenerator;
-            this.MnuPortGenerator.Click += new EventHandler(this.MnuPortGenerator_Click);
+            this.MnuPortGenerator.Click += new EventHandler(MnuPortGenerator_Click);
             this.MnuSshKeyGenerator.Image = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonSSHGeneratorSmall;
             this.MnuSshKeyGenerator.LargeImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonSSHGeneratorLarge;
             this.MnuSshKeyGenerator.RibbonSmallImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonSSHGeneratorSmall;
             this.MnuSshKeyGenerator.RibbonLargeImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonSSHGeneratorLarge;
             this.MnuSshKeyGenerator.Name = "mnuSshKeyGenerator";
             this.MnuSshKeyGenerator.Text = Daldevel.RemoteDesktopManager.Properties.UIResources.mnuSshKeyGenerator;
-            this.MnuSshKeyGenerator.Click += new EventHandler(this.MnuSshKeyGenerator_Click);
+            this.MnuSshKeyGenerator.Click += new EventHandler(MnuSshKeyGenerator_Click);
             this.MnuOpenRemoteDesktop.Image = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonMstscSmall;
             this.MnuOpenRemoteDesktop.LargeImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonMstscLarge;
             this.MnuOpenRemoteDesktop.RibbonSmallImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonMstscSmall;
             this.MnuOpenRemoteDesktop.RibbonLargeImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonMstscLarge;
             this.MnuOpenRemoteDesktop.Name = "mnuOpenRemoteDesktop";
             this.MnuOpenRemoteDesktop.Text = Daldevel.RemoteDesktopManager.Properties.UIResources.mnuOpenRemoteDesktop;
-            this.MnuOpenRemoteDesktop.Click += new EventHandler(this.mnuOpenRemoteDesktop_Click);
+            this.MnuOpenRemoteDesktop.Click += new EventHandler(mnuOpenRemoteDesktop_Click);
             // The PowerShell item has no Click wiring other than this handler. Its Name starts
             // with lowercase "mnu", in line with the other generated tool names here.
             this.MnuPowerShellCmdLet.Image = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonPowerShellSmall;
@@ -269,7 +269,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             this.MnuPowerShellCmdLet.RibbonLargeImage = global::Daldevel.RemoteDesktopManager.Properties.Resources.RibbonPowerShellLarge;
             this.MnuPowerShellCmdLet.Name = "mnuPowerShellCmdLet";
             this.MnuPowerShellCmdLet.Text = Daldevel.RemoteDesktopManager.Properties.UIResources.mnuPowerShellCmdLet;
-            this.MnuPowerShellCmdLet.Click += new EventHandler(this.mnuPowerShellCmdLet_Click);
+            this.MnuPowerShellCmdLet.Click += new EventHandler(mnuPowerShellCmdLet_Click);
         }
     }
 }

@@ -39,7 +39,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             this.MnuCascade.LargeImage = Resources.RibbonArrangeCascadeLarge;
             this.MnuCascade.Name = "mnuCascade";
             this.MnuCascade.Text = UIResources.mnuCascade;
-            this.MnuCascade.Click += new EventHandler(this.mnuCascade_Click);
+            this.MnuCascade.Click += new EventHandler(mnuCascade_Click);
 
             // The tile-horizontal item uses the vertical tile images, and the tile-vertical item
             // uses the horizontal ones.
@@ -47,19 +47,19 @@ namespace Daldevel.RemoteDesktopManager.Managers
             this.MnuTileHorizontal.LargeImage = Resources.RibbonArrangeTileVerticalLarge;
             this.MnuTileHorizontal.Name = "mnuTileHorizontal";
             this.MnuTileHorizontal.Text = UIResources.mnuTileHorizontal;
-            this.MnuTileHorizontal.Click += new EventHandler(this.mnuTileHorizontal_Click);
+            this.MnuTileHorizontal.Click += new EventHandler(mnuTileHorizontal_Click);
 
             this.MnuTileVertical.Image = Resources.RibbonArrangeTileHorizontalSmall;
             this.MnuTileVertical.LargeImage = Resources.RibbonArrangeTileHorizontalLarge;
             this.MnuTileVertical.Name = "mnuTileVertical";
             this.MnuTileVertical.Text = UIResources.mnuTileVertical;
-            this.MnuTileVertical.Click += new EventHandler(this.mnuTileVertical_Click);
+            this.MnuTileVertical.Click += new EventHandler(mnuTileVertical_Click);
 
             this.MnuArrangeIcons.Image = Resources.RibbonArrangeIconsSmall;
             this.MnuArrangeIcons.LargeImage = Resources.RibbonArrangeIconsLarge;
             this.MnuArrangeIcons.Name = "mnuArrangeIcons";
             this.MnuArrangeIcons.Text = UIResources.mnuArrangeIcons;
-            this.MnuArrangeIcons.Click += new EventHandler(this.mnuArrangeIcons_Click);
+            this.MnuArrangeIcons.Click += new EventHandler(mnuArrangeIcons_Click);
 
             this.MnuCloseCurrent.Image = Resources.RibbonCloseSmall;
             this.MnuCloseCurrent.LargeImage = Resources.RibbonCloseLarge;
@@ -67,13 +67,13 @@ namespace Daldevel.RemoteDesktopManager.Managers
             // Ctrl+F4 closes the current view from the keyboard, even when the menu is closed.
             this.MnuCloseCurrent.ShortcutKeys = Keys.F4 | Keys.Control;
             this.MnuCloseCurrent.Text = UIResources.mnuCloseCurrent;
-            this.MnuCloseCurrent.Click += new EventHandler(this.mnuCloseCurrent_Click);
+            this.MnuCloseCurrent.Click += new EventHandler(mnuCloseCurrent_Click);
 
             this.MnuCloseAll.Image = Resources.RibbonCloseAllSmall;
             this.MnuCloseAll.LargeImage = Resources.RibbonCloseAllLarge;
             this.MnuCloseAll.Name = "mnuCloseAll";
             this.MnuCloseAll.Text = UIResources.mnuCloseAll;
-            this.MnuCloseAll.Click += new EventHandler(this.mnuCloseAll_Click);
+            this.MnuCloseAll.Click += new EventHandler(mnuCloseAll_Click);
 
             this.sepWindowClose.Name = "sepWindowClose";
             this.sepWindowArrange.Name = "sepWindowArrange";
@@ -87,7 +87,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             this.MnuResetLayout.Image = Resources.RibbonResetLayoutSmall;
             this.MnuResetLayout.LargeImage = Resources.RibbonResetLayoutLarge;
             this.MnuResetLayout.Text = UIResources.mnuResetLayout;
-            this.MnuResetLayout.Click += new EventHandler(this.mnuResetLayout_Click);
+            this.MnuResetLayout.Click += new EventHandler(mnuResetLayout_Click);
 
             this.MnuChangeDataSource.Name = "mnuChangeDataSource";
             this.MnuChangeDataSource.Image = Resources.RibbonDataSourcesSmall;
@@ -95,7 +95,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             this.MnuChangeDataSource.RibbonSmallImage = Resources.RibbonDataSourcesSmall;
             this.MnuChangeDataSource.RibbonLargeImage = Resources.RibbonDataSourcesLarge;
             this.MnuChangeDataSource.Text = UIResources.mnuChangeDataSource;
-            this.MnuChangeDataSource.Click += new EventHandler(this.mnuChangeDataSource_Click);
+            this.MnuChangeDataSource.Click += new EventHandler(mnuChangeDataSource_Click);
         }
 
         #region Event handle
@@ -323,7 +323,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                     // a form reference. Reading Handle on a disposed form throws, which the catch
                     // below absorbs.
                     item.Tag = frm.Handle.ToInt64();
-                    item.Click += new EventHandler(this.mnuWindowChild_Click);
+                    item.Click += new EventHandler(mnuWindowChild_Click);
                     item.Checked = (UIManager.FrmMain.ActiveMdiChild == frm);
                     // The active child shows only a check mark. Other children show their own
                     // image, since a checked item and an image would compete for the same space.

@@ -34,8 +34,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
             // The small and large menu images come from the application descriptor, not from
             // Resources, so they follow whatever the descriptor supplies. The ribbon images below
             // are fixed resources.
-            MnuAllConnection.Image = Daldevel.RemoteDesktopManager.ApplicationManager.Descriptor.ApplicationSmall;
-            MnuAllConnection.LargeImage = Daldevel.RemoteDesktopManager.ApplicationManager.Descriptor.ApplicationLarge;
+            MnuAllConnection.Image = ApplicationManager.Descriptor.ApplicationSmall;
+            MnuAllConnection.LargeImage = ApplicationManager.Descriptor.ApplicationLarge;
             MnuAllConnection.RibbonSmallImage = Daldevel.RemoteDesktopManager.Properties.Resources.RibbonAllEntriesSmall;
             MnuAllConnection.RibbonLargeImage = Daldevel.RemoteDesktopManager.Properties.Resources.RibbonAllEntriesLarge;
             MnuAllConnection.Name = "mnuAllConnection";

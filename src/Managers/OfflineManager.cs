@@ -911,7 +911,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                             });
                         }
 
-                        return cs.DeserializeData().Where(c => c != null).ToList();
+                        return DatabaseConnectionInformation.DeserializeData(cs).Where(c => c != null).ToList();
                     }
                     catch (Exception ex)
                     {
@@ -1594,7 +1594,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
                             s2.Pause();
 
-                            return baseConnections.DeserializeData();
+                            return DatabaseConnectionInformation.DeserializeData(baseConnections);
                         }
                         catch (Exception ex)
                         {

@@ -109,7 +109,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             Connection connection = connectionWatcher.ConnectionResult.Connection;
             // A dereferenced clone is stored, and ClearLastOpenConnection disposes it, so the
             // stored copy is owned here.
-            LastOpenConnection = connection.Clone(dereference: true);
+            LastOpenConnection = connection.Clone(true, true);
                 
             resultConnectionIDs[connectionWatcher.ConnectionResult.ID.ToString()] = connection.ID.ToString();
                 

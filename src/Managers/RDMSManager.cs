@@ -441,7 +441,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 return;
             }
 
-            using (FrmSecurityManagement frm = new FrmSecurityManagement(UserRolesAdministrationType.Role))
+            using (FrmSecurityManagement frm = new FrmSecurityManagement((int)UserRolesAdministrationType.Role))
             {
                 frm.Initialize(new RDMSLocalManager(instance));
                 frm.ShowDialog(UIManager.OwnerForm);
@@ -456,7 +456,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 return;
             }
 
-            using (FrmSecurityManagement frm = new FrmSecurityManagement(UserRolesAdministrationType.Group))
+            using (FrmSecurityManagement frm = new FrmSecurityManagement((int)UserRolesAdministrationType.Group))
             {
                 frm.Initialize(new RDMSLocalManager(instance));
                 frm.ShowDialog(UIManager.OwnerForm);
@@ -471,7 +471,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 return;
             }
 
-            using (FrmSecurityManagement frm = new FrmSecurityManagement(UserRolesAdministrationType.User))
+            using (FrmSecurityManagement frm = new FrmSecurityManagement((int)UserRolesAdministrationType.User))
             {
                 frm.Initialize(new RDMSLocalManager(instance));
                 frm.ShowDialog(UIManager.OwnerForm);

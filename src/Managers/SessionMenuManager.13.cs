@@ -225,7 +225,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 {
                     //note that '&' is significant in groups including menu item
                     ToolStripMenuItem itm = new ToolStripMenuItem(TrayiconManager.FixAmpersand(name));
-                    itm.MouseDown += GroupMenuItemOnMouseDown;
+                    itm.MouseDown += TrayiconManager.GroupMenuItemOnMouseDown;
                     itm.DropDownOpening += GroupMenuDropDownOpening;
                     // The tag holds the full path of this level, which is what the mouse-down and
                     // drop-down handlers receive to identify the group.

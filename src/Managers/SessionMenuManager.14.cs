@@ -49,7 +49,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
 
             // The view is refreshed even when the dialog is cancelled.
-            UIManager.FrmMain.RefreshView();
+            UIManager.FrmMain.RefreshView(false);
         }
 
         private void MnuBatchEditResetCredential_Click(object sender, System.EventArgs e)
@@ -128,7 +128,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 }
             }
 
-            UIManager.FrmMain.RefreshView();
+            UIManager.FrmMain.RefreshView(false);
         }
 
         #endregion
@@ -273,11 +273,11 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 {
                     // The group picker starts from the current connection's group, or from an
                     // empty group when only a group is selected.
-                    frm.LoadConnectionList(this.Source.CurrentConnection.Group, ConnectionManager.Connections);
+                    frm.LoadConnectionList(this.Source.CurrentConnection.Group, ConnectionManager.Connections, true, false);
                 }
                 else
                 {
-                    frm.LoadConnectionList(String.Empty, ConnectionManager.Connections);
+                    frm.LoadConnectionList(String.Empty, ConnectionManager.Connections, true, false);
                 }
 
                 if (frm.ShowDialog(UIManager.OwnerForm) == DialogResult.OK)
@@ -304,7 +304,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                         ConnectionManager.DataSource.EndBatch();
                     }
 
-                    this.Source.RefreshView();
+                    this.Source.RefreshView(false);
                 }
             }
         }
@@ -749,7 +749,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
 
 	        // Only the prepared copies are opened, with the default mode.
-	        ActionManager.OpenConnections(connections.ToArray(), OpenConnectionMode.Default);
+	        ActionManager.OpenConnections(connections.ToArray(), OpenConnectionMode.Default, this.Source);
         }
 
         private void MnuOpenFullScreenConnection_Click(object sender, System.EventArgs e)
@@ -853,7 +853,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             // order.
             this.SetControlStates();
             ConnectionManager.ResetCache();
-            this.Source.RefreshView();
+            this.Source.RefreshView(false);
         }
 
         private void MnuRemoveFromSharedFavorites_Click(object sender, System.EventArgs e)
@@ -878,7 +878,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
             this.SetControlStates();
             ConnectionManager.ResetCache();
-            this.Source.RefreshView();
+            this.Source.RefreshView(false);
         }
 
         private void MnuRenameConnection_Click(object sender, System.EventArgs e)

@@ -53,7 +53,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         private void mnuStatusEdit_Click(object sender, EventArgs e)
         {
             var canSaveResult = SecurityManager.CanEditBySecurityGroupDetails(Source.CurrentConnectionWithGroup);
-            if (canSaveResult.Result != SecurityManager.Result.Ok)
+            if (canSaveResult.Result != CanSaveResult.ResultValue.Ok)
             {
                 UIManager.ShowAccessDenied(canSaveResult);
                 return;
@@ -69,7 +69,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         private void mnuStatus_Click(object sender, EventArgs e)
         {
             var canSaveResult = SecurityManager.CanEditBySecurityGroupDetails(Source.CurrentConnectionWithGroup);
-            if (canSaveResult.Result != SecurityManager.Result.Ok)
+            if (canSaveResult.Result != CanSaveResult.ResultValue.Ok)
             {
                 UIManager.ShowAccessDenied(canSaveResult);
                 return;

@@ -382,7 +382,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 }
                 else
                 {
-                    WebBrowserConnector.OpenBrowser(null, null, connection.MetaInformation.ServerHomePageUrl, OptionManager.Options.ServerRemoteManagementWebBrowserApplication);
+                    WebBrowserConnector.OpenBrowser(null, null, connection.MetaInformation.ServerHomePageUrl, OptionManager.Options.ServerRemoteManagementWebBrowserApplication, OpenConnectionMode.Default);
                 }
             }
             catch (Win32Exception ex)
@@ -417,7 +417,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 }
                 else
                 {
-                    WebBrowserConnector.OpenBrowser(null, null, connection.MetaInformation.ServerRemoteManagementUrl, OptionManager.Options.ServerRemoteManagementWebBrowserApplication);
+                    WebBrowserConnector.OpenBrowser(null, null, connection.MetaInformation.ServerRemoteManagementUrl, OptionManager.Options.ServerRemoteManagementWebBrowserApplication, OpenConnectionMode.Default);
                 }
             }
             catch (Win32Exception ex)

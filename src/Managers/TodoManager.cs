@@ -69,7 +69,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         public static TodoAdapter NewTodoAdapter()
         {
             Todo todo = NewTodo();
-            TodoAdapter todoAdapter = new TodoAdapter(todo, null);
+            TodoAdapter todoAdapter = new TodoAdapter(todo, (TodoUsers)null);
             TodoUsers todoUsers = NewTodoUser(todoAdapter);
             // The first user created becomes the primary user.
             todo.PrimaryTodoUsersID = todoUsers.TodoUsersID;

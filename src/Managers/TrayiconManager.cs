@@ -552,7 +552,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         } 
 
-        private static void GroupMenuItemOnMouseDown(object sender, MouseEventArgs args)
+        internal static void GroupMenuItemOnMouseDown(object sender, MouseEventArgs args)
         {
             var item = sender as ToolStripMenuItem;
             if (item == null)
@@ -568,7 +568,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                     // The filter is cleared so the chosen group can be found in the main tree
                     // before its context menu is shown.
                     UIManager.Filter = string.Empty;
-                    UIManager.FrmMain.SelectGroup(groupname, Daldevel.RemoteDesktopManager.ConnectionRootType.Sessions);
+                    UIManager.FrmMain.SelectGroup(groupname, ConnectionRootType.Sessions);
 
                     UIManager.FrmMain.ConnectionContextMenu.Show(System.Windows.Forms.Cursor.Position.X, System.Windows.Forms.Cursor.Position.Y);
                 }

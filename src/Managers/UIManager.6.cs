@@ -803,7 +803,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         public static void Initialize()
         {
             waitProgressCommunicator.ExecutableName = Path.Combine(Path.GetTempPath(), ApplicationManager.Descriptor.WaitProgressExecutable);
-            ImageManager.LoadConnectionImages();
+            ImageManager.LoadConnectionImages(null);
 
             ContextMenuManager = new SessionMenuManager(false);
             ContextMenuStrip = new ContextMenuStrip();
@@ -863,7 +863,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
 
             if (OptionManager.Options.AutoLockOnMinimize)
-                LockManager.Lock();
+                LockManager.Lock(false);
 
             switch (OptionManager.Options.TrayiconVisibility)
             {

@@ -720,7 +720,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             return value;
         }
 
-        public static void SelectVariables(Form form, TextBox focusedControl, bool includeSession, bool includeParent, bool includeSite, bool includeComputer, bool includeIdentity, bool includeCustomer, bool includeCompany, bool includeDatabase, bool includeDomain)
+        public static void SelectVariables(IWin32Window form, TextBox focusedControl, bool includeSession, bool includeParent, bool includeSite, bool includeComputer, bool includeIdentity, bool includeCustomer, bool includeCompany, bool includeDatabase, bool includeDomain)
         {
             using (var frm =
 				new FrmSelectVariable(includeSession, includeParent, includeSite, includeComputer, includeIdentity, includeCustomer, includeCompany, includeDatabase, includeDomain))

@@ -13,7 +13,7 @@ namespace Daldevel.RemoteDesktopManager.RDMOProxy
 
         public string Description { get; set; }
 
-        public Guid ID { get; set; }
+        public string ID { get; set; }
 
         public string Name { get; set; }
 
@@ -21,7 +21,7 @@ namespace Daldevel.RemoteDesktopManager.RDMOProxy
 
         public string TemplateName { get; set; }
 
-        public Guid? UserID { get; set; }
+        public string UserID { get; set; }
 
         /// <summary>
         /// The date format the custom installer lists show their dates in.

@@ -20,6 +20,14 @@ namespace LastPassManagement
         public bool TrustThisDevice { get; set; }
     }
 
+    public class FetchException : Exception
+    {
+        public FetchException(string message, Exception innerException)
+            : base(message, innerException)
+        {
+        }
+    }
+
     public class LoginException : Exception
     {
         public LoginException(FailureReason reason, string message)

@@ -892,7 +892,6 @@ END;
                         }
 
 
-                        connectionDataSource.SaveConnection();
                         OptionManager.SaveOptions(false);
                     }
 

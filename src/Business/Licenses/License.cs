@@ -40,6 +40,8 @@ namespace Daldevel.RemoteDesktopManager.Business.Licenses
 
         public DateTime RegistrationDate { get; private set; }
 
+        public string Serial { get; private set; }
+
         public bool Subscription { get; private set; }
 
         #endregion
@@ -57,6 +59,14 @@ namespace Daldevel.RemoteDesktopManager.Business.Licenses
         public static string GenerateKey(string registrationName, string productName, string productVersion)
         {
             return string.Empty;
+        }
+
+        /// <summary>
+        /// No key is made: the licence returned holds an empty serial, which no check accepts.
+        /// </summary>
+        public static License GenerateKey(string registrationName, string productName, string productVersion, DateTime registrationDate, int licenseCount)
+        {
+            return new License { RegID = registrationName, RegistrationDate = registrationDate, LicenseCount = licenseCount, Serial = string.Empty };
         }
 
         public static DateTime? GetExpiration(string serial, string productName, string productVersion)

@@ -65,7 +65,7 @@ namespace Daldevel.Utils
         /// The key that types the letter or digit, whatever its case; Keys.None for any other
         /// character.
         /// </summary>
-        public static Keys ConvertCharToVirtualKey(char c)
+        public static Keys ConvertCharToVirtualKey(this char c)
         {
             char upper = char.ToUpperInvariant(c);
             if ((upper >= 'A' && upper <= 'Z') || (upper >= '0' && upper <= '9'))

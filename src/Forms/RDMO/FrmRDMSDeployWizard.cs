@@ -228,10 +228,10 @@ namespace Daldevel.RemoteDesktopManager.Forms.RDMO
 
         private void UnzipContent()
         {
-            // The local package path is used unless the source is Remote; then the downloaded file
+            // The local package path is used unless the source is Web; then the downloaded file
             // replaces it.
             string text = this.instance.SourceInstallationLocalPath;
-            if (this.instance.SourceInstallation == RDMSDeploymentSource.Remote)
+            if (this.instance.SourceInstallation == RDMSServerInstanceBase.SourceInstallationMode.Web)
             {
                 this.freRDMSProgressWizard.Log("Downloading content from the Internet...");
                 text = RDMSManager.DownloadSetup();

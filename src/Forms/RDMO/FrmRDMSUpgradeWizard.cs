@@ -132,11 +132,11 @@ namespace Daldevel.RemoteDesktopManager.Forms.RDMO
 
         private void UnzipContent()
         {
-            // The local path is used only when SourceInstallation is not Online; otherwise the
+            // The local path is used only when SourceInstallation is not Web; otherwise the
             // downloaded file is used.
             string zipPath = Instance.SourceInstallationLocalPath;
 
-            if (Instance.SourceInstallation == RDMSSourceInstallation.Online)
+            if (Instance.SourceInstallation == RDMSServerInstanceBase.SourceInstallationMode.Web)
             {
                 freRDMSProgressWizard.Log("Downloading content from the Internet...");
 

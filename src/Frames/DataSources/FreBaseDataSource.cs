@@ -25,7 +25,7 @@ namespace Daldevel.RemoteDesktopManager.Frames.DataSources
 
         public virtual string DataSourceSubType
         {
-            get { return null; }
+            get { return string.Empty; }
         }
 
         public virtual DataSourceType DataSourceType

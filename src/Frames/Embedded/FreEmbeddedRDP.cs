@@ -98,6 +98,11 @@ namespace Daldevel.RemoteDesktopManager.Frames.Embedded
             Client.SendJumpMessage(message);
         }
 
+        public void SendMessage(Connection connection)
+        {
+            Client.SendJumpMessage(connection);
+        }
+
         public void SendMessage(string channelName, Guid jumpID, JumpMessageType type)
         {
             Client.SendJumpMessage(new JumpMessage { JumpID = jumpID, Type = type }, channelName);

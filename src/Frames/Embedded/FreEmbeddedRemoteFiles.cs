@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.Connectors.Results;
+using Daldevel.RemoteDesktopManager.AddOn.Controls;
 using Daldevel.RemoteDesktopManager.Business.Ftp;
 using Daldevel.RemoteDesktopManager.Controls;
 using Daldevel.RemoteDesktopManager.Managers;

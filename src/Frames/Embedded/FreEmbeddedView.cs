@@ -15,6 +15,7 @@ namespace Daldevel.RemoteDesktopManager.Frames.Embedded
     {
         #region Fields
 
+        private Connection connection;
         private Form embeddedContainer;
 
         #endregion Fields
@@ -42,11 +43,13 @@ namespace Daldevel.RemoteDesktopManager.Frames.Embedded
         }
 
         /// <summary>
-        /// The entry the view shows (null for views not made for an entry).
+        /// The entry the view shows: the one set by the view, else the one it was opened for
+        /// (null for views not made for an entry).
         /// </summary>
         public Connection Connection
         {
-            get { return ConnectionResult == null ? null : ConnectionResult.Connection; }
+            get { return this.connection ?? (ConnectionResult == null ? null : ConnectionResult.Connection); }
+            protected set { this.connection = value; }
         }
 
         public EmbededConnectionResult ConnectionResult { get; set; }

@@ -57,12 +57,6 @@ namespace Daldevel.RemoteDesktopManager.Frames.Embedded
             this.Text = "Application Log";
         }
 
-        protected override void OnLoad(EventArgs e)
-        {
-            base.OnLoad(e);
-            this.RefreshLogs();
-        }
-
         private void butClear_Click(object sender, EventArgs e)
         {
             if (!UIManager.ShowConfirmationMessage("Delete every entry of the application log?"))

@@ -24,5 +24,7 @@ namespace Daldevel.RemoteDesktopManager.Frames.Embedded
         bool Focus();
 
         object GetOcx();
+
+        void SendOnVirtualChannel(string chanName, string chanData);
     }
 }
