@@ -296,6 +296,29 @@ namespace Daldevel.RemoteDesktopManager.Managers
             return result;
         }
 
+        /// <summary>
+        /// Reboots to a boot target: the remote control boot options are set, then the machine is
+        /// reset. Null only when the instance is null.
+        /// </summary>
+        public static IntelAmtResult PerformRemoteBoot(IAMTInstance amt, int specialCommand, int specialCommandParameter, int oemParameters)
+        {
+            if (amt == null)
+            {
+                return null;
+            }
+
+            try
+            {
+                amt.BootControl.SetBootOptions(specialCommand, specialCommandParameter, oemParameters);
+            }
+            catch (ManageabilityException ex)
+            {
+                Console.WriteLine(ex);
+                return new IntelAmtResult();
+            }
+
+            return PerformPowerOperation(amt, IntelAMTPowerCommand.Reset);
+        }
 
         private static bool CommandInList(PowerTransition powerTransition, IEnumerable<PowerTransition> list)
         {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using Daldevel.RemoteDesktopManager.AddOn.Controls;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Forms;
 using Daldevel.RemoteDesktopManager.Properties;
@@ -179,12 +180,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// </summary>
         private void DeleteConnections()
         {
-            List<Connection> connections = GetContainedConnections(Source.CurrentConnectionsWithGroups, true);
-            if (connections.Count == 0 && Source.CurrentGroupConnection != null)
-            {
-                connections = GetContainedConnections(new[] { Source.CurrentGroupConnection }, true);
-            }
-
+            List<Connection> connections = GetContainedConnections(true);
             if (connections.Count == 0)
                 return;
 
@@ -258,9 +254,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
             ToolStripItem lastShown = null;
             foreach (ToolStripItem item in menu.DropDownItems)
             {
-                if (item is ToolStripSeparator)
+                if (item is ToolStripSeparator && item.Available && (lastShown == null || lastShown is ToolStripSeparator))
                 {
-                    item.Available = lastShown != null && !(lastShown is ToolStripSeparator);
+                    item.Available = false;
                 }
 
                 if (item.Available)
@@ -276,28 +272,38 @@ namespace Daldevel.RemoteDesktopManager.Managers
         }
 
         /// <summary>
-        /// The given connections, their sub connections and, when asked, every entry filed
-        /// under a given group.
+        /// The selection with its sub connections and, when asked, every entry filed under a
+        /// selected group (the selected group path included, so groups with no group entry count).
         /// </summary>
-        private static List<Connection> GetContainedConnections(Connection[] connections, bool includeGroupContent)
+        private List<Connection> GetContainedConnections(bool includeGroupContent)
         {
             var result = new List<Connection>();
-            if (ArrayUtils.IsNullOrEmpty(connections))
+            var groupPaths = new List<string>();
+
+            Connection[] selection = includeGroupContent ? Source.CurrentConnectionsWithGroups : Source.CurrentConnections;
+            if (selection != null)
+            {
+                foreach (Connection connection in selection.Where(c => c != null))
+                {
+                    result.Add(connection);
+                    result.AddRange(connection.Children.Where(c => !result.Contains(c)));
+                    if (connection.ConnectionType == ConnectionType.Group)
+                    {
+                        groupPaths.Add(StringUtils.NullToEmpty(connection.Group).TrimEnd('\\'));
+                    }
+                }
+            }
+
+            if (!includeGroupContent)
                 return result;
 
-            result.AddRange(connections.Where(c => c != null));
-
-            foreach (Connection connection in connections)
+            if (Source.IsGroupSelected && !string.IsNullOrEmpty(Source.CurrentGroup))
             {
-                if (connection == null)
-                    continue;
+                groupPaths.Add(Source.CurrentGroup.TrimEnd('\\'));
+            }
 
-                result.AddRange(connection.Children.Where(c => !result.Contains(c)));
-
-                if (!includeGroupContent || connection.ConnectionType != ConnectionType.Group)
-                    continue;
-
-                string groupPath = StringUtils.NullToEmpty(connection.Group).TrimEnd('\\');
+            foreach (string groupPath in groupPaths.Where(g => g.Length > 0))
+            {
                 foreach (Connection entry in ConnectionManager.Connections)
                 {
                     string group = StringUtils.NullToEmpty(entry.Group);
@@ -312,17 +318,12 @@ namespace Daldevel.RemoteDesktopManager.Managers
         }
 
         /// <summary>
-        /// " N entries" for what the selection holds beyond itself, or an empty string.
+        /// " N entries" for what the selection holds beyond what is selected, or an empty string.
         /// </summary>
         private string GetConnectionsContain(bool includeGroupContent)
         {
             Connection[] selection = includeGroupContent ? Source.CurrentConnectionsWithGroups : Source.CurrentConnections;
-            if (includeGroupContent && ArrayUtils.IsNullOrEmpty(selection) && Source.CurrentGroupConnection != null)
-            {
-                selection = new[] { Source.CurrentGroupConnection };
-            }
-
-            int count = GetContainedConnections(selection, includeGroupContent).Count - (selection == null ? 0 : selection.Length);
+            int count = GetContainedConnections(includeGroupContent).Count - (selection == null ? 0 : selection.Length);
             if (count <= 0)
                 return string.Empty;
 
@@ -351,10 +352,26 @@ namespace Daldevel.RemoteDesktopManager.Managers
         }
 
         /// <summary>
-        /// Sends one power command to the entry's Intel AMT and reports the result. The menu item
-        /// stays disabled while the command runs.
+        /// Sends one power command to the entry's Intel AMT and reports the result.
         /// </summary>
         private void IntelAMTPerformAction(Connection connection, ToolStripMenuItem item, IntelAMTPowerCommand command)
+        {
+            IntelAMTRun(connection, item, amt => IntelAMTManager.PerformPowerOperation(amt, command));
+        }
+
+        /// <summary>
+        /// Reboots the entry's machine to the boot target the remote control values name.
+        /// </summary>
+        private void IntelAMTPerformRemoteAction(Connection connection, ToolStripMenuItem item, int specialCommand, int specialCommandParameter, int oemParameters)
+        {
+            IntelAMTRun(connection, item, amt => IntelAMTManager.PerformRemoteBoot(amt, specialCommand, specialCommandParameter, oemParameters));
+        }
+
+        /// <summary>
+        /// Connects to the entry's Intel AMT with its prepared credentials, runs the operation and
+        /// shows its message. The menu item stays disabled meanwhile.
+        /// </summary>
+        private void IntelAMTRun(Connection connection, ToolStripMenuItem item, Func<Intel.Manageability.IAMTInstance, IntelAMTManager.IntelAmtResult> operation)
         {
             if (!CheckIntelAMTSupport() || connection == null)
                 return;
@@ -369,7 +386,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 using (new WaitCursor())
                 {
                     var amt = IntelAMTManager.Connect(ConnectionManager.ExtractHostName(prepared, true), prepared.Tools.IntelAMTUserName, prepared.Tools.IntelAMTPassword);
-                    var result = IntelAMTManager.PerformPowerOperation(amt, command);
+                    var result = operation(amt);
                     if (result == null)
                         return;
 

@@ -85,6 +85,12 @@ namespace Intel.Manageability.BootControl
         BootCapabilities BootCapabilities { get; }
         void ClearBootOptions();
         void GetCurrentSettings(out BootSource bootSource, out BootOptionsFlags bootOptions, out FirmwareVerbosityEnum firmwareVerbosity);
+
+        /// <summary>
+        /// Sets the boot target of the next reset: the remote control special command with its
+        /// parameter and the OEM parameters.
+        /// </summary>
+        void SetBootOptions(int specialCommand, int specialCommandParameter, int oemParameters);
     }
 }
 

@@ -174,7 +174,7 @@ namespace Daldevel.RemoteDesktopManager.Frames.Embedded
             {
                 case 0x02:
                     typeName = "Integer";
-                    return bytes.Aggregate(bytes.Length > 0 && (bytes[0] & 0x80) != 0 ? -1L : 0L, (total, b) => (total << 8) | b).ToString();
+                    return bytes.Aggregate(bytes.Length > 0 && (bytes[0] & 0x80) != 0 ? -1L : 0L, (total, b) => (total << 8) + b).ToString();
                 case 0x04:
                     typeName = "OctetString";
                     return bytes.All(b => b >= 32 || b == 9 || b == 10 || b == 13) ? Encoding.UTF8.GetString(bytes) : BitConverter.ToString(bytes).Replace('-', ' ');

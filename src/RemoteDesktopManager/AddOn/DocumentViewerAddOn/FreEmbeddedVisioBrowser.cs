@@ -1,8 +1,8 @@
-using System.Windows.Forms;
+using Daldevel.RemoteDesktopManager.Frames.Embedded;
 
 namespace RemoteDesktopManager.AddOn.DocumentViewerAddOn
 {
-    public partial class FreEmbeddedVisioBrowser : UserControl, IEmbeddedSessionUserControl
+    public partial class FreEmbeddedVisioBrowser : FreEmbeddedView, IEmbeddedSessionUserControl
     {
         public FreEmbeddedVisioBrowser()
         {
@@ -26,7 +26,7 @@ namespace RemoteDesktopManager.AddOn.DocumentViewerAddOn
         /// Always reports success; nothing is opened here, as the viewer loads its file in the
         /// constructor.
         /// </summary>
-        public bool Connect()
+        public override bool Connect()
         {
             return true;
         }
