@@ -2,10 +2,10 @@ namespace Daldevel.RemoteDesktopManager
 {
     public enum PasswordGeneratorMode
     {
+        SpecifiedSettings,
         Pattern,
         Strong,
         Pronounceable,
-        SpecifiedSettings,
         HumanReadable
     }
 }

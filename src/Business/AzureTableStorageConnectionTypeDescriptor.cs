@@ -9,7 +9,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     public class AzureTableStorageConnectionTypeDescriptor : ConnectionTypeDescriptor
     {
         public AzureTableStorageConnectionTypeDescriptor()
-            : base("Windows Azure Table Storage", ConnectionType.AzureTableStorage, null, null)
+            : base("Windows Azure Table Storage", ConnectionType.AzureTableStorage, Resources.AzureTableStorageSmall, Resources.AzureTableStorageLarge)
         {
         }
 

@@ -9,7 +9,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     public class CitrixConnectionTypeDescriptor : ConnectionTypeDescriptor
     {
         public CitrixConnectionTypeDescriptor()
-            : base("Citrix ICA", ConnectionType.ICA, null, null)
+            : base("Citrix ICA", ConnectionType.ICA, Resources.SessionCitrixSmall, Resources.SessionCitrixLarge)
         {
         }
 

@@ -9,7 +9,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     public class CitrixWebConnectionTypeDescriptor : ConnectionTypeDescriptor
     {
         public CitrixWebConnectionTypeDescriptor()
-            : base("Citrix Web", ConnectionType.CitrixWeb, null, null)
+            : base("Citrix Web", ConnectionType.CitrixWeb, Resources.SessionCitrixSmall, Resources.SessionCitrixLarge)
         {
         }
 

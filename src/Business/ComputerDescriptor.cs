@@ -8,7 +8,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     public class ComputerDescriptor : ConnectionTypeDescriptor
     {
         public ComputerDescriptor()
-            : base("Computer", ConnectionType.Computer, null, null)
+            : base("Computer", ConnectionType.Computer, Resources.SessionComputerSmall, Resources.SessionComputerLarge)
         {
         }
 

@@ -8,7 +8,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     public class DataEntryBankConnectionTypeDescriptor : DataEntryConnectionTypeDescriptor
     {
         public DataEntryBankConnectionTypeDescriptor()
-            : base("Bank Information", DataEntryConnectionType.BankInfo, null, null)
+            : base("Bank Information", DataEntryConnectionType.BankInfo, Resources.DataEntryBankSmall, Resources.DataEntryBankLarge)
         {
         }
 

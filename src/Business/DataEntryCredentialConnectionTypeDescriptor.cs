@@ -8,7 +8,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     public class DataEntryCredentialConnectionTypeDescriptor : DataEntryConnectionTypeDescriptor
     {
         public DataEntryCredentialConnectionTypeDescriptor()
-            : base("Credential", DataEntryConnectionType.Credential, null, null)
+            : base("Credential", DataEntryConnectionType.Credential, Resources.DataEntryAccountSmall, Resources.DataEntryAccountLarge)
         {
         }
 

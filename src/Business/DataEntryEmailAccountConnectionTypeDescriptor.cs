@@ -8,7 +8,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     public class DataEntryEmailAccountConnectionTypeDescriptor : DataEntryConnectionTypeDescriptor
     {
         public DataEntryEmailAccountConnectionTypeDescriptor()
-            : base("Email Account", DataEntryConnectionType.EmailAccount, null, null)
+            : base("Email Account", DataEntryConnectionType.EmailAccount, Resources.DataEntryEmailSmall, Resources.DataEntryEmailLarge)
         {
         }
 

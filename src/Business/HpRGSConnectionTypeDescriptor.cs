@@ -9,7 +9,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     public class HpRGSConnectionTypeDescriptor : ConnectionTypeDescriptor
     {
         public HpRGSConnectionTypeDescriptor()
-            : base("HP Remote Graphics (RGS)", ConnectionType.HpRgs, null, null)
+            : base("HP Remote Graphics (RGS)", ConnectionType.HpRgs, Resources.SessionHpRgsSmall, Resources.SessionHpRgsLarge)
         {
         }
 

@@ -8,7 +8,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     public class PCAnywhereConnectionTypeDescriptor : ConnectionTypeDescriptor
     {
         public PCAnywhereConnectionTypeDescriptor()
-            : base("pcAnywhere", ConnectionType.PCAnywhere, null, null)
+            : base("pcAnywhere", ConnectionType.PCAnywhere, Resources.SessionPCAnywhereSmall, Resources.SessionPCAnywhereLarge)
         {
         }
 

@@ -8,7 +8,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     public class PasswordSafeCredentialResolverConnectionTypeDescriptor : CredentialResolverConnectionTypeDescriptor
     {
         public PasswordSafeCredentialResolverConnectionTypeDescriptor()
-            : base("Password Safe", CredentialResolverConnectionType.PasswordSafe, null, null)
+            : base("Password Safe", CredentialResolverConnectionType.PasswordSafe, Resources.CredentialPasswordSafeSmall, Resources.CredentialPasswordSafeLarge)
         {
         }
 

@@ -8,7 +8,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     public class PrivateKeyCredentialResolverConnectionTypeDescriptor : CredentialResolverConnectionTypeDescriptor
     {
         public PrivateKeyCredentialResolverConnectionTypeDescriptor()
-            : base("Private Key", CredentialResolverConnectionType.PrivateKey, null, null)
+            : base("Private Key", CredentialResolverConnectionType.PrivateKey, Resources.CredentialPrivateKeySmall, Resources.CredentialPrivateKeyLarge)
         {
         }
 

@@ -8,7 +8,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     public class RadminConnectionTypeDescriptor : ConnectionTypeDescriptor
     {
         public RadminConnectionTypeDescriptor()
-            : base("Radmin", ConnectionType.Radmin, null, null)
+            : base("Radmin", ConnectionType.Radmin, Resources.RadminSmall, Resources.RadminLarge)
         {
         }
 

@@ -8,7 +8,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     public class RemoteAssistanceConnectionTypeDescriptor : ConnectionTypeDescriptor
     {
         public RemoteAssistanceConnectionTypeDescriptor()
-            : base("Remote Assistance", ConnectionType.RemoteAssistance, null, null)
+            : base("Remote Assistance", ConnectionType.RemoteAssistance, Resources.SessionRemoteAssistanceSmall, Resources.SessionRemoteAssistanceLarge)
         {
         }
 

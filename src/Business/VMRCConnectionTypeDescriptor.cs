@@ -8,7 +8,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     public class VMRCConnectionTypeDescriptor : ConnectionTypeDescriptor
     {
         public VMRCConnectionTypeDescriptor()
-            : base("VMware Remote Console (VMRC)", ConnectionType.VMRC, null, null)
+            : base("VMware Remote Console (VMRC)", ConnectionType.VMRC, Resources.VMwareVmrcConsoleSmall, Resources.VMwareVmrcConsoleLarge)
         {
         }
 

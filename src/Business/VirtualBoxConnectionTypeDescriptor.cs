@@ -8,7 +8,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     public class VirtualBoxConnectionTypeDescriptor : ConnectionTypeDescriptor
     {
         public VirtualBoxConnectionTypeDescriptor()
-            : base("VirtualBox", ConnectionType.VirtualBox, null, null)
+            : base("VirtualBox", ConnectionType.VirtualBox, Resources.SessionVirtualBoxSmall, Resources.SessionVirtualBoxLarge)
         {
         }
 

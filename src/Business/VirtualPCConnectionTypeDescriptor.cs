@@ -8,7 +8,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     public class VirtualPCConnectionTypeDescriptor : ConnectionTypeDescriptor
     {
         public VirtualPCConnectionTypeDescriptor()
-            : base("Virtual PC", ConnectionType.VirtualPC, null, null)
+            : base("Virtual PC", ConnectionType.VirtualPC, Resources.SessionVirtualPCSmall, Resources.SessionVirtualPCLarge)
         {
         }
 

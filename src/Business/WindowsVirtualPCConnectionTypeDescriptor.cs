@@ -11,7 +11,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     public class WindowsVirtualPCConnectionTypeDescriptor : ConnectionTypeDescriptor
     {
         public WindowsVirtualPCConnectionTypeDescriptor()
-            : base("Windows Virtual PC", ConnectionType.WindowsVirtualPC, null, null)
+            : base("Windows Virtual PC", ConnectionType.WindowsVirtualPC, Resources.SessionVirtualPCSmall, Resources.SessionVirtualPCLarge)
         {
         }
 

@@ -9,7 +9,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     public class XWindowConnectionTypeDescriptor : ConnectionTypeDescriptor
     {
         public XWindowConnectionTypeDescriptor()
-            : base("X Window", ConnectionType.XWindow, null, null)
+            : base("X Window", ConnectionType.XWindow, Resources.SessionXWindowSmall, Resources.SessionXWindowLarge)
         {
         }
 

@@ -29,7 +29,7 @@ namespace Daldevel.RemoteDesktopManager.Helpers
 
         public SessionChangeHandler()
         {
-            this.CreateHandle(new CreateParams());
+            this.CreateHandle(new CreateParams { Caption = string.Empty });
             try
             {
                 this.registered = WTSRegisterSessionNotification(this.Handle, NOTIFY_FOR_THIS_SESSION);

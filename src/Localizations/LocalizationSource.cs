@@ -43,20 +43,23 @@ namespace Daldevel.RemoteDesktopManager.Localizations
             LocalizationManager.Source.AddTranslationErrors(root, control, items);
         }
 
+        /// <summary>
+        /// Logs the texts that have no translation, as GetUIText logs a missing key; the forms call
+        /// this each time they are translated.
+        /// </summary>
         public static void ShowTranslationErrors(TranslationErrorItem[] items)
         {
             if (items == null || items.Length == 0)
             {
-                UIManager.ShowMessage("No translation errors.");
                 return;
             }
 
-            var builder = new StringBuilder();
+            var builder = new StringBuilder("Missing translations:");
             foreach (var item in items)
             {
-                builder.AppendLine(item.ToString());
+                builder.AppendLine().Append(item);
             }
-            UIManager.ShowMessage(builder.ToString());
+            LogManager.LogDebug(builder.ToString());
         }
 
         /// <summary>

@@ -341,7 +341,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
 
             // MSFT ResGen issue https://connect.microsoft.com/VisualStudio/feedback/details/798984
-            if (args.Name.Contains("RemoteDesktopManager.Core.resources") || args.Name.Contains("RemoteDesktopManager.PowerShell.resources"))
+            // The serializer assembly that [XmlSerializerAssembly] names is not built: resolving
+            // nothing lets XmlSerializer generate the serializers itself.
+            if (args.Name.Contains("RemoteDesktopManager.Core.resources") || args.Name.Contains("RemoteDesktopManager.PowerShell.resources") || args.Name.Contains(".XmlSerializers"))
             {
                 // Missing resource message shouldn't happen anymore using static resx resources. 
                 // (In override resources won't happen, only in core resources)

@@ -80,6 +80,12 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 {
                     result = new XmlSerializer(type);
                 }
+                catch (FileNotFoundException)
+                {
+                    // The assembly named by [XmlSerializerAssembly] is not built; the overrides
+                    // constructor generates the serializer at run time instead.
+                    result = new XmlSerializer(type, new XmlAttributeOverrides());
+                }
                 catch (InvalidOperationException)
                 {
                     LogManager.LogSilentError("Unable to generate the XmlSerializer for " + type.Name);

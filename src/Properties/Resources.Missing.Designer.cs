@@ -4978,5 +4978,145 @@ namespace Daldevel.RemoteDesktopManager.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+
+        public static System.Drawing.Bitmap SessionCitrixLarge {
+            get {
+                object obj = ResourceManager.GetObject("SessionCitrixLarge", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap SessionCitrixSmall {
+            get {
+                object obj = ResourceManager.GetObject("SessionCitrixSmall", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap SessionVirtualPCLarge {
+            get {
+                object obj = ResourceManager.GetObject("SessionVirtualPCLarge", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap SessionVirtualPCSmall {
+            get {
+                object obj = ResourceManager.GetObject("SessionVirtualPCSmall", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap SessionXWindowLarge {
+            get {
+                object obj = ResourceManager.GetObject("SessionXWindowLarge", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap SessionXWindowSmall {
+            get {
+                object obj = ResourceManager.GetObject("SessionXWindowSmall", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap SessionPCAnywhereLarge {
+            get {
+                object obj = ResourceManager.GetObject("SessionPCAnywhereLarge", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap SessionPCAnywhereSmall {
+            get {
+                object obj = ResourceManager.GetObject("SessionPCAnywhereSmall", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap SessionRemoteAssistanceLarge {
+            get {
+                object obj = ResourceManager.GetObject("SessionRemoteAssistanceLarge", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap SessionRemoteAssistanceSmall {
+            get {
+                object obj = ResourceManager.GetObject("SessionRemoteAssistanceSmall", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap SessionVirtualBoxLarge {
+            get {
+                object obj = ResourceManager.GetObject("SessionVirtualBoxLarge", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap SessionVirtualBoxSmall {
+            get {
+                object obj = ResourceManager.GetObject("SessionVirtualBoxSmall", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap SessionComputerLarge {
+            get {
+                object obj = ResourceManager.GetObject("SessionComputerLarge", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap SessionComputerSmall {
+            get {
+                object obj = ResourceManager.GetObject("SessionComputerSmall", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap SessionHpRgsLarge {
+            get {
+                object obj = ResourceManager.GetObject("SessionHpRgsLarge", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap SessionHpRgsSmall {
+            get {
+                object obj = ResourceManager.GetObject("SessionHpRgsSmall", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap AzureTableStorageSmall {
+            get {
+                object obj = ResourceManager.GetObject("AzureTableStorageSmall", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap CredentialPasswordSafeSmall {
+            get {
+                object obj = ResourceManager.GetObject("CredentialPasswordSafeSmall", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap CredentialPrivateKeySmall {
+            get {
+                object obj = ResourceManager.GetObject("CredentialPrivateKeySmall", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap RadminSmall {
+            get {
+                object obj = ResourceManager.GetObject("RadminSmall", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }
