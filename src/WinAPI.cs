@@ -326,8 +326,27 @@ namespace Daldevel.RemoteDesktopManager
         [DllImport("user32.dll")]
         public static extern bool SetForegroundWindow(IntPtr hWnd);
 
-        [DllImport("kernel32.dll")]
-        public static extern bool SetProcessWorkingSetSize(IntPtr process, int minimumWorkingSetSize, int maximumWorkingSetSize);
+        [DllImport("kernel32.dll", EntryPoint = "SetProcessWorkingSetSize")]
+        private static extern bool SetProcessWorkingSetSizeNative(IntPtr process, int minimumWorkingSetSize, int maximumWorkingSetSize);
+
+        /// <summary>
+        /// Trims the working set where the system can; elsewhere it is left as it is.
+        /// </summary>
+        public static bool SetProcessWorkingSetSize(IntPtr process, int minimumWorkingSetSize, int maximumWorkingSetSize)
+        {
+            try
+            {
+                return SetProcessWorkingSetSizeNative(process, minimumWorkingSetSize, maximumWorkingSetSize);
+            }
+            catch (EntryPointNotFoundException)
+            {
+                return false;
+            }
+            catch (DllNotFoundException)
+            {
+                return false;
+            }
+        }
 
         [DllImport("user32.dll")]
         public static extern bool SetWindowPos(int hWnd, int hWndInsertAfter, int x, int y, int cx, int cy, uint flags);

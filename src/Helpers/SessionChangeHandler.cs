@@ -59,7 +59,14 @@ namespace Daldevel.RemoteDesktopManager.Helpers
                 WTSUnRegisterSessionNotification(this.Handle);
                 this.registered = false;
             }
-            this.DestroyHandle();
+            try
+            {
+                this.DestroyHandle();
+            }
+            catch (Exception e)
+            {
+                Managers.LogManager.LogSilentError(e, true);
+            }
         }
 
         protected override void WndProc(ref Message m)

@@ -31,7 +31,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         private static Color? labelColor;
         /// <summary>
-        /// Set by AddSystemMenus; SetSystemMenus relies on it, so AddSystemMenus has to run first.
+        /// Set by AddSystemMenus; zero until then, or where the window has no system menu, and
+        /// SetSystemMenus leaves it alone while it is zero.
         /// </summary>
         private static IntPtr sysMenuHandle;
         
@@ -48,7 +49,15 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             // Inserts a separator at position 5 and the layout item at position 6 of the window's
             // system menu, so the item follows the existing entries.
-            sysMenuHandle = WinAPI.GetSystemMenu(handle, false);
+            try
+            {
+                sysMenuHandle = WinAPI.GetSystemMenu(handle, false);
+            }
+            catch (EntryPointNotFoundException e)
+            {
+                LogManager.LogDebugError(e);
+                return;
+            }
             WinAPI.InsertMenu(sysMenuHandle, 5, MF_BYPOSITION | MF_SEPARATOR, 0, string.Empty);
             WinAPI.InsertMenu(sysMenuHandle, 6, MF_BYPOSITION | MF_STRING, LayoutTopPaneMenuID, UIResources.mnuLayoutTopPane);
         }
@@ -344,6 +353,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// </summary>
         public static void SetSystemMenus()
         {
+            if (sysMenuHandle == IntPtr.Zero)
+                return;
+
             if (OptionManager.Options.ShowTopSectionPane)
             {
                 const uint MF_CHECKED = 8;
