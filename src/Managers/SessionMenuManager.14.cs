@@ -259,7 +259,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 return;
 
 			// The edit permission is checked on the current connection or group before the dialog
-			// opens; any result other than Allow shows the denial and stops.
+			// opens; any result other than Ok shows the denial and stops.
 			var saveResult = SecurityManager.CanEditBySecurityGroupDetails(this.Source.CurrentConnectionWithGroup);
 			if(saveResult.Result != CanSaveResult.ResultValue.Ok)
 			{
@@ -583,7 +583,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             if (this.Source.CurrentConnection == null && this.Source.CurrentGroupConnection == null)
                 return;
 
-			// Same permission check as the group shortcut: anything other than Allow shows the
+			// Same permission check as the group shortcut: anything other than Ok shows the
 			// denial and nothing is moved.
 			var saveResult = SecurityManager.CanEditBySecurityGroupDetails(this.Source.CurrentConnectionWithGroup);
 			if (saveResult.Result != CanSaveResult.ResultValue.Ok)
