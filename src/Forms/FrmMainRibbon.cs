@@ -62,7 +62,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         }
 
         /// <summary>
-        /// Returns null when filtering is off, the bottom filter control for the bottom location,
+        /// Returns null when filtering is off, the status bar filter control for the status bar location,
         /// and otherwise the filter inside the navigation bar.
         /// </summary>
         protected override FreConnectionFilter FreConnectionFilter
@@ -71,7 +71,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
             {
                 if (OptionManager.Options.FilterLocation == FilterLocation.None)
                     return null;
-                if (OptionManager.Options.FilterLocation == FilterLocation.NavigationPanelBottom)
+                if (OptionManager.Options.FilterLocation == FilterLocation.Statusbar)
                     return freConnectionFilter;
 
                 return DecoratorManager.NavBarControlDecorator.FreConnectionFilter;

@@ -67,7 +67,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         /// </summary>
         protected override FreConnectionFilter FreConnectionFilter
         {
-            // Returns the filter that is in use: none, the one docked at the top of this form, or
+            // Returns the filter that is in use: none, this form's own (status bar) filter, or
             // the one hosted by the navigation bar.
             get
             {
@@ -76,7 +76,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
                     return null;
                 }
 
-                if (OptionManager.Options.FilterLocation == FilterLocation.NavigationPanelTop)
+                if (OptionManager.Options.FilterLocation == FilterLocation.Statusbar)
                 {
                     return this.freConnectionFilter;
                 }

@@ -64,7 +64,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
         private void FrmStandardRegistrationWarning_FormClosing(object sender, FormClosingEventArgs e)
         {
             //shut down app if registration is expired and it is not registered
-            if (!RegistrationManager.IsFreeEdition) { return; }
+            if (!RegistrationManager.IsStandardEdition) { return; }
             // Only an unregistered free edition whose period has run out is shut down; closing by
             // any route, including the window's close box, ends the process once the count is
             // zero.
@@ -89,7 +89,7 @@ namespace Daldevel.RemoteDesktopManager.Forms
 
             // Closes only when the serial entry left the app no longer standard or registered;
             // otherwise the warning stays open.
-            if (!RegistrationManager.IsFreeEdition || RegistrationManager.IsRegisteredFree)
+            if (!RegistrationManager.IsStandardEdition || RegistrationManager.IsRegisteredFree)
             {
                 Close();
             }
