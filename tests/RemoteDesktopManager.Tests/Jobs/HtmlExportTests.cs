@@ -25,5 +25,22 @@ namespace RemoteDesktopManager.Tests.Jobs
             Assert.True(html.IndexOf("<body>") < html.IndexOf("Web &lt;front&gt;"));
             Assert.EndsWith("</html>" + System.Environment.NewLine, html);
         }
+
+        [Fact]
+        public void APasswordKeepsTheSecretsOutOfThePageAndShipsTheirDecryption()
+        {
+            var entry = ConnectionManager.CreateConnectionInstance(ConnectionType.RDPConfigured);
+            entry.Name = "web01";
+            entry.Url = "web01.example.test";
+            entry.HostPassword = "S3cret-pass";
+
+            var html = HtmlExportManager.Export(new[] { entry }, "Lab", "k3y");
+
+            Assert.DoesNotContain("S3cret-pass", html);
+
+            Assert.Contains("function decryptText(id)", html);
+            Assert.DoesNotContain("%PleaseEnterThePassword%", html);
+            Assert.Contains("onclick=\"javascript:decryptText(", html);
+        }
     }
 }
