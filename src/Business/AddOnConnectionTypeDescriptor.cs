@@ -46,6 +46,11 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public override BaseConnector CreateConnector(Connection connection, OpenConnectionMode openConnectionMode)
         {
+            if (this.SupportEmbedded && (!this.SupportExternal || this.IsEmbeddedMode(connection, openConnectionMode)))
+            {
+                return new EmbeddedAddOnConnector(this.SessionAddOn);
+            }
+
             return new AddOnConnector(this.SessionAddOn);
         }
     }
